@@ -1,0 +1,77 @@
+using System;
+using Syncfusion.Windows.Forms.Diagram;
+using Solvovo.Foundations.FoundationBlocks;
+using Solvovo.Foundations.FoundationFramework;
+
+namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
+{
+    public class AppFlowSymbol : Group, IToolboxSymbol
+    {
+        TextNode _textNode;
+        Ellipse _ellipse;
+        Thing _set;
+        Guid _id;
+
+        public AppFlowSymbol()
+        {
+        }
+
+        #region IToolboxSymbol Members
+        public Guid Id
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+
+        public Thing Thing
+        {
+            get { return _set; }
+            set
+            {
+                _set = value;
+                _id = _set.Id;
+                _textNode.Text = value.Name;
+            }
+        }
+
+        public string LabelText
+        {
+            get { return _textNode.Text; }
+            set { _textNode.Text = value; _set.Name = value; }
+        }
+
+        protected override void OnMouseDoubleClick()
+        {
+            AppSpace.GetForContainer(this.ParentGraph.ParentDiagram.FindForm()).ApplicationContext
+            .RootWorkItem.Documents.Add(ToolboxViewTypes.AppFlowHost.ToString());
+
+            base.OnMouseDoubleClick();
+        }
+
+        public object SelectedObject
+        {
+            get { return _set; }
+            set { _set = (Thing)value; }
+        }
+        #endregion
+
+        protected override void OnMouseEnter()
+        {
+            base.OnMouseEnter();
+        }
+
+        protected override void OnMouseLeave()
+        {
+            base.OnMouseLeave();
+        }
+
+        #region IToolboxSymbol Members
+
+
+        public void InitializeObject(int count)
+        {
+        }
+
+        #endregion
+    }
+}

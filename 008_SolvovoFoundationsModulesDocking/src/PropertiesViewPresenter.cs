@@ -1,0 +1,76 @@
+using System;
+using Solvovo.Foundations.Infrastructure.Interface;
+using Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services;
+using Solvovo.Foundations.Modules.NameValidationServiceModule.Interface;
+using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.CompositeUI.EventBroker;
+using Microsoft.Practices.CompositeUI.SmartParts;
+using FFS = Solvovo.Foundations.FoundationBlocks;
+
+namespace Solvovo.Foundations.Modules.DockingModule
+{
+    public class PropertiesViewPresenter : Presenter<IPropertiesView>
+    {
+        private Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services.IContextService _contextService;
+        private INameValidationService _nameValidationService;
+
+        public PropertiesViewPresenter()
+        {
+        }
+
+        public override void OnViewReady()
+        {
+        }
+
+        public void OnCloseView()
+        {
+        }
+
+        [EventSubscription("RefreshNeeded", ThreadOption = ThreadOption.UserInterface)]
+        public void OnRefreshNeeded(object sender, System.EventArgs e)
+        {
+            // Reloads whatever the context service reports as active, so subscribers of the
+            // refresh see the current object.
+            View.SelectedObject = _contextService.GetActiveObject<object>();
+        }
+
+        [EventSubscription("SelectedObjectChanged", ThreadOption = ThreadOption.UserInterface)]
+        public void OnSelectedObjectChanged(object sender, EventArgs<object> e)
+        {
+            // The event payload becomes the grid's object directly; a null payload empties the
+            // grid.
+            View.SelectedObject = e.Data;
+        }
+
+        [EventSubscription("ActiveSmartPartTypeChanged", ThreadOption = ThreadOption.UserInterface)]
+        public void OnActiveSmartPartTypeChanged(object sender, WorkspaceEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Published through the event broker under the same topic this presenter subscribes to, so
+        /// raising it also reaches OnRefreshNeeded here.
+        /// </summary>
+        [EventPublication("RefreshNeeded")]
+        public event EventHandler<EventArgs<object>> RefreshNeeded;
+
+        public void PropertyChanged(System.Windows.Forms.PropertyValueChangedEventArgs e)
+        {
+            // The payload is always null; subscribers must read the active object themselves
+            // rather than rely on the argument.
+            OnRefreshNeeded(new EventArgs<object>(null));
+
+        }
+
+        protected virtual void OnRefreshNeeded(EventArgs<object> e)
+        {
+            // Copied to a local so a handler detached between the check and the call cannot cause
+            // a null invocation.
+            EventHandler<EventArgs<object>> handler = RefreshNeeded;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+    }
+}

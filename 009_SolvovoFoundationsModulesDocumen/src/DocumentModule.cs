@@ -1,0 +1,28 @@
+using System.Windows.Forms;
+using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.ObjectBuilder;
+using Microsoft.Practices.CompositeUI.EventBroker;
+using Microsoft.Practices.CompositeUI.UIElements;
+using Microsoft.Practices.CompositeUI.Services;
+
+namespace Solvovo.Foundations.Modules.DocumentModule
+{
+public class DocumentModule : ModuleInit
+{
+private WorkItem _rootWorkItem;
+
+
+/// <summary>
+/// ObjectBuilder builds the module with this constructor, and [ServiceDependency] supplies the root
+/// WorkItem from the container.
+/// </summary>
+[InjectionConstructor]
+public DocumentModule([ServiceDependency] WorkItem rootWorkItem)
+{
+}
+
+public override void Load()
+{
+}
+}
+}
