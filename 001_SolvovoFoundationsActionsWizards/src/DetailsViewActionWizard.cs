@@ -7,10 +7,7 @@ using System.Xml;
 
 using Syncfusion.Drawing;
 
-using Solvovo.Foundations.FoundationBlocks.Things;
-using Solvovo.Foundations.FoundationBlocks.Common;
 using Solvovo.Foundations.FoundationBlocks.Actions;
-using Solvovo.Foundations.FoundationBlocks.Composites;
 
 using Solvovo.Foundations.Modules.ContextServiceModule.Interface;
 using Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services;
@@ -20,7 +17,6 @@ using Solvovo.Foundations.UI;
 using Solvovo.Foundations.UI.Forms;
 using Solvovo.Foundations.Actions.Contexts;
 using Solvovo.Foundations.Actions.Wizards.UI;
-using Solvovo.Foundations.Actions.Wizards.Helpers;
 using Solvovo.Foundations.Persisters;
 using Solvovo.Foundations.Resources;
 

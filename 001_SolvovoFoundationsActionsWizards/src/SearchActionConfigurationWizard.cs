@@ -3,7 +3,6 @@ using System.Xml;
 using System.Windows.Forms;
 
 using Solvovo.Foundations.UI;
-using Solvovo.Foundations.UI.Helpers;
 using Solvovo.Foundations.UI.Forms;
 using Solvovo.Foundations.FoundationBlocks.Actions;
 using Solvovo.Foundations.Modules.NameValidationServiceModule.Interface;

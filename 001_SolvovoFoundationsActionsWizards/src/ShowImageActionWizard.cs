@@ -424,11 +424,11 @@ namespace Solvovo.Foundations.Actions.Wizards
         private System.Windows.Forms.Label label2;
         private Syncfusion.Windows.Forms.Tools.WizardContainer wizardContainer1;
         private Syncfusion.Windows.Forms.Tools.WizardControlPage wizardControlScreen1;
-        private UI.AfGradientPanel afGradientPanel1;
+        private Solvovo.Foundations.UI.AfGradientPanel afGradientPanel1;
         private Syncfusion.Windows.Forms.Tools.AutoLabel lblImageName;
-        private UI.AfTextBox txtActionName;
+        private Solvovo.Foundations.UI.AfTextBox txtActionName;
         private Syncfusion.Windows.Forms.Tools.AutoLabel autoLabel1;
-        private UI.AfTextBox txtImageLocation;
+        private Solvovo.Foundations.UI.AfTextBox txtImageLocation;
         private Button btnBrowse;
         private OpenFileDialog openFileDialog1;
         private Label lblActionName;

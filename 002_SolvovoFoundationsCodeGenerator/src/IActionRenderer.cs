@@ -1,3 +1,4 @@
+using Solvovo.Foundations.FoundationEngine;
 using Solvovo.Foundations.FoundationBlocks;
 using System.Collections.Generic;
 

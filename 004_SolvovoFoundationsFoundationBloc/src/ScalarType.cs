@@ -36,6 +36,24 @@ namespace Solvovo.Foundations.FoundationBlocks
         UInt64,
         VarNumeric,
         Table,
-        Relation
+        Relation,
+        Integer,
+        Long,
+        Short,
+        SmallInt,
+        Float,
+        Money,
+        TimeSpan,
+        XSDDateTime,
+        EmailAddress,
+        IPAddress,
+        ImageURL,
+        URL,
+        Postal,
+        Zip,
+        SmallVarbinary,
+        NString,
+        NAnsiString,
+        ObjectIdentifier
     }
 }

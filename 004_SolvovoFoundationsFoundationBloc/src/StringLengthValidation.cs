@@ -13,6 +13,10 @@ namespace Solvovo.Foundations.FoundationBlocks
         private RangeBoundaryType _lowerBoundaryType;
         private RangeBoundaryType _upperBoundaryType;
 
+        public StringLengthValidation()
+            : base(ValidationType.StringLength)
+        {
+        }
 
         /// <summary>
         /// Plain int with no check that LowerBound does not exceed UpperBound; both default to 0.

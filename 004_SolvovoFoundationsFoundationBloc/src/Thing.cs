@@ -20,6 +20,11 @@ namespace Solvovo.Foundations.FoundationBlocks
         #endregion
 
         #region Constructors
+        public Thing()
+            : this(null)
+        {
+        }
+
         /// <summary>
         /// Both constructor bodies are empty, so Name is null, ThingType is GenericType, Id is
         /// Guid.Empty and both dictionaries are null.
@@ -34,6 +39,15 @@ namespace Solvovo.Foundations.FoundationBlocks
         #endregion
 
         #region Properties
+        /// <summary>
+        /// The fields in their order, as the Thing builder edits them.
+        /// </summary>
+        [Browsable(false)]
+        public ElementList Elements
+        {
+            get { return new ElementList(this); }
+        }
+
         public string Name
         {
             get { return _name; }

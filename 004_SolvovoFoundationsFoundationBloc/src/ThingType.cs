@@ -6,6 +6,9 @@ namespace Solvovo.Foundations.FoundationBlocks
     public enum ThingType
     {
         GenericType,
-        Enumeration
+        Enumeration,
+        Custom,
+        ExternalCompoundType,
+        Validator
     }
 }

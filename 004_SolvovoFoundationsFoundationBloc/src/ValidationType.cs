@@ -19,6 +19,9 @@ namespace Solvovo.Foundations.FoundationBlocks
         StringLength,
         NotNull,
         OrComparison,
-        AndComparison
+        AndComparison,
+        HasDefault,
+        ObjectValidator,
+        Required
     }
 }

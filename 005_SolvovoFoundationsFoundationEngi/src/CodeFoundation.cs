@@ -136,9 +136,9 @@ namespace Solvovo.Foundations.FoundationEngine
         /// <summary>
         /// Always returns true, even when no file was written.
         /// </summary>
-        public bool WriteFile(string filename, string fileContents, string fileType, CompileType compileType, bool overwriteExistingFile)
+        public bool WriteFile(string filename, string fileContents, string fileType, CompileType compileType, bool overwriteExistingFile = true)
         {
-                var fileInfo = new FileInfoExt(filename, compileType);
+                var fileInfo = new FileInfoExt(compileType, new FileInfo(filename));
                 //Create directory path if not exists, including recursive, required for the file copy (check also in CopyFile(string ...
                 DirectoryInfo fileDirectory = new FileInfo(filename).Directory;
                 if (!fileDirectory.Exists)
@@ -177,7 +177,7 @@ namespace Solvovo.Foundations.FoundationEngine
                             {
                                 count++;
                                 filename = baseFilename + count.ToString();
-                                fileInfo = new FileInfoExt(filename, compileType);//reset the stuff for the added file if added
+                                fileInfo = new FileInfoExt(compileType, new FileInfo(filename));//reset the stuff for the added file if added
                             }
                             // The last candidate, number 255, is never written. Once count reaches
                             // 255 the write is dropped without any error.
@@ -249,7 +249,7 @@ namespace Solvovo.Foundations.FoundationEngine
                 // Cancellation is only checked between foundations, never during a single
                 // GenerateCode call.
                 if (CheckForCancelled())
-                    return GenerationOutput.RenderCanceled;
+                    return new GenerationOutput(_fileDictionary, _errors, true);
 
                 RunUpdateProgress(index, _codeFoundations.Count, "Registering code foundation");
                 _codeBroker.RegisterCodeFoundation(_codeFoundations[index]);
@@ -258,7 +258,7 @@ namespace Solvovo.Foundations.FoundationEngine
             for (var i = 0; i < _codeFoundations.Count; i++)
             {
                 if (CheckForCancelled())
-                    return GenerationOutput.RenderCanceled;
+                    return new GenerationOutput(_fileDictionary, _errors, true);
 
                 var codeFoundation = _codeFoundations[i] as ICodeFoundation;
                 RunUpdateProgress(i, _codeFoundations.Count, "Processing" + " " + codeFoundation.GetType().FullName);
@@ -271,11 +271,11 @@ namespace Solvovo.Foundations.FoundationEngine
             if (_cancelled)
             {
                 RunRenderFinished();
-                return GenerationOutput.RenderCanceled;
+                return new GenerationOutput(_fileDictionary, _errors, true);
             }
 
             RunRenderFinished();
-            return GenerationOutput.GeneratedSuccessfully;
+            return new GenerationOutput(_fileDictionary, _errors, false);
         }
 
         public override FileDictionary<string> GenerateCode()

@@ -7,6 +7,7 @@ using Microsoft.Practices.ObjectBuilder;
 using Syncfusion.Windows.Forms.Grid;
 using Solvovo.Foundations.UI.UserControls;
 using Solvovo.Foundations.FoundationBlocks;
+using ElementType = Solvovo.Foundations.FoundationBlocks.ScalarType;
 
 namespace Solvovo.Foundations.Modules.DockingModule
 {

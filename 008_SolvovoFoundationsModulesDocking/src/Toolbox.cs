@@ -11,6 +11,7 @@ using Syncfusion.Windows.Forms.Tools;
 using Solvovo.Foundations.FoundationBlocks.Actions;
 using Solvovo.Foundations.FoundationBlocks;
 using Solvovo.Foundations.UI.ActionButton;
+using GroupView = Solvovo.Foundations.UI.ActionButton.GroupView;
 
 namespace Solvovo.Foundations.Modules.DockingModule
 {
@@ -135,6 +136,14 @@ namespace Solvovo.Foundations.Modules.DockingModule
             groupThings.Groups.Clear();
             foreach (GroupView groupView in thingViews)
                 groupThings.Groups.Add(groupView);
+        }
+
+        /// <summary>
+        /// The actions that create, edit or view one Thing make the Thing groups.
+        /// </summary>
+        private bool IsThing(ActionClassification classification)
+        {
+            return classification == ActionClassification.CreateAndEditOrView;
         }
 
         private void view_MouseHover(object sender, EventArgs e)

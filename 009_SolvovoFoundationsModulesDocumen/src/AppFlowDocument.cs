@@ -14,7 +14,7 @@ using Solvovo.Foundations.Infrastructure.Interface.Constants;
 using Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services;
 using Solvovo.Foundations.Utilities.General;
 using Solvovo.Foundations.FoundationEngine;
-using Solvovo.Foundations.FoundationBlocks.Actions.Contexts;
+using Solvovo.Foundations.Actions.Contexts;
 using Solvovo.Foundations.DataInterrogator;
 
 

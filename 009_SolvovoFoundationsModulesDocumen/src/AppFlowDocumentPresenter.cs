@@ -8,7 +8,7 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Solvovo.Foundations.Infrastructure.Interface;
 using Solvovo.Foundations.Infrastructure.Interface.Constants;
 using Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services;
-using Solvovo.Foundations.FoundationBlocks.Actions.Contexts;
+using Solvovo.Foundations.Actions.Contexts;
 using Solvovo.Foundations.DataInterrogator;
 using Solvovo.Foundations.Utilities.General;
 

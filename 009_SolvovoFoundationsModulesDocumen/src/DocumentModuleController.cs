@@ -24,7 +24,7 @@ using Solvovo.Foundations.FoundationEngine;
 using Solvovo.Foundations.Modules.DocumentModule.Constants;
 using Solvovo.Foundations.UI.Forms;
 using Solvovo.Foundations.Infrastructure.Interface.Workspaces;
-using Solvovo.Foundations.FoundationBlocks.Actions.Contexts;
+using Solvovo.Foundations.Actions.Contexts;
 using Syncfusion.Windows.Forms.Diagram.Utilities;
 
 

@@ -5,7 +5,7 @@ using Syncfusion.Windows.Forms.Diagram;
 using System.Xml;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Solvovo.Foundations.Infrastructure.Interface.BusinessEntities;
-using Solvovo.Foundations.Infrastructure.Interface.Persistance;
+using Solvovo.Foundations.Persisters;
 using Solvovo.Foundations.Infrastructure.Interface.Services;
 using Solvovo.Foundations.Modules.DocumentModule.Constants;
 using Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services;

@@ -4,7 +4,7 @@ using Solvovo.Foundations.Infrastructure.Interface;
 using Syncfusion.Windows.Forms.Diagram;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Solvovo.Foundations.Infrastructure.Interface.BusinessEntities;
-using Solvovo.Foundations.Infrastructure.Interface.Persistance;
+using Solvovo.Foundations.Persisters;
 using Solvovo.Foundations.Infrastructure.Interface.Services;
 using Solvovo.Foundations.Modules.DocumentModule.Constants;
 using Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services;

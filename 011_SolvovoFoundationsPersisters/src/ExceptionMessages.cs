@@ -8,6 +8,7 @@ namespace Solvovo.Foundations.Persisters
 	/// </summary>
 	public static class ExceptionMessages
 	{
+		public const string CircularDependency = "Code foundation entered again while it is generating";
 		public const string ArgumentNotXmlThing = "Argument not xml 'Thing' type";
 		public const string ArgumentNotXmlUser = "Argument not xml 'User' type";
 		public const string ArgumentNotXmlRole = "Argument not xml 'Role' type";

@@ -37,7 +37,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
         public static string GetClassType(Thing rootThing)
         {
             // Only Enum gives "enum"; every other ThingType gives "class".
-            return rootThing.ThingType == ThingType.Enum ? "enum" : 
+            return rootThing.ThingType == ThingType.Enumeration ? "enum" : 
                 "class";
         }
 

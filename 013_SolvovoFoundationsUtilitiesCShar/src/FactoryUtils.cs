@@ -154,7 +154,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
             string value = ClassUtils.GetVariableName(relatedThing.Name);
             // For enum relations the record column alias replaces the variable name inside the
             // brackets, so the value is cast from that column.
-            if (relatedThing.ThingType == ThingType.Enum)
+            if (relatedThing.ThingType == ThingType.Enumeration)
             {
                 value = SqlServerDbUtils.GetEnumColumnNameAlias(relatedThing, thing);
             }

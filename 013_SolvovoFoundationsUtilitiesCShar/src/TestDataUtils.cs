@@ -40,20 +40,20 @@ namespace Solvovo.Foundations.Utilities.CSharp
 			{
 				switch (validation.ValidationType)
 				{
-					case ValidationType.NonNullValidation:
+					case ValidationType.NotNull:
 						break;
-					case ValidationType.ContainsCharatersValidation:
+					case ValidationType.ContainsCharacters:
 						// Prefixes the whole character set, so every required character is
 						// present. For example, set "xy" on "string" gives "xystring".
 						dataString = 
 						dataString.Insert(0, (validation as ContainsCharatersValidation).CharacterSet);
 						break;
-					case ValidationType.RegExValidation:
+					case ValidationType.Regex:
 						// Prefixes the regex sample string to the current text rather than
 						// replacing it.
 						dataString = dataString.Insert(0, (validation as RegExValidation).ValidString);
 						break;
-					case ValidationType.RelativeRangeValidation:
+					case ValidationType.RelativeDateTime:
 						// The relative range replaces the data with a date computed from the
 						// current clock, so the result differs from run to run.
 						RelativeRangeValidation valid = validation as RelativeRangeValidation;                        
@@ -214,7 +214,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
 						}
 
 						break;
-					case ValidationType.StringLengthValidation:
+					case ValidationType.StringLength:
 						break;
 				}
 			}
@@ -225,7 +225,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
 			// text entirely. For strings it only prefixes.
 			foreach (Validation validation in scalar.Validations)
 			{
-				if (validation.ValidationType == ValidationType.RangeValidation)
+				if (validation.ValidationType == ValidationType.Range)
 				{
 					RangeValidation valid = validation as RangeValidation;
 
@@ -307,7 +307,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
 			// earlier passes inserted.
 			foreach (Validation validation in scalar.Validations)
 			{
-				if (validation.ValidationType == ValidationType.StringLengthValidation)
+				if (validation.ValidationType == ValidationType.StringLength)
 				{
 					StringLengthValidation valid = validation as StringLengthValidation;
 					int boundary = 0;
@@ -760,30 +760,30 @@ namespace Solvovo.Foundations.Utilities.CSharp
             
 		switch(validation.ValidationType)
 		{
-			case ValidationType.NonNullValidation:
+			case ValidationType.NotNull:
 				// The literal null violates a non-null rule.
 				invalidStrings.Add("null");
 				break;
-			case ValidationType.DomainValidation:
-			case ValidationType.HasDefaultValidation:
+			case ValidationType.Domain:
+			case ValidationType.HasDefault:
 				break;
-            case ValidationType.ContainsCharatersValidation:
+            case ValidationType.ContainsCharacters:
                 // The quoted empty string contains none of the required characters.
                 invalidStrings.Add(@"""""");
                 break;
-            case ValidationType.PropertyComparisonValidation:
+            case ValidationType.PropertyComparison:
                 invalidStrings = GetInvalidPropertyComparison(scalar, (validation as PropertyComparisonValidation).ComparisonOperator);
                 break;
-            case ValidationType.StringLengthValidation:
+            case ValidationType.StringLength:
                 invalidStrings = GetInvalidStringLength(validation as StringLengthValidation);
                 break;            
-            case ValidationType.RangeValidation:
+            case ValidationType.Range:
                 invalidStrings = GetInvalidRange(validation as RangeValidation);
                 break;
-            case ValidationType.RelativeRangeValidation:
+            case ValidationType.RelativeDateTime:
                 invalidStrings = GetInvalidRelativeDateTime(validation as RelativeRangeValidation);
                 break;
-            case ValidationType.RegExValidation:
+            case ValidationType.Regex:
                 // Uses the regex's stored failing sample as is, without quoting it here.
                 invalidStrings.Add((validation as RegExValidation).InvalidString);
                 break;

@@ -30,11 +30,11 @@ namespace Solvovo.Foundations.Utilities.CSharp
                         sb.AppendLine("\t\t[NotNullValidator()]");
                         break;
 
-                    case ValidationType.ValidationOr:
+                    case ValidationType.OrComparison:
                         sb.AppendLine("\t\t[ValidatorComposition(CompositionType.Or)]");
                         break;
 
-                    case ValidationType.ValidationAnd:
+                    case ValidationType.AndComparison:
                         sb.AppendLine("\t\t[ValidatorComposition(CompositionType.And)]");
                         break;
 
@@ -100,7 +100,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
                             type, lower, range.LowerBoundaryType, upper, range.UpperBoundaryType, Environment.NewLine);
                         break;
 
-                    case ValidationType.RelativeRange:
+                    case ValidationType.RelativeDateTime:
                         RelativeRangeValidation relRange = validation as RelativeRangeValidation;
                         // Arguments go in lower bound, unit, boundary type order, then the same
                         // three for the upper bound.
@@ -109,7 +109,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
                             Environment.NewLine);
                         break;
 
-                    case ValidationType.RegEx:
+                    case ValidationType.Regex:
                         RegExValidation regEx = validation as RegExValidation;
                         // The pattern is put between quotes without escaping, so a backslash in it
                         // is read as a C# escape in the generated code unless the stored pattern

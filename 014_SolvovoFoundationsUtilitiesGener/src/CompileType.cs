@@ -9,6 +9,13 @@ namespace Solvovo.Foundations.Utilities.General
         None,
         Compile,
         Content,
-        EmbeddedResource
+        EmbeddedResource,
+        CodeBehind,
+        Web,
+        DynamicWeb,
+        Debug,
+        Plugin,
+        Resource,
+        BinaryCommon
     }
 }

@@ -28,6 +28,10 @@ namespace Solvovo.Foundations.Utilities.General
         VisualStudioProject,
         VisualStudioSolution,
         WebScreen,
-        WebsiteGenericsTools
+        WebsiteGenericsTools,
+        CSharp,
+        Html,
+        Text,
+        Xml
     }
 }

@@ -113,7 +113,7 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
         {
             // An enumerated child is stored as a single int NOT NULL column named after the enum
             // plus "Id", unless the owner is the enum itself.
-            if (relation.ChildThing.ThingType == ThingType.CsEnumerated && owner != relation.ChildThing)
+            if (relation.ChildThing.ThingType == ThingType.Enumeration && owner != relation.ChildThing)
             {
                 return GetTableColumnDefinition(GetEnumColumnNameForTable(relation.ChildThing),
                     GetSqlServerType(ScalarType.Int32), GetNullable(false));

@@ -5,7 +5,7 @@ using Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services;
 using Solvovo.Foundations.Modules.NameValidationServiceModule.Interface;
 using Solvovo.Foundations.Utilities.General;
 
-namespace SolvoVo.Foundations.Actions.Wizards.Factory
+namespace Solvovo.Foundations.Actions.Wizards.Factory
 {
 	public static class ActionWizardFactory
 	{        

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.IO;
 using Solvovo.Foundations.FoundationBlocks;
+using Solvovo.Foundations.FoundationBlocks.Actions;
+using Solvovo.Foundations.Persisters;
 using Solvovo.Foundations.FoundationEngine;
 using Solvovo.Foundations.Utilities.General;
 

@@ -57,7 +57,7 @@ namespace Midevia.AspNetPage
                 GenerateScreen(screen);
             }
 
-            if (_renderContext.SecurityContext.AuthMode == SecurityContext.AuthenticationMode.FormsAuthentication)
+            if (_renderContext.SecurityContext.AuthMode == SecurityContext.AuthenticationMode.Forms)
             {
                 // The login page is built after the loop, so _pageCodeBroker still holds the last
                 // screen's blocks and GetPageCss returns that screen's styles for Login.css.

@@ -18,7 +18,7 @@ namespace Midevia.BusinessObject {
 
         [CodeBlockProvider("Projects")]
         public IProjectFile GetBusinessObjectPersistersProject(IProjectFactory factory, IProjectFile parent) {
-            IProjectType projectType = factory.GetProjectType(ProjectTypeEnum.CSharpWinExe);
+            IProjectType projectType = factory.GetProjectType(ProjectTypeEnum.AssemblyProject);
             string path = _codeBroker.GetCodeBlock<string>("PathAbsolute", "Persistence")[0] + "BusinessObjects.Persisters";
 
             // SafeConvert.cs is written while the project is being built, under the "Persister"
@@ -85,7 +85,7 @@ namespace Midevia.BusinessObject {
                 WriteFile(string.Format(FullFileNameAndPath,
                                         GenericUtils.GetPascalCaseName(thing.Name)),
                           ProcessTemplate(Templates.PersisterBlank, properties, new CSharpPrettyPrinter(_renderContext.TabStop)),
-                          RenderFileType.BusinessObjectPersister.ToString(),
+                          RenderFileType.Persister.ToString(),
                           CompileType.Compile,
                           true
                      );
@@ -127,7 +127,7 @@ namespace Midevia.BusinessObject {
                 WriteFile(string.Format(FullFileNameAndPath_CustomCode,
                                         GenericUtils.GetPascalCaseName(thing.Name)),
                           ProcessTemplate(Templates.BusinessObjectCustomCode, properties, new CSharpPrettyPrinter(_renderContext.TabStop)),
-                          RenderFileType.BusinessObjectPersister.ToString(),
+                          RenderFileType.Persister.ToString(),
                           CompileType.Compile,
                           true
                      );
@@ -184,7 +184,7 @@ namespace Midevia.BusinessObject {
                 WriteFile(string.Format(FullFileNameAndPath,
                                         GenericUtils.GetPascalCaseName(thing.Name)),
                           ProcessTemplate(Templates.ThingCrudDataController, properties, new CSharpPrettyPrinter(_renderContext.TabStop)),
-                          RenderFileType.BusinessObjectDataController.ToString(),
+                          RenderFileType.DataController.ToString(),
                           CompileType.Compile,
                           true
                      );

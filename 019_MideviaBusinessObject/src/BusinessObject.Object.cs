@@ -36,7 +36,7 @@ namespace Midevia.BusinessObject {
 
         [CodeBlockProvider("Projects")]
         public IProjectFile GetBusinessObjectProject(IProjectFactory factory, IProjectFile parent) {
-            IProjectType projectType = factory.GetProjectType(ProjectTypeEnum.CSharpWinExe);
+            IProjectType projectType = factory.GetProjectType(ProjectTypeEnum.AssemblyProject);
             // The first PathAbsolute entry for BusinessObjects is used as the base directory, and
             // it is also the prefix stripped from file names in AddCodeFiles.
             string path = _codeBroker.GetCodeBlock<string>("PathAbsolute", "BusinessObjects")[0];
@@ -50,7 +50,7 @@ namespace Midevia.BusinessObject {
         [CodeBlockProvider("Projects")]
         public IProjectFile GetUtilitiesProject(IProjectFactory factory, IProjectFile parent) {
             const string Utility = "Utility";
-            IProjectType projectType = factory.GetProjectType(ProjectTypeEnum.CSharpWinExe);
+            IProjectType projectType = factory.GetProjectType(ProjectTypeEnum.AssemblyProject);
             // The project folder gets "Utilities" appended, but AddCodeFiles is given the bare
             // base path, so file names stay relative to the parent directory.
             string path = _codeBroker.GetCodeBlock<string>("PathAbsolute", "Utilities")[0] + "Utilities";

@@ -6,15 +6,8 @@ using System.Text;
 using Solvovo.Foundations;
 using Solvovo.Foundations.FoundationEngine;
 using Solvovo.Foundations.FoundationBlocks;
-using Solvovo.Foundations.FoundationBlocks.CustomState;
-using Solvovo.Foundations.FoundationBlocks.Pages;
-using Solvovo.Foundations.FoundationBlocks.Projects;
 using Solvovo.Foundations.FoundationBlocks.Screens;
 using Solvovo.Foundations.FoundationBlocks.Actions;
-using Solvovo.Foundations.FoundationBlocks.ProjectLayout;
-using Solvovo.Foundations.FoundationBlocks.ControlProperties;
-using Solvovo.Foundations.FoundationBlocks.Model;
-using Solvovo.Foundations.FoundationBlocks.Model.Structure;
 using Solvovo.Foundations.Utilities.General;
 
 namespace Midevia.Css

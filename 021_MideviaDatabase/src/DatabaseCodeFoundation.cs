@@ -61,7 +61,7 @@ namespace Midevia.Database
         {
             // This reads the Database entries of _fileDictionary, so it only lists files once
             // GenerateCode has run.
-            IProjectType DatabaseProjectType = factory.GetProjectType(ProjectTypeEnum.SqlDatabase);
+            IProjectType DatabaseProjectType = factory.GetProjectType(ProjectTypeEnum.DatabaseProject);
             string codeOutputPath = _codeBroker.GetCodeBlock<string>("PathAbsolute", "Database")[0];
             IProjectFile databaseProject =
                 factory.GetProjectFile(

@@ -71,7 +71,7 @@ namespace Midevia.NHibernate
 		[CodeBlockProvider("Projects")]
 		public Solvovo.Foundations.FoundationEngine.IProjectFile GetBusinessObjectPersisterProject(IProjectFactory factory, Solvovo.Foundations.FoundationEngine.IProjectFile parent)
 		{
-			IProjectType projectType = factory.GetProjectType(ProjectTypeEnum.CSharp2008);
+			IProjectType projectType = factory.GetProjectType(ProjectTypeEnum.AssemblyProject);
 			String path = _codeBroker.GetCodeBlock<String>("PathAbsolute", "Persistence")[0];
 			IProjectFile projectFile = factory.GetProjectFile(_renderContext.BusinessObjectContext.Namespace + ".Persistence", projectType, parent, path, _renderContext.BusinessObjectContext.Namespace + ".Persistence", _renderContext.BusinessObjectContext.Namespace + ".Persistence");
 

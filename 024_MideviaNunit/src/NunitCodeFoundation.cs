@@ -64,7 +64,7 @@ namespace Midevia.Nunit
         [CodeBlockProvider("Projects")]
         public IProjectFile GetBusinessObjectTestsProject(IProjectFactory factory, IProjectFile parent)
         {
-            var projectType = factory.GetProjectType(ProjectTypeEnum.CS);
+            var projectType = factory.GetProjectType(ProjectTypeEnum.AssemblyProject);
 
             var path = _codeBroker.GetCodeBlock<string>("PathAbsolute", "Tests")[0];
 

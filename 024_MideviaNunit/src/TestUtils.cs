@@ -32,7 +32,7 @@ namespace Midevia.Nunit
                     case ValidationType.Domain:
                     case ValidationType.Range:
                     case ValidationType.ObjectValidator:
-                    case ValidationType.DateRelative:
+                    case ValidationType.RelativeDateTime:
                     case ValidationType.Required:
                         tests.AppendLine(GenerateCode(Templates.ScalarTest, scalar, validation, context.BusinessObjectContext));
                         break;

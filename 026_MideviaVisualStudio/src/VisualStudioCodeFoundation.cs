@@ -75,7 +75,7 @@ namespace Midevia.VisualStudio
                     projectFile.AddCodeFile(assemblyInfoProjectRelPath, assemblyInfoFile.CompileType);
 
                     //rewrite csproj file to project file dictionary with new file additions
-                    WriteFile(csProjPath, projectFile.RenderProjectFile(), RenderFileType.Project.ToString(), CompileType.None);
+                    WriteFile(csProjPath, projectFile.RenderProjectFile(), RenderFileType.VisualStudioProject.ToString(), CompileType.None);
                 }
             }
 
@@ -94,7 +94,7 @@ namespace Midevia.VisualStudio
             string solutionPath = _renderContext.BasePath;
             // BasePath is concatenated directly, so it must already end with a path separator.
             string slnPath = solutionPath + _renderContext.ProjectName + Extensions.VisualStudioSolution;
-            bool wroteToFile = WriteFile(slnPath, solutionFile.RenderSolutionFile(), RenderFileType.Solution.ToString(), CompileType.None);
+            bool wroteToFile = WriteFile(slnPath, solutionFile.RenderSolutionFile(), RenderFileType.VisualStudioSolution.ToString(), CompileType.None);
         }
     }
 }

@@ -56,7 +56,7 @@ namespace Midevia.VisualStudio
         {
             switch (projectType)
             {
-                case ProjectTypeEnum.CSharpProject:
+                case ProjectTypeEnum.AssemblyProject:
                     return VsProjectType.CSharpProject;
                 case ProjectTypeEnum.DatabaseProject:
                     return VsProjectType.DatabaseProject;

@@ -83,7 +83,7 @@ namespace Midevia.WebApp
 		[CodeBlockProvider("Projects")]
         public IProjectFile GetProject(IProjectFactory factory, IProjectFile parent)
         {
-			IProjectType projectType = factory.GetProjectType(ProjectTypeEnum.CSharpWeb);
+			IProjectType projectType = factory.GetProjectType(ProjectTypeEnum.WebProject);
 			string directory = _codeBroker.GetCodeBlock<string>("PathAbsolute", "Web")[0];
 
 			IProjectFile webSiteProject = factory.GetProjectFile("Website", projectType, parent, directory, _renderContext.ProjectName, _renderContext.ProjectName);

@@ -140,7 +140,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI_Pieces
 
         #endregion
 
-        private UI.AfGradientPanel afGradientPanel1;
+        private Solvovo.Foundations.UI.AfGradientPanel afGradientPanel1;
         private System.Windows.Forms.ListBox listBox1;
         private Syncfusion.Windows.Forms.ButtonAdv btnCreateNew;
         private Syncfusion.Windows.Forms.Diagram.Controls.Diagram diagram1;

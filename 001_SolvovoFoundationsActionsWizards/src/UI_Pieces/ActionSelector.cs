@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using SolvoVo.Foundations.Actions.Wizards.Factory;
+using Solvovo.Foundations.Actions.Wizards.Factory;
 using Solvovo.Foundations.FoundationBlocks.Actions;
 using Solvovo.Foundations.Infrastructure.Interface.BusinessEntities;
 using Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using Syncfusion.Windows.Forms.Diagram;
 
 using Solvovo.Foundations.FoundationBlocks;
 using Solvovo.Foundations.FoundationBlocks.Actions;
@@ -13,6 +14,16 @@ namespace Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services
     /// </summary>
     public interface IContextService
     {
+        /// <summary>
+        /// The palette of Thing symbols that the toolbox offers for thing views.
+        /// </summary>
+        SymbolPalette ShapePalette { get; }
+
+        /// <summary>
+        /// The selected object of the active document, if it is a T.
+        /// </summary>
+        T GetActiveObject<T>();
+
         XmlDocument AppDocument { get; set; }
         /// <summary>
         /// Returns every app flow currently held, keyed by Guid.

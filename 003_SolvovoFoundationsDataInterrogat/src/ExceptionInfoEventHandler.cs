@@ -1,0 +1,6 @@
+using System;
+
+namespace Solvovo.Foundations.DataInterrogator
+{
+    public delegate void ExceptionInfoEventHandler(Exception exception);
+}
