@@ -153,6 +153,33 @@ private void CreateHelpMenu()
 [CommandHandler(CommandNames.CreateNewThing)]
 public void OnFileNew(System.Object sender, System.EventArgs e)
 {
+    string commandName = sender is Command ? ((Command)sender).Name : null;
+    if (commandName == CommandNames.NewApplication)
+        NewApplication(true);
+    else if (commandName == CommandNames.CreateNewThing)
+        CreateNewThing();
+    else if (commandName == CommandNames.CreateNewThingView)
+        CreateNewThingView();
+    else if (commandName == CommandNames.CreateNewScreen)
+        CreateNewScreen();
+    else if (commandName == CommandNames.CreateNewAction)
+        CreateNewAction();
+}
+
+private void CreateNewThing()
+{
+}
+
+private void CreateNewThingView()
+{
+}
+
+private void CreateNewScreen()
+{
+}
+
+private void CreateNewAction()
+{
 }
 
 /// <summary>
