@@ -29,10 +29,21 @@ namespace Solvovo.Foundations.FoundationBlocks
             _nullable = nullable;
         }
 
+        /// <summary>
+        /// Setting it keeps the relation findable in both Things under the new Id.
+        /// </summary>
         public Guid Id
         {
             get { return _id; }
-            set { _id = value; }
+            set
+            {
+                Guid oldId = _id;
+                _id = value;
+                if (_parentThing != null)
+                    _parentThing.ChangeId(oldId, this);
+                if (_childThing != null)
+                    _childThing.ChangeId(oldId, this);
+            }
         }
 
         public string Name

@@ -25,11 +25,19 @@ namespace Solvovo.Foundations.FoundationBlocks
 
 
         /// <summary>
-        /// The constructor body is empty, so no argument is stored; every property stays at its
-        /// default (null, zero or false) until it is set.
+        /// Stores every argument; TabStop starts at zero.
         /// </summary>
         public RenderContext(string projectname, string basePath, Domain domain, List<Screen> screens, List<FoundationAction> actions, BusinessObjectContext boContext, DatabaseContext dbContext, List<DataSource> dataSources, SecurityContext securityContext)
         {           
+            _projectName = projectname;
+            _basePath = basePath;
+            _domain = domain;
+            _screens = screens;
+            _actions = actions;
+            _boContext = boContext;
+            _dbContext = dbContext;
+            _dataSources = dataSources;
+            _securityContext = securityContext;
         }
 
         public Domain Domain
@@ -95,8 +103,7 @@ namespace Solvovo.Foundations.FoundationBlocks
             set { _tabStop = value; }
         }
         /// <summary>
-        /// Read-only and recomputed from SetUsesMaster on every read; the _usesMaster field is
-        /// never read or written here.
+        /// Read-only and recomputed from SetUsesMaster on every read.
         /// </summary>
         public bool UsesMaster
         {
@@ -107,11 +114,16 @@ namespace Solvovo.Foundations.FoundationBlocks
         }
 
         /// <summary>
-        /// Takes no input and returns false, so UsesMaster is false whatever Screens holds.
+        /// True when one of the Screens is the master screen (the result is kept in _usesMaster).
         /// </summary>
         private bool SetUsesMaster()
         {
-            return false;
+            _usesMaster = false;
+            if (_screens != null)
+                foreach (Screen screen in _screens)
+                    if (screen.IsMaster)
+                        _usesMaster = true;
+            return _usesMaster;
         }
     }
 }

@@ -26,37 +26,54 @@ namespace Solvovo.Foundations.FoundationBlocks
         private List<Validation> _validations;
 
         /// <summary>
-        /// Constructor bodies here are empty, so name, type, parent and size stay at defaults until
-        /// set through properties.
+        /// Each constructor gives the scalar a new Id and no validations; given a parent Thing, the
+        /// scalar is added to that Thing's scalars. Without a size the size is 0.
         /// </summary>
         public Scalar(string name, ScalarType scalarType)
+            : this(null, name, scalarType, new Size(0))
         {          
         }
 
         public Scalar(Thing parentThing, string name, ScalarType scalarType)
+            : this(parentThing, name, scalarType, new Size(0))
         {           
         }
 
         public Scalar(Thing parentThing, string name, ScalarType scalarType, Size scalarSize)
         {        
+            _name = name;
+            _scalarType = scalarType;
+            _scalarSize = scalarSize;
+            _id = Guid.NewGuid();
+            _validations = new List<Validation>();
+            if (parentThing != null)
+                parentThing.AddScalarField(this);
         }
 
         public Scalar(Thing parentThing, string name, ScalarType scalarType, int xSize)
+            : this(parentThing, name, scalarType, new Size(xSize))
         {
         }
 
         public Scalar(Thing parentThing, string name, ScalarType scalarType, int xSize, int ySize)
+            : this(parentThing, name, scalarType, new Size(xSize, ySize))
         {
         }
 
         /// <summary>
-        /// Browsable(false) hides the id from a PropertyGrid; it stays Guid.Empty until assigned.
+        /// Browsable(false) hides the id from a PropertyGrid; each constructor gives a new one.
         /// </summary>
         [Browsable(false)]
         public Guid Id
         {
             get { return _id; }
-            set { _id = value; }
+            set
+            {
+                Guid oldId = _id;
+                _id = value;
+                if (_parentThing != null)
+                    _parentThing.ChangeId(oldId, this);
+            }
         }
 
         public Size ScalarSize
@@ -111,44 +128,56 @@ namespace Solvovo.Foundations.FoundationBlocks
         }
 
         /// <summary>
-        /// Returns false for every ScalarType, including String and AnsiStringFixedLength.
+        /// True for the types whose column takes a length: the variable and fixed length string
+        /// types and Binary (the database scripts size AnsiString, Binary, String, NString and
+        /// NAnsiString).
         /// </summary>
         public static bool RequiresScalarSize(ScalarType scalarType)
         {
-            return false;
+            switch (scalarType)
+            {
+                case ScalarType.String:
+                case ScalarType.StringFixedLength:
+                case ScalarType.AnsiString:
+                case ScalarType.AnsiStringFixedLength:
+                case ScalarType.NString:
+                case ScalarType.NAnsiString:
+                case ScalarType.Binary:
+                    return true;
+                default:
+                    return false;
+            }
         }
 
         /// <summary>
-        /// Returns true whether or not Validations is null or empty.
+        /// True when the scalar carries at least one validation.
         /// </summary>
         public bool HasValidation
         {
             get
             {
-                return true;
+                return _validations != null && _validations.Count > 0;
             }
         }
 
         /// <summary>
-        /// Returns false even for the same instance, so a Scalar never matches itself in Contains,
-        /// IndexOf or Remove.
+        /// Scalars are equal when their Ids are, so a Scalar loaded again from a file equals the
+        /// one saved; GetHashCode follows the Id.
         /// </summary>
         public override bool Equals(Object obj)
         {
-            return false;
+            Scalar other = obj as Scalar;
+            return other != null && other._id == _id;
         }
 
-        /// <summary>
-        /// Every instance hashes to 0, so hashed collections put all Scalars in one bucket.
-        /// </summary>
         public override int GetHashCode()
         {
-            return 0;
+            return _id.GetHashCode();
         }
 
         public override String ToString()
         {
-            return "";
+            return _name;
         }
                
 

@@ -16,14 +16,20 @@ namespace Solvovo.Foundations.FoundationBlocks
         private Relation _relation;
 
         /// <summary>
-        /// Both constructors have empty bodies, so Relation, Thing and the collections stay null.
+        /// The fields selected from a Thing reached through the relation: its child Thing unless
+        /// a Thing is given. The scalar and enumeration collections start empty.
         /// </summary>
         public SelectedField(Relation relation)
+            : this(relation, relation != null ? relation.ChildThing : null)
         {
         }
 
         public SelectedField(Relation relation, Thing thing)
         {          
+            _relation = relation;
+            _thing = thing;
+            _thingScalars = new SortedList<int, Scalar>();
+            _enumerations = new List<Relation>();
         }
 
 
@@ -74,19 +80,24 @@ namespace Solvovo.Foundations.FoundationBlocks
             get { return _enumerations; }
         }
       
+        /// <summary>
+        /// Links the field as the next one down the chain.
+        /// </summary>
         public void AddChildSelectedField(SelectedField childSelectedField)
         {
+            Child = childSelectedField;
+            childSelectedField.Parent = this;
         }
 
 
         /// <summary>
-        /// Returns -1 whatever the chain holds.
+        /// The number of links from this one to the end of the chain (1 without a child).
         /// </summary>
         public int Length
         {
             get 
             {
-                return -1;
+                return _child == null ? 1 : 1 + _child.Length;
             }
         }
     }

@@ -15,10 +15,14 @@ namespace Solvovo.Foundations.FoundationBlocks
 
 
         /// <summary>
-        /// The body is empty, so RootThing and every collection stay null.
+        /// An empty selection rooted at the Thing (which may be null until one is chosen).
         /// </summary>
         public SelectedFields(Thing rootThing)
         {
+            _rootThing = rootThing;
+            _rootThingFields = new SortedList<int, Scalar>();
+            _relatedThings = new SortedList<int, SelectedField>();
+            _rootThingEnumerations = new List<Relation>();
         }
 
         public Thing RootThing
@@ -38,34 +42,41 @@ namespace Solvovo.Foundations.FoundationBlocks
         }
 
         /// <summary>
-        /// The body is empty and nothing is stored.
+        /// Adds a selection of related fields at the sort order; a sort order already taken throws
+        /// ArgumentException.
         /// </summary>
         public void Add(SelectedField selectedField, int sortOrder)
         {
+            _relatedThings.Add(sortOrder, selectedField);
         }
 
         /// <summary>
-        /// The getter returns null and the setter discards its value.
+        /// The selections of related fields in sort order (a new list); setting it replaces them,
+        /// the list index becoming the sort order.
         /// </summary>
         public List<SelectedField> SelectedFieldsList 
         {
             get
             {
-                return null;
+                return new List<SelectedField>(_relatedThings.Values);
             }
             set
             {
+                _relatedThings.Clear();
+                if (value != null)
+                    for (int i = 0; i < value.Count; i++)
+                        _relatedThings.Add(i, value[i]);
             }
         }
 
         /// <summary>
-        /// False whatever has been added.
+        /// True when there is a selection of related fields.
         /// </summary>
         public bool HasChildren
         {
             get 
             {
-                return false;
+                return _relatedThings.Count > 0;
             }
         }
     }

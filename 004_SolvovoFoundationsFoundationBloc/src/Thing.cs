@@ -26,15 +26,20 @@ namespace Solvovo.Foundations.FoundationBlocks
         }
 
         /// <summary>
-        /// Both constructor bodies are empty, so Name is null, ThingType is GenericType, Id is
-        /// Guid.Empty and both dictionaries are null.
+        /// A Thing with a new Id and no scalars or relations; ThingType is GenericType unless given.
         /// </summary>
         public Thing(string name) 
+            : this(name, ThingType.GenericType)
         {
         }
 
         public Thing(string name, ThingType thingType)
         {   
+            _name = name;
+            _thingType = thingType;
+            _scalars = new Dictionary<Guid, Scalar>();
+            _relatedThings = new Dictionary<Guid, Relation>();
+            _id = Guid.NewGuid();
         }
         #endregion
 
@@ -80,7 +85,7 @@ namespace Solvovo.Foundations.FoundationBlocks
         }
 
         /// <summary>
-        /// Builds a new empty list on each call, whatever ScalarFields holds.
+        /// The names of the scalars, in their order (a new list on each call).
         /// </summary>
         [Browsable(false)]
         public List<string> ScalarFieldNames
@@ -88,6 +93,8 @@ namespace Solvovo.Foundations.FoundationBlocks
             get
             {
                 List<string> temp = new List<string>();                
+                foreach (Scalar scalar in _scalars.Values)
+                    temp.Add(scalar.Name);
                 return temp;
             }
         }
@@ -98,7 +105,7 @@ namespace Solvovo.Foundations.FoundationBlocks
         }
 
         /// <summary>
-        /// Recomputed through GetKeys on every read, which returns null.
+        /// The key scalars in their order, recomputed through GetKeys on every read.
         /// </summary>
         public List<Scalar> Keys
         {
@@ -111,106 +118,202 @@ namespace Solvovo.Foundations.FoundationBlocks
 
         #region Methods
 
+        /// <summary>
+        /// Keeps the scalar by its Id (the Scalar constructors call this) and makes this Thing its parent.
+        /// </summary>
         internal void AddScalarField(Scalar scalar)
         {            
+            scalar.ParentThing = this;
+            _scalars[scalar.Id] = scalar;
         }
 
         /// <summary>
-        /// The lookup and add methods below return null and record nothing, for any name or Guid.
+        /// Called when a scalar or relation this Thing holds gets another Id (as when it is loaded
+        /// from a file): it is kept under the new Id, in the same place.
+        /// </summary>
+        internal void ChangeId(Guid oldId, Scalar scalar)
+        {
+            _scalars = ReKey(_scalars, oldId, scalar.Id);
+        }
+
+        internal void ChangeId(Guid oldId, Relation relation)
+        {
+            _relatedThings = ReKey(_relatedThings, oldId, relation.Id);
+        }
+
+        private static Dictionary<Guid, T> ReKey<T>(Dictionary<Guid, T> items, Guid oldId, Guid newId)
+        {
+            if (!items.ContainsKey(oldId) || oldId == newId)
+                return items;
+            Dictionary<Guid, T> result = new Dictionary<Guid, T>();
+            foreach (KeyValuePair<Guid, T> pair in items)
+                result[pair.Key == oldId ? newId : pair.Key] = pair.Value;
+            return result;
+        }
+
+        /// <summary>
+        /// The scalars in their order (a new list).
         /// </summary>
         public List<Scalar> GetScalarFields()
         {
-            return null;
+            return new List<Scalar>(_scalars.Values);
         }
 
+        /// <summary>
+        /// The scalar of that name; throws ArgumentException when there is none (see GetScalarOrNull).
+        /// </summary>
         public Scalar GetScalar(string scalarName)
         {
-            return null;
+            Scalar scalar = GetScalarOrNull(scalarName);
+            if (scalar == null)
+                throw new ArgumentException("Thing '" + _name + "' has no scalar named '" + scalarName + "'.", "scalarName");
+            return scalar;
         }
 
         public Scalar GetScalarOrNull(string scalarName)
         {
+            foreach (Scalar scalar in _scalars.Values)
+                if (scalar.Name == scalarName)
+                    return scalar;
             return null;
         }
 
+        /// <summary>
+        /// The scalar with that Id, or null.
+        /// </summary>
         public Scalar GetScalar(Guid guid)
         {
-            return null;
+            Scalar scalar;
+            _scalars.TryGetValue(guid, out scalar);
+            return scalar;
         }
 
+        /// <summary>
+        /// Relates this Thing (the parent) to childThing. The relation is kept by both Things under
+        /// its Id, so either end finds it.
+        /// </summary>
         public Relation AddRelatedThing(Thing childThing, string relationName, RelationType relationType, bool nullable)
         {
-            return null;
+            Relation relation = new Relation(this, childThing, relationName, relationType, nullable);
+            _relatedThings[relation.Id] = relation;
+            childThing._relatedThings[relation.Id] = relation;
+            return relation;
         }
 
+        /// <summary>
+        /// The relations this Thing takes part in, at either end (a new list).
+        /// </summary>
         public List<Relation> GetAllRelatedThings()
         {
-            return null;
+            return new List<Relation>(_relatedThings.Values);
         }
 
+        /// <summary>
+        /// Removes every relation between this Thing and otherThing from both of them.
+        /// </summary>
         public void RemoveThingRelation(Thing otherThing)
         {            
+            foreach (Relation relation in GetAllRelatedThings())
+            {
+                if (Equals(GenericUtils.GetRelatedThing(this, relation), otherThing))
+                {
+                    _relatedThings.Remove(relation.Id);
+                    otherThing._relatedThings.Remove(relation.Id);
+                }
+            }
         }
         
         /// <summary>
-        /// True whatever validation the scalars carry.
+        /// True when any scalar carries a validation.
         /// </summary>
         public bool HasValidation
         {
             get
             {
-                return true;
+                foreach (Scalar scalar in _scalars.Values)
+                    if (scalar.HasValidation)
+                        return true;
+                return false;
             }
         }
         #endregion
 
+        /// <summary>
+        /// Detaches this Thing from every Thing it is related to (both ends forget the relations);
+        /// used when the Thing is removed.
+        /// </summary>
         public void CleanUpRelatedThings()
         {
+            foreach (Relation relation in GetAllRelatedThings())
+            {
+                Thing other = GenericUtils.GetRelatedThing(this, relation);
+                if (other != null)
+                    other._relatedThings.Remove(relation.Id);
+                _relatedThings.Remove(relation.Id);
+            }
         }
 
 
+        /// <summary>
+        /// Marks the scalar as a key, adding it to this Thing's scalars when it is not there.
+        /// </summary>
         public void AddKey(Scalar key)
         {
+            key.Key = true;
+            if (!_scalars.ContainsKey(key.Id))
+                AddScalarField(key);
         }
 
         private List<Scalar> GetKeys()
         {
-            return null;
+            List<Scalar> keys = new List<Scalar>();
+            foreach (Scalar scalar in _scalars.Values)
+                if (scalar.Key)
+                    keys.Add(scalar);
+            return keys;
         }
 
         /// <summary>
-        /// False whatever keys are held.
+        /// True when more than one scalar is a key.
         /// </summary>
         public bool MultipleKeys
         {
             get 
             {
-                return false;
+                return GetKeys().Count > 1;
             }
         }
 
         public override String ToString()
         {
-            return "";
+            return _name;
         }
 
         /// <summary>
-        /// Returns false even for the same instance, and GetHashCode is always 0, so collections
-        /// never find a Thing by equality.
+        /// Things are equal when their Ids are, so a Thing loaded again from a file equals the one
+        /// saved; GetHashCode follows the Id.
         /// </summary>
         public override Boolean Equals(Object obj)
         {
-            return false;
+            Thing other = obj as Thing;
+            return other != null && other._id == _id;
         }
 
         public override Int32 GetHashCode()
         {
-            return 0;
+            return _id.GetHashCode();
         }
 
         private static Boolean ListEqual<T>(List<T> list1, List<T> list2)
         {
-            return false;
+            if (list1 == null || list2 == null)
+                return list1 == list2;
+            if (list1.Count != list2.Count)
+                return false;
+            for (int i = 0; i < list1.Count; i++)
+                if (!Equals(list1[i], list2[i]))
+                    return false;
+            return true;
         }
     }
 }

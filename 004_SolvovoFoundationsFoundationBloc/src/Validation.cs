@@ -11,11 +11,9 @@ namespace Solvovo.Foundations.FoundationBlocks
         private ValidationType _validationType;
         private string _name;
 
-        /// <summary>
-        /// The body is empty, so ValidationType stays ContainsCharacters, the first member.
-        /// </summary>
         public Validation(ValidationType validationType)
         {            
+            _validationType = validationType;
         }
 
         public string Name

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Solvovo.Foundations.Utilities.General;
 
@@ -21,14 +22,14 @@ namespace Solvovo.Foundations.FoundationEngine
         }
 
         /// <summary>
-        /// Scans every type in the foundation's assembly, not just its own type, yet binds each
-        /// found method to this one instance. Registering two foundations from one assembly
-        /// registers each method twice.
+        /// Scans the foundation's own type (with its inherited methods) and binds each found
+        /// method to this one instance. A null foundation is ignored.
         /// </summary>
         public void RegisterCodeFoundation(ICodeFoundation codeFoundation)
         {
-            var assembly = Assembly.GetAssembly(codeFoundation.GetType());
-            var types = assembly.GetTypes();
+            if (codeFoundation == null)
+                return;
+            var types = new[] { codeFoundation.GetType() };
             foreach (var type in types)
             {
                 foreach (var method in type.GetMethods())
@@ -55,8 +56,9 @@ namespace Solvovo.Foundations.FoundationEngine
         }
 
         /// <summary>
-        /// Invokes every provider of the name in registration order and flattens the results. An
-        /// unknown name gives an empty list, not an error.
+        /// Invokes every provider of the name in registration order. A result of type T is added
+        /// as it is, a list is flattened item by item, anything else goes through
+        /// Convert.ChangeType; null results are skipped. An unknown name gives an empty list.
         /// </summary>
         public List<T> GetCodeBlock<T>(string codeBlockName, params object[] args)
         {
@@ -65,15 +67,17 @@ namespace Solvovo.Foundations.FoundationEngine
             {
                 foreach (var codeFoundationCodeBlock in _codeBlocks[codeBlockName])
                 {
-                    // Each provider must return List<string>. Any other return type makes this
-                    // cast throw.
-                    var returnedValues = (List<string>)codeFoundationCodeBlock.MethodInfo.Invoke(codeFoundationCodeBlock.CodeFoundation, args);
+                    var returned = codeFoundationCodeBlock.MethodInfo.Invoke(codeFoundationCodeBlock.CodeFoundation, args);
+                    var returnedValues = returned is T || !(returned is System.Collections.IEnumerable) || returned is string
+                        ? new List<object> { returned }
+                        : new List<object>(((System.Collections.IEnumerable)returned).Cast<object>());
 
                     for (var i = 0; i < returnedValues.Count; i++)
                     {
-                        // Each string is converted to T through Convert.ChangeType, so T must be a
-                        // type a string converts to. For example, "42" becomes 42 when T is int.
-                        returnList.Add((T)Convert.ChangeType(returnedValues[i], typeof(T)));
+                        // Items that are not T yet are converted through Convert.ChangeType. For
+                        // example, "42" becomes 42 when T is int.
+                        if (returnedValues[i] != null)
+                            returnList.Add(returnedValues[i] is T ? (T)returnedValues[i] : (T)Convert.ChangeType(returnedValues[i], typeof(T)));
                     }
                 }
             }

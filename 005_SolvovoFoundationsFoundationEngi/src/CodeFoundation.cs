@@ -56,6 +56,9 @@ namespace Solvovo.Foundations.FoundationEngine
         public List<ICodeFoundation> LoadCodeFoundations(string configFile)
         {
             var returnCodeFoundations = new List<ICodeFoundation>();
+            // A relative file that is not in the working directory is looked up beside the engine.
+            if (!File.Exists(configFile))
+                configFile = Path.Combine(Path.GetDirectoryName(typeof(CodeFoundationBase).Assembly.Location), configFile);
 
             var xDocument = XDocument.Load(configFile);
             var codeFoundations = from codeFoundation in xDocument.Descendants("CodeFoundation")
@@ -74,18 +77,23 @@ namespace Solvovo.Foundations.FoundationEngine
         }
 
         /// <summary>
-        /// Returns null when no type in the assembly has exactly this full name, or when the
-        /// created object does not implement ICodeFoundation.
+        /// The assembly is a display name, or a file name (ending in .dll) found by its name; the
+        /// type matches by full or simple name. The caller registers the instance with its broker.
+        /// Returns null when no type matches, or when the created object does not implement
+        /// ICodeFoundation.
         /// </summary>
-        protected static ICodeFoundation LoadCodeFoundation(string assemblyName, string typeName, CodeBroker codeBroker, RenderContext renderContext)
+        protected internal static ICodeFoundation LoadCodeFoundation(string assemblyName, string typeName, CodeBroker codeBroker, RenderContext renderContext)
         {
             ICodeFoundation returnCodeFoundation = null;
 
-            var assembly = Assembly.Load(assemblyName);
+            var assembly = Assembly.Load(assemblyName.EndsWith(".dll", StringComparison.OrdinalIgnoreCase)
+                ? Path.GetFileNameWithoutExtension(assemblyName)
+                : assemblyName);
             foreach (var type in assembly.GetTypes())
             {
-                if (type.FullName == typeName)
+                if (type.FullName == typeName || type.Name == typeName)
                 {
+                    typeName = type.FullName;
                     // ExactBinding with these arguments means the type needs a constructor taking
                     // (CodeBroker, RenderContext), public or not.
                     returnCodeFoundation =
@@ -107,8 +115,8 @@ namespace Solvovo.Foundations.FoundationEngine
         }
 
         /// <summary>
-        /// fileType and compileType are not used here. Any IO failure throws rather than returning
-        /// false.
+        /// Records the copy under fileType with compileType. Any IO failure throws rather than
+        /// returning false.
         /// </summary>
         public bool CopyFile(string destinationFileNameAndPath, FileInfo fileToCopy, string fileType, CompileType compileType, bool overwriteExistingFile)
         {
@@ -131,10 +139,13 @@ namespace Solvovo.Foundations.FoundationEngine
                     fileToCopy.CopyTo(destinationFileNameAndPath);
                 }
 
+                AddToFiles(new FileInfoExt(compileType, new FileInfo(destinationFileNameAndPath)), fileType);
                 return true;
         }
         /// <summary>
-        /// Always returns true, even when no file was written.
+        /// Records every written file under fileType. Without overwrite, a file of the same name
+        /// and other content gets a number before its extension (Foo.custom1.cs). Returns false
+        /// when no free name was found.
         /// </summary>
         public bool WriteFile(string filename, string fileContents, string fileType, CompileType compileType, bool overwriteExistingFile = true)
         {
@@ -176,7 +187,7 @@ namespace Solvovo.Foundations.FoundationEngine
                             while (File.Exists(filename) && count<countMax)
                             {
                                 count++;
-                                filename = baseFilename + count.ToString();
+                                filename = NumberedFileName(baseFilename, count);
                                 fileInfo = new FileInfoExt(compileType, new FileInfo(filename));//reset the stuff for the added file if added
                             }
                             // The last candidate, number 255, is never written. Once count reaches
@@ -184,6 +195,7 @@ namespace Solvovo.Foundations.FoundationEngine
                             if (count >= countMax) // if too many are found then no file will be created
                             {
                                 filename = "";
+                                return false;
                             }
                             else
                             {
@@ -201,10 +213,24 @@ namespace Solvovo.Foundations.FoundationEngine
                     }
                 }
 
+                AddToFiles(fileInfo, fileType);
                 return true;
         }
+
+        private static string NumberedFileName(string filename, int count)
+        {
+            int dot = filename.LastIndexOf('.');
+            int separator = filename.LastIndexOfAny(new[] { '\\', '/' });
+            return dot > separator ? filename.Insert(dot, count.ToString()) : filename + count;
+        }
+
         protected void AddToFiles(FileInfoExt file, string fileType)
         {
+            if (!_fileDictionary.ContainsKey(fileType))
+            {
+                _fileDictionary.Add(fileType, new FileListSummary<string>(new ErrorList<string>()));
+            }
+            _fileDictionary[fileType].AddFile(file);
         }
 
         [CodeBlockProvider(Errors)]
@@ -227,10 +253,14 @@ namespace Solvovo.Foundations.FoundationEngine
         private string _configFile;
         private bool _cancelled;
 
+        /// <summary>
+        /// The foundations are listed, in running order, in Foundations.xml beside the engine.
+        /// </summary>
         public FoundationRenderer(CodeBroker codeBroker, RenderContext renderContext)
             : base(codeBroker, renderContext)
         {
-            _codeFoundations = new List<ICodeFoundation>();
+            _configFile = "Foundations.xml";
+            _codeFoundations = LoadCodeFoundations(_configFile);
         }
 
         public GenerationOutput Render()
@@ -263,7 +293,17 @@ namespace Solvovo.Foundations.FoundationEngine
                 var codeFoundation = _codeFoundations[i] as ICodeFoundation;
                 RunUpdateProgress(i, _codeFoundations.Count, "Processing" + " " + codeFoundation.GetType().FullName);
 
-                codeFoundation.GenerateCode();
+                try
+                {
+                    var files = codeFoundation.GenerateCode();
+                    if (files != null && files != _fileDictionary)
+                        _fileDictionary.Merge(files);
+                }
+                catch (Exception ex)
+                {
+                    // One failing foundation is reported and the others still run.
+                    _errors.Add(codeFoundation.GetType().Name + ": " + (ex is TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex).ToString());
+                }
             }
 
             // A cancel that arrives during the last foundation is caught here. An early return
@@ -275,6 +315,8 @@ namespace Solvovo.Foundations.FoundationEngine
             }
 
             RunRenderFinished();
+            foreach (var error in _codeBroker.GetCodeBlock<string>(Errors))
+                if (!_errors.Contains(error)) _errors.Add(error);
             return new GenerationOutput(_fileDictionary, _errors, false);
         }
 

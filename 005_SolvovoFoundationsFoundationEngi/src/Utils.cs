@@ -62,9 +62,12 @@ namespace Solvovo.Foundations.FoundationEngine
         public string Style { get { return _style; } }
         public string Prefix { get { return _prefix; } }
 
+        /// <summary>
+        /// The whole rule: prefix and name as selector, then the style in braces.
+        /// </summary>
         public override string ToString()
         {
-            return StyleName;
+            return Prefix + StyleName + System.Environment.NewLine + "{" + System.Environment.NewLine + Style + System.Environment.NewLine + "}";
         }
     }
 

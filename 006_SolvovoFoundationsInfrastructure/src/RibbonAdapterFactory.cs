@@ -8,12 +8,12 @@ namespace Solvovo.Foundations.Infrastructure.Interface
 
         public IUIElementAdapter GetAdapter(object uiElement)
         {
-            return null;
+            return Supports(uiElement) ? new RibbonUIAdapter((Syncfusion.Windows.Forms.Tools.RibbonControlAdv)uiElement) : null;
         }
 
         public bool Supports(object uiElement)
         {
-            return true;
+            return uiElement is Syncfusion.Windows.Forms.Tools.RibbonControlAdv;
         }
 
         #endregion

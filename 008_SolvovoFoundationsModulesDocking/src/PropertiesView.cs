@@ -29,6 +29,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
             set
             {
                 _presenter = value;
+                _presenter.View = this;
             }
         }
 

@@ -18,8 +18,23 @@ namespace Solvovo.Foundations.Modules.DockingModule
         {
         }
 
+        /// <summary>
+        /// Takes the services from the presenter's WorkItem as soon as the view is joined, so the
+        /// subscriptions work even before the view loads.
+        /// </summary>
+        protected override void OnViewSet()
+        {
+            _contextService = WorkItem.Services.Get<IContextService>();
+            _nameValidationService = WorkItem.Services.Get<INameValidationService>();
+        }
+
+        /// <summary>
+        /// Shows the active document's selected object, if there is one.
+        /// </summary>
         public override void OnViewReady()
         {
+            if (_contextService != null)
+                View.SelectedObject = _contextService.GetActiveObject<object>();
         }
 
         public void OnCloseView()
@@ -45,6 +60,8 @@ namespace Solvovo.Foundations.Modules.DockingModule
         [EventSubscription("ActiveSmartPartTypeChanged", ThreadOption = ThreadOption.UserInterface)]
         public void OnActiveSmartPartTypeChanged(object sender, WorkspaceEventArgs e)
         {
+            // Another document became active: the grid shows its selection, or nothing.
+            View.SelectedObject = _contextService != null ? _contextService.GetActiveObject<object>() : null;
         }
 
         /// <summary>

@@ -82,6 +82,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
             set
             {
                 _presenter = value;
+                _presenter.View = this;
             }
         }
 
@@ -97,7 +98,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
                 _types = new StringCollection();
                 _types.AddRange(Enum.GetNames(typeof(ElementType)));
 
-                // Assigning null throws here, because LoadValues reads the element count.
+                // Assigning null leaves the grid as it is, because LoadValues needs a Thing.
                 LoadValues();
             }
         }
@@ -140,8 +141,9 @@ namespace Solvovo.Foundations.Modules.DockingModule
         /// </summary>
         private void LoadValues()
         {
-            // Guards calls that arrive before InitializeComponent has created the grid.
-            if (gridControl1 == null)
+            // Guards calls that arrive before InitializeComponent has created the grid, or before a
+            // Thing is given (the framework calls Refresh, e.g. when Enabled changes).
+            if (gridControl1 == null || _thing == null)
                 return;
 
             ClearGrid();
@@ -167,6 +169,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
             _typeColumnStyle = new GridRangeStyle();
             _typeColumnHeaderStyle.CellType = "Header";
             _typeColumnStyle.CellType = "ComboBox";
+            _typeColumnStyle.ChoiceList = _types;
             _typeColumnStyle.Enabled = true;
             _typeColumnHeaderStyle.Borders.Bottom = new GridBorder(GridBorderStyle.Solid, Color.Black, GridBorderWeight.Thin);
             _typeColumnHeaderStyle.Borders.Right = new GridBorder(GridBorderStyle.Solid, Color.Black, GridBorderWeight.Thin);
@@ -269,11 +272,15 @@ namespace Solvovo.Foundations.Modules.DockingModule
 
         protected override void OnLoad(EventArgs e)
         {
+            if (_presenter != null)
+                _presenter.OnViewReady();
         }
 
         private void gridControl1_ResizingColumns(object sender, GridResizingColumnsEventArgs e)
         {
-
+            // The end column takes the width the others leave, so it is not resized by hand.
+            if (e.Col == endCol)
+                e.Cancel = true;
         }
 
         private void gridControl1_SizeChanged(object sender, EventArgs e)
@@ -286,7 +293,13 @@ namespace Solvovo.Foundations.Modules.DockingModule
 
         private void SetBuilder_ParentChanged(object sender, EventArgs e)
         {
-
+            // The grid ends any edit when the form that holds the builder closes.
+            Form form = FindForm();
+            if (form != null)
+            {
+                form.FormClosing -= parent_Closing;
+                form.FormClosing += parent_Closing;
+            }
         }
 
         private void gridControl1_KeyDown(object sender, KeyEventArgs e)
@@ -312,9 +325,30 @@ namespace Solvovo.Foundations.Modules.DockingModule
 
                     break;
 
+                case Keys.Delete:
+                    // Ctrl+Delete removes the field of the current row from the Thing.
+                    int row = gridControl1.CurrentCell.RowIndex;
+                    if (e.Control && _thing != null && row > 0 && row <= _thing.Elements.Count)
+                    {
+                        e.Handled = true;
+                        _thing.ScalarFields.Remove(_thing.Elements[row - 1].Scalar.Id);
+                        LoadValues();
+                        ThingChanged();
+                    }
+                    break;
+
                 default:
                     break;
             }
+        }
+
+        /// <summary>
+        /// Tells the presenter that an edit in the grid changed the Thing.
+        /// </summary>
+        private void ThingChanged()
+        {
+            if (_presenter != null)
+                _presenter.ThingChanged();
         }
 
         private void gridControl1_CellsChanged(object sender, GridCellsChangedEventArgs e)
@@ -326,6 +360,19 @@ namespace Solvovo.Foundations.Modules.DockingModule
             int col = e.Range.Left;
 
             GridCurrentCell currentCell = gridControl1.CurrentCell;
+
+            // The empty rows below the fields add a field: its name is typed in the key column.
+            if (row < 1 || row > _thing.Elements.Count)
+            {
+                string newName = gridControl1[row, col].Text;
+                if (col == keyCol && row > 0 && !String.IsNullOrEmpty(newName))
+                {
+                    new Scalar(_thing, newName, ElementType.String);
+                    LoadValues();
+                    ThingChanged();
+                }
+                return;
+            }
 
             switch (col)
             {
@@ -371,6 +418,13 @@ namespace Solvovo.Foundations.Modules.DockingModule
                         gridControl1[row, sizeCol].Description = _thing.Elements[row - 1].Description;
                         gridControl1[row, sizeCol].PerformBeforePaint();
                     }
+                    ElementType newType;
+                    if (Enum.IsDefined(typeof(ElementType), gridControl1[row, typeCol].Text ?? ""))
+                    {
+                        newType = (ElementType)Enum.Parse(typeof(ElementType), gridControl1[row, typeCol].Text);
+                        _thing.Elements[row - 1].Type = newType;
+                        ThingChanged();
+                    }
                     break;
                 case keyCol:
                     // A key edit renames the element and mirrors the new name into the row header,
@@ -382,6 +436,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
                         gridControl1[row, nameCol].Text = gridControl1[row, keyCol].Text;
                         gridControl1[row, valCol].Text = gridControl1[row, keyCol].Text;
                         gridControl1[row, nameCol].PerformBeforePaint();
+                        ThingChanged();
                     }
                     break;
             }
@@ -408,6 +463,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
             {
                 ScalarSizeControl c = gridControl1[row, sizeCol].Control as ScalarSizeControl;
                 _thing.Elements[row - 1].Size = c.ScalarSize;
+                ThingChanged();
             }
         }
 
@@ -424,6 +480,9 @@ namespace Solvovo.Foundations.Modules.DockingModule
 
         private void gridControl1_CurrentCellMoving(object sender, GridCurrentCellMovingEventArgs e)
         {
+            // The current cell stays out of the header row and column and the end column.
+            if (e.RowIndex < 1 || e.ColIndex < nameCol || e.ColIndex >= endCol)
+                e.Cancel = true;
         }
 
         public void parent_Closing(object sender, System.ComponentModel.CancelEventArgs e)

@@ -1,4 +1,6 @@
+using System;
 using Solvovo.Foundations.Infrastructure.Interface;
+using Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
@@ -12,12 +14,23 @@ namespace Solvovo.Foundations.Modules.DockingModule
         /// Overwritten with the smart part's ToString on every workspace change.
         /// </summary>
         private string _activeType = "ThingBuilder";
+        private IContextService _contextService;
         public ThingBuilderPresenter()
         {
         }
 
+        protected override void OnViewSet()
+        {
+            _contextService = WorkItem.Services.Get<IContextService>();
+        }
+
+        /// <summary>
+        /// The builder stays hidden until a Thing is selected.
+        /// </summary>
         public override void OnViewReady()
         {
+            if (View.Thing == null)
+                View.Show(false);
         }
 
         public void OnCloseView()
@@ -27,11 +40,11 @@ namespace Solvovo.Foundations.Modules.DockingModule
         [EventSubscription("ActiveSmartPartTypeChanged", ThreadOption = ThreadOption.UserInterface)]
         public void OnActiveSmartPartTypeChanged(object sender, WorkspaceEventArgs e)
         {
-            // Compares the smart part's type name as text; renaming that class stops this branch
-            // from running.
+            // Remembers the smart part's text; a document derived from ScreenDocumentBase hands its
+            // Thing to the builder.
             _activeType = e.SmartPart.ToString();
 
-            if (_activeType == "Solvovo.Foundations.UI.ScreenControl")
+            if (e.SmartPart is ScreenDocumentBase)
             {
                 // When the document has no Thing, a new one is created but never handed to the
                 // view, so the builder keeps its previous contents.
@@ -42,18 +55,53 @@ namespace Solvovo.Foundations.Modules.DockingModule
                 else
                 {
                     View.Thing = ((ScreenDocumentBase)e.SmartPart).Thing;
+                    View.Show(true);
                 }
+            }
+            else if (_contextService != null && _contextService.GetActiveObject<THG.Thing>() != null)
+            {
+                // Other documents: the Thing selected in the document now active, if any.
+                View.Thing = _contextService.GetActiveObject<THG.Thing>();
+                View.Show(true);
             }
         }
 
         [EventSubscription("RefreshNeeded", ThreadOption = ThreadOption.UserInterface)]
         public void OnRefreshNeeded(object sender, System.EventArgs e)
         {
+            // The builder's own edits are already in the grid; others (a rename in the Properties
+            // grid, a removed field) reload it from the Thing.
+            if (sender != this && View.Thing != null)
+                View.Thing = View.Thing;
         }
 
         [EventSubscription("SelectedObjectChanged", ThreadOption = ThreadOption.UserInterface)]
         public void OnSelectedObjectChanged(object sender, EventArgs<object> e)
         {
+            THG.Thing thing = e.Data as THG.Thing;
+            if (thing != null)
+            {
+                View.Thing = thing;
+                View.Show(true);
+            }
+        }
+
+        /// <summary>
+        /// Published when the builder has changed the Thing it shows.
+        /// </summary>
+        [EventPublication("RefreshNeeded")]
+        public event EventHandler<EventArgs<object>> RefreshNeeded;
+
+        /// <summary>
+        /// Called by the builder after an edit of the Thing's fields.
+        /// </summary>
+        public void ThingChanged()
+        {
+            EventHandler<EventArgs<object>> handler = RefreshNeeded;
+            if (handler != null)
+            {
+                handler(this, new EventArgs<object>(View.Thing));
+            }
         }
 
         [EventSubscription("AppSpaceActive", ThreadOption = ThreadOption.UserInterface)]

@@ -77,7 +77,8 @@ namespace Solvovo.Foundations.Modules.DockingModule
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            // The image stream is missing: two blank placeholder images take its place.
+            this.imageList1.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "");
             this.imageList1.Images.SetKeyName(1, "");
@@ -86,6 +87,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
             // 
             this.Controls.Add(this.groupActions);
             this.Controls.Add(this.groupThings);
+            this.Controls.Add(this.paletteGroupBar1);
             this.Name = "Toolbox";
             ((System.ComponentModel.ISupportInitialize)(this.groupActions)).EndInit();
             this.ResumeLayout(false);

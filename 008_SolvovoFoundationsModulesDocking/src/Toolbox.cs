@@ -27,6 +27,13 @@ namespace Solvovo.Foundations.Modules.DockingModule
 
         private ToolboxPresenter _presenter;
 
+        /// <summary>
+        /// The full type names of the screen and thing view documents (DocumentModule), which this
+        /// module does not reference.
+        /// </summary>
+        public const string ScreenDocumentTypeName = "Solvovo.Foundations.Modules.DocumentModule.ScreenDocument";
+        public const string ThingDocumentTypeName = "Solvovo.Foundations.Modules.DocumentModule.ThingDocument";
+
         public Toolbox()
         {
             InitializeComponent();
@@ -34,6 +41,12 @@ namespace Solvovo.Foundations.Modules.DockingModule
 
         private void paletteGroupBar1_NodeSelected(object sender, NodeEventArgs e)
         {
+            // The palette drags the symbol by itself; selecting it tells the user where it goes.
+            if (e.Node != null && paletteGroupBar1.IsHandleCreated)
+            {
+                ToolTip tip = new ToolTip();
+                tip.Show("Drag " + e.Node.Name + " onto the thing view", paletteGroupBar1, new Point(paletteGroupBar1.Width / 2, 0), 1500);
+            }
         }
 
         [CreateNew]
@@ -42,6 +55,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
             set
             {
                 _presenter = value;
+                _presenter.View = this;
             }
         }
 
@@ -49,6 +63,8 @@ namespace Solvovo.Foundations.Modules.DockingModule
         {
             groupActions.DefaultGroup = null;
             groupActions.SelectedGroup = null;
+            if (_presenter != null)
+                _presenter.OnViewReady();
         }
 
         #region IToolbox Members
@@ -57,6 +73,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
         {
             // Restores the pane size that ClearShapePalette sets to 0.
             paletteGroupBar1.NavigationPanePreferredSize = 208;
+            paletteGroupBar1.Visible = true;
 
             paletteGroupBar1.GroupBar.DefaultGroup = null;
 
@@ -98,6 +115,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
             // The selection is saved before the nodes are cleared and restored afterwards.
             Node node = paletteGroupBar1.SelectedNode;
             paletteGroupBar1.NavigationPanePreferredSize = 0;
+            paletteGroupBar1.Visible = false;
             paletteGroupBar1.Nodes.Clear();
             if (node != null)
             {
@@ -184,12 +202,12 @@ namespace Solvovo.Foundations.Modules.DockingModule
             // Matches the smart part's full type name; any other type hides both group bars.
             switch(activeType)
             {
-                case "Solvovo.Foundations.UI.ScreenControl":
+                case ScreenDocumentTypeName:
                     showing = true;
                     groupActions.Visible = true;
                     groupThings.Visible = false;
                     break;
-                case "Solvovo.Foundations.UI.ThingControl":
+                case ThingDocumentTypeName:
                     showing = true;
                     groupActions.Visible = false;
                     groupThings.Visible = true;

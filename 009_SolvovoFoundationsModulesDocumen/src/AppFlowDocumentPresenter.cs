@@ -11,6 +11,7 @@ using Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services;
 using Solvovo.Foundations.Actions.Contexts;
 using Solvovo.Foundations.DataInterrogator;
 using Solvovo.Foundations.Utilities.General;
+using Solvovo.Foundations.Infrastructure.Interface.BusinessEntities;
 
 namespace Solvovo.Foundations.Modules.DocumentModule
 {
@@ -33,6 +34,13 @@ public event System.EventHandler<System.EventArgs> RefreshNeeded;
 ///</summary>
 IContextService _contextService;
 
+///<summary>Counts the symbols dropped from the toolbox, for their default names.</summary>
+int _count;
+
+///<summary>Asks for a screen of the flow to be opened.</summary>
+[EventPublication(EventTopicNames.CreateScreenDocument)]
+public event System.EventHandler<EventArgs<ScreenDocumentContainer>> CreateScreenDocument;
+
 /// <summary>
 /// A public parameterless constructor is needed so ObjectBuilder can create this presenter for the
 /// view's [CreateNew] property.
@@ -46,6 +54,64 @@ public AppFlowDocumentPresenter()
 ///</summary>
 public override void OnViewReady()
 {
+OnViewSet();
+}
+
+///<summary>Takes the context service from the WorkItem as soon as the view is joined.</summary>
+protected override void OnViewSet()
+{
+if (WorkItem != null)
+_contextService = WorkItem.Services.Get<IContextService>();
+}
+
+public System.Collections.Generic.List<ScreenDocumentContainer> GetScreens()
+{
+return _contextService.ScreenList;
+}
+
+///<summary>The screen with the id, or null once it is removed.</summary>
+public ScreenDocumentContainer GetScreen(Guid id)
+{
+ScreenDocumentContainer screen;
+return _contextService.Screens.TryGetValue(id, out screen) ? screen : null;
+}
+
+///<summary>Puts a screen (a new one when null) on the flow at the point, once.</summary>
+public void AddScreen(ScreenDocumentContainer screen, System.Drawing.PointF point)
+{
+if (screen == null)
+screen = _contextService.AddScreen();
+foreach (Node node in View.Diagram.Model.Nodes)
+if (node is ScreenSymbol && ((ScreenSymbol)node).Id == screen.Id)
+return;
+ScreenSymbol symbol = new ScreenSymbol();
+symbol.Id = screen.Id;
+symbol.LabelText = screen.Name;
+symbol.PinPoint = point;
+View.Diagram.Model.AppendChild(symbol);
+OnRefreshNeeded(screen);
+}
+
+public void OpenScreen(Guid id)
+{
+ScreenDocumentContainer screen = GetScreen(id);
+System.EventHandler<EventArgs<ScreenDocumentContainer>> handler = CreateScreenDocument;
+if (screen != null && handler != null)
+handler(this, new EventArgs<ScreenDocumentContainer>(screen));
+}
+
+[EventSubscription(EventTopicNames.RefreshNeeded, ThreadOption.UserInterface)]
+public void OnRefreshNeeded(object sender, System.EventArgs e)
+{
+if (View != null)
+View.RefreshSymbols();
+}
+
+private void OnRefreshNeeded(object data)
+{
+System.EventHandler<System.EventArgs> handler = RefreshNeeded;
+if (handler != null)
+handler(this, new EventArgs<object>(data));
 }
 
 ///<summary>
@@ -55,16 +121,40 @@ public void OnCloseView()
 {
 }
 
+///<summary>A screen's new label renames the screen.</summary>
 public void PropertyChanged(PropertyChangedEventArgs e)
 {
+ScreenSymbol symbol = e.NodeAffected != null ? e.NodeAffected.ParentGraph as ScreenSymbol : null;
+ScreenDocumentContainer screen = symbol != null && e.PropertyName == "Text" ? GetScreen(symbol.Id) : null;
+if (screen == null || screen.Name == (string)e.NewValue)
+return;
+screen.Name = (string)e.NewValue;
+OnRefreshNeeded(screen);
 }
 
 public void SaveXml(XmlDocument xmlDoc, Guid id)
 {
+AppFlowDocumentContainer container;
+if (_contextService.GetAppFlows().TryGetValue(id, out container))
+container.XmlDocument = xmlDoc;
 }
 
+///<summary>A toolbox symbol dropped on the flow: a screen symbol makes a new screen.</summary>
 public void AddNewNode(DragDropData data)
 {
+if (!(data.Node is Solvovo.Foundations.FoundationFramework.IToolboxSymbol))
+return;
+Node node = data.Node.Clone();
+Solvovo.Foundations.FoundationFramework.IToolboxSymbol symbol = (Solvovo.Foundations.FoundationFramework.IToolboxSymbol)node;
+symbol.InitializeObject(++_count);
+if (node is ScreenSymbol)
+{
+ScreenDocumentContainer screen = _contextService.AddScreen();
+symbol.Id = screen.Id;
+symbol.LabelText = screen.Name;
+OnRefreshNeeded(screen);
+}
+View.Diagram.Model.AppendChild(node);
 }
 
 } // class

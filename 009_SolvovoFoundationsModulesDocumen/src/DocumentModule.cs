@@ -4,6 +4,7 @@ using Microsoft.Practices.ObjectBuilder;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.UIElements;
 using Microsoft.Practices.CompositeUI.Services;
+using Solvovo.Foundations.Infrastructure.Interface;
 
 namespace Solvovo.Foundations.Modules.DocumentModule
 {
@@ -19,10 +20,16 @@ private WorkItem _rootWorkItem;
 [InjectionConstructor]
 public DocumentModule([ServiceDependency] WorkItem rootWorkItem)
 {
+_rootWorkItem = rootWorkItem;
 }
 
+/// <summary>
+/// Adds the module's WorkItem under the root and starts its controller.
+/// </summary>
 public override void Load()
 {
+ControlledWorkItem<DocumentModuleController> workItem = _rootWorkItem.WorkItems.AddNew<ControlledWorkItem<DocumentModuleController>>();
+workItem.Controller.Run();
 }
 }
 }

@@ -36,9 +36,52 @@ namespace Solvovo.Foundations.Modules.DocumentModule
         [EventPublication("RefreshNeeded", PublicationScope.Global)]
         public event EventHandler<EventArgs> RefreshNeeded;
 
+        /// <summary>
+        /// Published so the Properties and Thing builder panes follow the selected Thing.
+        /// </summary>
+        [EventPublication("SelectedObjectChanged", PublicationScope.Global)]
+        public event EventHandler<EventArgs<Object>> SelectedObjectChanged;
+
 
         public override void OnViewReady()
         {
+            OnViewSet();
+            View.LoadDocument(_contextService != null ? _contextService.AppDocument : null);
+        }
+
+        /// <summary>
+        /// Takes the context service from the WorkItem as soon as the view is joined.
+        /// </summary>
+        protected override void OnViewSet()
+        {
+            if (WorkItem != null)
+                _contextService = WorkItem.Services.Get<IContextService>();
+        }
+
+        public System.Collections.Generic.List<Thing> GetThings()
+        {
+            return _contextService.ThingList;
+        }
+
+        public void ChangeRelationship(CollectionExEventArgs e)
+        {
+            Thing changed = DocumentUtilities.ChangeRelationship(e);
+            if (changed != null)
+                OnRefreshNeeded(changed);
+        }
+
+        [EventSubscription("RefreshNeeded", ThreadOption.UserInterface)]
+        public void OnRefreshNeeded(object sender, EventArgs e)
+        {
+            if (View != null)
+                View.RefreshSymbols();
+        }
+
+        private void OnRefreshNeeded(object data)
+        {
+            EventHandler<EventArgs> handler = RefreshNeeded;
+            if (handler != null)
+                handler(this, new EventArgs<Object>(data));
         }
        
         public void OnCloseView()
@@ -46,26 +89,51 @@ namespace Solvovo.Foundations.Modules.DocumentModule
 
         }
 
+        /// <summary>
+        /// A Thing's new label renames the Thing.
+        /// </summary>
         public void PropertyChanged(PropertyChangedEventArgs e)
         {
-
+            ThingSymbol symbol = e.NodeAffected != null ? e.NodeAffected.ParentGraph as ThingSymbol : null;
+            if (symbol == null || e.PropertyName != "Text" || symbol.Thing == null || symbol.Thing.Name == (string)e.NewValue)
+                return;
+            symbol.Thing.Name = (string)e.NewValue;
+            OnRefreshNeeded(symbol.Thing);
         }
                 
         public void SelectedNodeChanged(CollectionExEventArgs e)
         {
+            NodeCollection selection = View.Diagram.View.SelectionList;
+            object selected = null;
+            if (selection.Count > 0 && selection[0] is ThingSymbol)
+                selected = ((ThingSymbol)selection[0]).Thing;
+            else if (selection.Count > 0 && selection[0] is RelationConnector)
+                selected = ((RelationConnector)selection[0]).Relation;
+            EventHandler<EventArgs<Object>> handler = SelectedObjectChanged;
+            if (handler != null)
+                handler(this, new EventArgs<Object>(selected));
         }
                 
         /// <summary>
-        /// The id passed in identifies the document being saved alongside the XML.
+        /// The id passed in identifies the document being saved alongside the XML; the domain
+        /// diagram of the application is kept as its AppDocument.
         /// </summary>
         public void SaveXml(XmlDocument xmlDoc, Guid id)
         {
-
+            _contextService.AppDocument = xmlDoc;
         }
 
-        public void AddNewNode(DragDropData data)
+        /// <summary>
+        /// A Thing symbol dropped on the domain makes a new Thing; returns it (null for other symbols).
+        /// </summary>
+        public Thing AddNewNode(DragDropData data)
         {
-
+            if (!(data.Node is ThingSymbol))
+                return null;
+            _appFlowCount++;
+            Thing thing = _contextService.AddThing();
+            OnRefreshNeeded(thing);
+            return thing;
         }
     }
 }

@@ -20,6 +20,10 @@ namespace Solvovo.Foundations.Modules.DocumentModule
         string DocumentName { get; set; }
         Guid Id { get; }
         void LoadDocument(XmlDocument xmlDoc);
+        /// <summary>
+        /// Redraws the Things and relations of the application.
+        /// </summary>
+        void RefreshSymbols();
     }
 
     public interface IAppFlowDocument : IDocument
@@ -27,5 +31,9 @@ namespace Solvovo.Foundations.Modules.DocumentModule
         string DocumentName { get; set; }
         string DocumentNamePlusExt { get; }
         void LoadDocument(XmlDocument xmlDoc);
+        /// <summary>
+        /// Drops the symbols of removed screens and relabels the others.
+        /// </summary>
+        void RefreshSymbols();
     }
 }

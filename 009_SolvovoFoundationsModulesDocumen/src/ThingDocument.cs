@@ -30,6 +30,12 @@ namespace Solvovo.Foundations.Modules.DocumentModule
         private ThingDocumentContainer _container;
         private System.Windows.Forms.ToolStripMenuItem saveToolStripMenuItem;
         private ThingDocumentPresenter _presenter;
+        private System.Windows.Forms.ToolStripMenuItem connectToolStripMenuItem;
+        /// <summary>
+        /// Set while the document rebuilds its symbols and connectors from the model, so those
+        /// changes are not taken for the user's edits.
+        /// </summary>
+        private bool _refreshing;
 
         #endregion
 
@@ -43,12 +49,12 @@ namespace Solvovo.Foundations.Modules.DocumentModule
 
       
         /// <summary>
-        /// The getter currently returns an empty string and the setter discards its value.
+        /// The name of the thing view shown.
         /// </summary>
         public string DocumentName
         {
-            get { return ""; }
-            set { }
+            get { return _container.Name; }
+            set { _container.Name = value; }
         }
 
         /// <summary>
@@ -59,6 +65,8 @@ namespace Solvovo.Foundations.Modules.DocumentModule
         {
             set
             {
+                _presenter = value;
+                _presenter.View = this;
             }
         }
 
@@ -68,36 +76,48 @@ namespace Solvovo.Foundations.Modules.DocumentModule
 
         private void diagram1_DragEnter(object sender, DragEventArgs e)
         {
+            if (e.Data.GetDataPresent(typeof(DragDropData)) || e.Data.GetDataPresent(typeof(Thing)))
+                e.Effect = DragDropEffects.Copy;
         }
 
         private void diagram1_DragDrop(object sender, DragEventArgs e)
         {
+            _presenter.AddNewNode(e, diagram1);
         }
 
 
         /// <summary>
-        /// Returning true reports every command key as handled, so nothing is passed on for further
-        /// key processing.
+        /// Delete on selected Thing symbols removes their Things (RemoveThing); every other key,
+        /// and Delete on connectors, goes on to the diagram.
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            return true;
+            if (keyData == Keys.Delete && _presenter != null && _presenter.RemoveSelectedThings())
+                return true;
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
 
 
         private void EventSink_PropertyChanging(PropertyChangingEventArgs e)
         {
+            if (!_refreshing)
+                _presenter.PropertyChanging(e);
         }
 
         private void EventSink_PropertyChanged(PropertyChangedEventArgs e)
         {
+            if (!_refreshing)
+                _presenter.PropertyChanged(e);
         }
         
 
         
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
+            _presenter.OnViewReady();
+            LoadDocument();
         }
 
         /// <summary>
@@ -106,11 +126,15 @@ namespace Solvovo.Foundations.Modules.DocumentModule
         /// </summary>
         private void EventSink_ConnectionsChanged(CollectionExEventArgs e)
         {
+            if (!_refreshing)
+                _presenter.ChangeRelationship(e);
         }
 
 
         private void MainForm_nodeselectionchanged(object sender, CollectionExEventArgs e)
         {
+            _selectedNode = diagram1.View.SelectionList.Count > 0 ? diagram1.View.SelectionList[0] : null;
+            OnSelectionChanged(e);
         }
 
 
@@ -121,6 +145,11 @@ namespace Solvovo.Foundations.Modules.DocumentModule
         [EventHandlerPriority(true)]
         protected void OnSelectionChanged(CollectionExEventArgs e)
         {
+            EventHandler<CollectionExEventArgs> handler = SelectedNodeChanged;
+            if (handler != null)
+                handler(this, e);
+            if (_presenter != null)
+                _presenter.SelectedNodeChanged(e);
         }
         #endregion
 
@@ -132,34 +161,106 @@ namespace Solvovo.Foundations.Modules.DocumentModule
         /// </summary>
         public ThingDocument(ThingDocumentContainer container)
         {
+            InitializeComponent();
+            _container = container;
+            Text = container.Name;
         }
 
         /// <summary>
-        /// Removes the things tied to the given relation.
+        /// Removes the connectors tied to the given relation.
         /// </summary>
         public void CleanUpThings(Relation relation)
         {
+            _refreshing = true;
+            try
+            {
+                foreach (Node node in new System.Collections.Generic.List<Node>(model1.Nodes))
+                    if (node is RelationConnector && relation.Equals(((RelationConnector)node).Relation))
+                        model1.RemoveChild(node);
+            }
+            finally
+            {
+                _refreshing = false;
+            }
         }
 
         /// <summary>
         /// RefreshThingSymbols and RefreshRelations are separate, so symbols can be refreshed
-        /// without rebuilding connections.
+        /// without rebuilding connections. Symbols of removed Things go (with their connectors),
+        /// the others take the Things' names.
         /// </summary>
         public void RefreshThingSymbols()
         {
+            _refreshing = true;
+            try
+            {
+                foreach (Node node in new System.Collections.Generic.List<Node>(model1.Nodes))
+                {
+                    ThingSymbol symbol = node as ThingSymbol;
+                    if (symbol == null)
+                        continue;
+                    if (symbol.Thing == null || !_presenter.IsInContext(symbol.Thing))
+                        model1.RemoveChild(symbol);
+                    else if (symbol.LabelText != symbol.Thing.Name)
+                        symbol.LabelText = symbol.Thing.Name;
+                }
+            }
+            finally
+            {
+                _refreshing = false;
+            }
         }
-
-        public void RefreshRelations()
-        {
-        }
-
 
         /// <summary>
-        /// Currently returns null.
+        /// Drops the connectors whose relation is gone and draws one for each relation between two
+        /// Things shown here.
         /// </summary>
+        public void RefreshRelations()
+        {
+            _refreshing = true;
+            try
+            {
+                System.Collections.Generic.Dictionary<Guid, ThingSymbol> symbols = new System.Collections.Generic.Dictionary<Guid, ThingSymbol>();
+                System.Collections.Generic.List<Relation> drawn = new System.Collections.Generic.List<Relation>();
+                foreach (Node node in model1.Nodes)
+                    if (node is ThingSymbol && ((ThingSymbol)node).Thing != null)
+                        symbols[((ThingSymbol)node).Thing.Id] = (ThingSymbol)node;
+                foreach (Node node in new System.Collections.Generic.List<Node>(model1.Nodes))
+                {
+                    RelationConnector connector = node as RelationConnector;
+                    if (connector == null)
+                        continue;
+                    if (DocumentUtilities.IsShown(connector.Relation, symbols))
+                        drawn.Add(connector.Relation);
+                    else
+                        model1.RemoveChild(connector);
+                }
+                foreach (ThingSymbol symbol in symbols.Values)
+                    foreach (Relation relation in DocumentUtilities.GetRelations(symbol.Thing))
+                        if (!drawn.Contains(relation) && DocumentUtilities.IsShown(relation, symbols))
+                        {
+                            model1.AppendChild(DocumentUtilities.ConnectTwoThingSymbols(symbol, symbols[relation.ChildThing.Id], relation));
+                            drawn.Add(relation);
+                        }
+            }
+            finally
+            {
+                _refreshing = false;
+            }
+        }
+
+
         public ThingDocumentContainer ThingDocumentContainer
         {
-            get { return null; }
+            get { return _container; }
+        }
+
+        /// <summary>
+        /// Shows the Thing in the next free place of the view and selects it.
+        /// </summary>
+        public void AddThing(Thing thing)
+        {
+            _presenter.AddThingSymbol(thing, diagram1, null);
         }
 
         /// <summary>
@@ -167,24 +268,37 @@ namespace Solvovo.Foundations.Modules.DocumentModule
         /// </summary>
         public void SaveDocument(bool showDialog, bool toFileSystem)
         {
+            _presenter.SaveDocument(_container, model1, showDialog, toFileSystem);
         }
 
         public void LoadDocument()
         {
+            _refreshing = true;
+            try
+            {
+                _presenter.LoadDocument(_container, diagram1);
+            }
+            finally
+            {
+                _refreshing = false;
+            }
+            RefreshRelations();
         }
 
         public string WindowText
         {
-            get { return ""; }
-            set { }
+            get { return Text; }
+            set
+            {
+                Text = value;
+                if (ParentForm != null)
+                    ParentForm.Text = value;
+            }
         }
 
-        /// <summary>
-        /// Currently returns null, so printing and layout callers need a null check.
-        /// </summary>
         public Diagram Diagram
         {
-            get { return null; }
+            get { return diagram1; }
         }
 
         #endregion
@@ -198,10 +312,17 @@ namespace Solvovo.Foundations.Modules.DocumentModule
         /// </summary>
         private void diagram_MouseUp(object sender, MouseEventArgs e)
         {
+            if (e.Button == MouseButtons.Right)
+                contextMenuStripEx1.Show(diagram1, e.Location);
         }
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
         #endregion
 
@@ -215,6 +336,51 @@ namespace Solvovo.Foundations.Modules.DocumentModule
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
+            this.diagram1 = new Diagram(this.components);
+            this.model1 = new Model(this.components);
+            this.contextMenuStripEx1 = new Syncfusion.Windows.Forms.Tools.ContextMenuStripEx(this.components);
+            this.connectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.saveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.contextMenuStripEx1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // contextMenuStripEx1
+            // 
+            this.contextMenuStripEx1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.connectToolStripMenuItem, this.saveToolStripMenuItem });
+            this.contextMenuStripEx1.Name = "contextMenuStripEx1";
+            this.connectToolStripMenuItem.Name = "connectToolStripMenuItem";
+            this.connectToolStripMenuItem.Text = "Connect";
+            this.connectToolStripMenuItem.Click += delegate { this.diagram1.Controller.ActivateTool("LineTool"); };
+            this.saveToolStripMenuItem.Name = "saveToolStripMenuItem";
+            this.saveToolStripMenuItem.Text = "Save";
+            this.saveToolStripMenuItem.Click += delegate { SaveDocument(false, false); };
+            // 
+            // model1
+            // 
+            this.model1.EventSink.PropertyChanging += new PropertyChangingEventHandler(this.EventSink_PropertyChanging);
+            this.model1.EventSink.PropertyChanged += new PropertyChangedEventHandler(this.EventSink_PropertyChanged);
+            this.model1.EventSink.ConnectionsChanged += new CollectionExEventHandler(this.EventSink_ConnectionsChanged);
+            // 
+            // diagram1
+            // 
+            this.diagram1.AllowDrop = true;
+            this.diagram1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.diagram1.Model = this.model1;
+            this.diagram1.Name = "diagram1";
+            this.diagram1.View.Grid.Visible = true;
+            this.diagram1.View.SelectionList.Changed += delegate(CollectionExEventArgs e) { this.MainForm_nodeselectionchanged(this.diagram1, e); };
+            this.diagram1.DragEnter += new System.Windows.Forms.DragEventHandler(this.diagram1_DragEnter);
+            this.diagram1.DragDrop += new System.Windows.Forms.DragEventHandler(this.diagram1_DragDrop);
+            this.diagram1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.diagram_MouseUp);
+            // 
+            // ThingDocument
+            // 
+            this.Controls.Add(this.diagram1);
+            this.Name = "ThingDocument";
+            this.Size = new System.Drawing.Size(640, 480);
+            this.contextMenuStripEx1.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
 
 

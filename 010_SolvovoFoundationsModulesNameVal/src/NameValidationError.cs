@@ -19,13 +19,13 @@ namespace Solvovo.Foundations.Modules.NameValidationServiceModule.Interface
 		}
 
 		/// <summary>
-		/// Always true, even when the message is null or empty.
+		/// True when there is a message saying why the name can't be taken.
 		/// </summary>
 		public bool HasError
 		{
 			get
 			{
-				return true;
+				return !String.IsNullOrEmpty(this._message);
 			}
 		}
 

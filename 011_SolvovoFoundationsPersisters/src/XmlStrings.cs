@@ -55,6 +55,7 @@ namespace Solvovo.Foundations.Persisters
 		public const string SelectedFieldLinks = "SelectedFieldLinks";
 		public const string Key = "Key";
 		public const string Points = "Points";
+		public const string Point = "Point";
 		public const string FullPath = "fullPath";
 		public const string X = "x";
 		public const string Y = "y";
@@ -181,6 +182,18 @@ namespace Solvovo.Foundations.Persisters
 		public const string AddNewUseDetailsView = "addNewUseDetailsView";
 		public const string AddNewScreenId = "addNewScreenId";
 		public const string ImageLocation = "imageLocation";
+		public const string ActionTypes = "ActionTypes";
+		public const string ActionSymbols = "ActionSymbols";
+		public const string AppFlows = "AppFlows";
+		public const string AppFlow = "AppFlow";
+		public const string SortOrder = "sortOrder";
+		public const string LinkScalarGuid = "linkScalarGuid";
+		public const string SqlDatabaseCreateFilePrefix = "sqlDatabaseCreateFilePrefix";
+		public const string SqlDatabaseCreateDbObjectsFilePrefix = "sqlDatabaseCreateDbObjectsFilePrefix";
+		/// <summary>
+		/// The root of the user's default settings file.
+		/// </summary>
+		public const string DefaultSettings = "DefaultSettings";
 
 	}
 }

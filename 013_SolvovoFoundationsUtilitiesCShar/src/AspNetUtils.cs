@@ -67,7 +67,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
         /// The tag is left open, so the caller must close it.
         /// </summary>
         private static readonly string BoundFieldForGridView =
-            @"{3}<asp:BoundField HeaderText=""{0}"" DataField=""{1}"" ItemStyle-CssClass=""{2}"">";
+            @"<asp:BoundField HeaderText=""{0}"" DataField=""{1}"" ItemStyle-CssClass=""gridItem"" />";
 
         private static readonly string ThisQualifier = "this.";
         #endregion
@@ -114,6 +114,9 @@ namespace Solvovo.Foundations.Utilities.CSharp
             Renderers.Add(ScalarType.SmallVarbinary, textboxRenderer);
             Renderers.Add(ScalarType.SmallInt, textboxRenderer);
             Renderers.Add(ScalarType.Money, textboxRenderer);
+            // The plain .NET types the Thing builder offers.
+            foreach (ScalarType type in new[] { ScalarType.Int16, ScalarType.Int32, ScalarType.Int64, ScalarType.Byte, ScalarType.Double, ScalarType.Single, ScalarType.AnsiString, ScalarType.AnsiStringFixedLength, ScalarType.StringFixedLength })
+                Renderers.Add(type, textboxRenderer);
         }
 
         /// <summary>
@@ -388,6 +391,8 @@ namespace Solvovo.Foundations.Utilities.CSharp
                 case ScalarType.Postal:
                 case ScalarType.SmallVarbinary:
                 case ScalarType.SmallInt:
+                case ScalarType.Int16: case ScalarType.Int32: case ScalarType.Int64:
+                case ScalarType.Double: case ScalarType.Single: case ScalarType.Byte:
                     propertyToString = ".ToString()";
                     break;
             }
@@ -431,6 +436,8 @@ namespace Solvovo.Foundations.Utilities.CSharp
                 case ScalarType.Postal:
                 case ScalarType.SmallVarbinary:
                 case ScalarType.SmallInt:
+                case ScalarType.Int16: case ScalarType.Int32: case ScalarType.Int64:
+                case ScalarType.Double: case ScalarType.Single: case ScalarType.Byte:
                     propertyToString = ".ToString()";
                     break;
             }
@@ -460,13 +467,13 @@ namespace Solvovo.Foundations.Utilities.CSharp
             switch (scalar.ScalarType)
             {
                 case ScalarType.Binary:
-                    ConvertString = "new byte[] {{0}}";
+                    ConvertString = "System.Text.Encoding.UTF8.GetBytes({0})";
                     break;
 
                 case ScalarType.Long:
                     // Formatting "{0}" into itself keeps the placeholder alive for the second
                     // stage.
-                    ConvertString = string.Format(ConvertString, ScalarType.Long, "{0}");
+                    ConvertString = string.Format(ConvertString, "Int64", "{0}");
                     break;
 
                 //Fall through intentional
@@ -474,7 +481,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
                 case ScalarType.Time:
                 case ScalarType.SmallInt:
                     // Time and SmallInt share the Integer conversion name.
-                    ConvertString = string.Format(ConvertString, ScalarType.Integer, "{0}");
+                    ConvertString = string.Format(ConvertString, "Int32", "{0}");
                     break;
 
                 case ScalarType.Guid:
@@ -501,9 +508,9 @@ namespace Solvovo.Foundations.Utilities.CSharp
                     break;
 
                 default:
-                    // The conversion name is the enum member's own name, so renaming a ScalarType
-                    // member changes the generated C#.
-                    ConvertString = string.Format(ConvertString, scalar.ScalarType, "{0}");
+                    // Types without a Convert.To method of their own name go through ChangeType
+                    // to their C# type.
+                    ConvertString = "(" + ClassUtils.GetCSharpVariableType(scalar.ScalarType) + ")Convert.ChangeType({0}, typeof(" + ClassUtils.GetCSharpVariableType(scalar.ScalarType) + "))";
                     break;
             }
 

@@ -327,7 +327,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
             {
                 // Each key is compared through "obj as" the class; the emitted text assumes obj is
                 // that class, and with no keys the result is the literal "true".
-                comparisons.Append(string.Format("{0}.CompareTo((obj as {1}).{2}) == 0 &&\\n",
+                comparisons.Append(string.Format("{0}.CompareTo((obj as {1}).{2}) == 0 &&\n\t",
                     GetMemberVariableName(scalar.Name, memberPrefix),
                     GetClassName(rootThing),
                     GetMemberVariableName(scalar.Name, memberPrefix)));
@@ -335,9 +335,8 @@ namespace Solvovo.Foundations.Utilities.CSharp
 
             if(comparisons.Length > 0)
             {
-                // Trims the final " &&\n"; the format writes a backslash and an 'n' as two
-                // characters, so " &&" plus those two is five. Changing that suffix means changing
-                // the 5.
+                // Trims the final " &&" with its newline and tab, five characters. Changing that
+                // suffix means changing the 5.
                 return comparisons.ToString(0, comparisons.Length - 5);
             }
             else
@@ -464,7 +463,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
                 case ScalarType.Guid:
                     // For Guid, textToConvert is written twice, giving "if(new Guid(x)(x, out
                     // t))".
-                    statement = "new Guid(" + textToConvert + ")";
+                    statement = "Guid.TryParse";
                     break;
                 case ScalarType.SByte:
                     statement = "SByte.TryParse";
@@ -530,7 +529,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
             switch (scalarTypeToWhichToConvert)
             {
                 case ScalarType.Guid:
-                    statement = "new Guid(" + textToConvert + ")";
+                    statement = "Guid.TryParse";
                     break;
                 case ScalarType.SByte:
                     statement = "SByte.TryParse";

@@ -27,7 +27,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
             {
                 // Drops the trailing Environment.NewLine, so the last declaration ends without a
                 // line break; this assumes NewLine is two characters ("\r\n") as on Windows.
-                return names.ToString(0, names.Length - 2);
+                return names.ToString(0, names.Length - Environment.NewLine.Length);
             }
 
             return string.Empty;
@@ -115,7 +115,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
 
             if (declarations.Length > 0)
             {
-                return declarations.ToString(0, declarations.Length - 2);
+                return declarations.ToString(0, declarations.Length - Environment.NewLine.Length);
             }
             return string.Empty;
         }
@@ -144,7 +144,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
 
             if (declarations.Length > 0)
             {
-                return declarations.ToString(0, declarations.Length - 2);
+                return declarations.ToString(0, declarations.Length - Environment.NewLine.Length);
             }
             return string.Empty;
         }

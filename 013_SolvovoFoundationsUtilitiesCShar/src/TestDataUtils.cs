@@ -14,9 +14,13 @@ namespace Solvovo.Foundations.Utilities.CSharp
     {
        #region Valid Data
 
+       /// <summary>
+       /// A C# literal that passes the validation: the data that passes all of the scalar's
+       /// validations.
+       /// </summary>
        public static string GetValidData(Scalar scalar, Validation validation)
        {
-			return string.Empty;
+			return GetValidObjectData(scalar);
        }
 
        /// <summary>
@@ -465,14 +469,13 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							break;
 						case ComparisonOperator.NotEqual:
 						case ComparisonOperator.GreaterThan:
-							// Moves one unit up or down. decimal.Parse throws FormatException on
-							// text that is not numeric.
-							compData = (decimal.Parse(compData) + 1).ToString();
+							// Moves one unit up or down, as a C# expression over the literal.
+							compData = "(" + compData + " + 1)";
 							break;
 						case ComparisonOperator.GreaterThanEqual:
 							break;
 						case ComparisonOperator.LessThan:
-							compData = (decimal.Parse(compData) - 1).ToString();
+							compData = "(" + compData + " - 1)";
 							break;
 						case ComparisonOperator.LessThanEqual:
 							break;
@@ -508,12 +511,12 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							break;
 						case ComparisonOperator.NotEqual:
 						case ComparisonOperator.GreaterThan:
-							compData = (decimal.Parse(compData) + 1).ToString();
+							compData = "(" + compData + " + 1)";
 							break;
 						case ComparisonOperator.GreaterThanEqual:
 							break;
 						case ComparisonOperator.LessThan:
-							compData = (decimal.Parse(compData) - 1).ToString();
+							compData = "(" + compData + " - 1)";
 							break;
 						case ComparisonOperator.LessThanEqual:
 							break;
@@ -530,12 +533,12 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							break;
 						case ComparisonOperator.NotEqual:
 						case ComparisonOperator.GreaterThan:
-							compData = (decimal.Parse(compData) + 1).ToString();
+							compData = "(" + compData + " + 1)";
 							break;
 						case ComparisonOperator.GreaterThanEqual:
 							break;
 						case ComparisonOperator.LessThan:
-							compData = (decimal.Parse(compData) - 1).ToString();
+							compData = "(" + compData + " - 1)";
 							break;
 						case ComparisonOperator.LessThanEqual:
 							break;
@@ -548,12 +551,12 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							break;
 						case ComparisonOperator.NotEqual:
 						case ComparisonOperator.GreaterThan:
-							compData = (double.Parse(compData) + 1).ToString();
+							compData = "(" + compData + " + 1)";
 							break;
 						case ComparisonOperator.GreaterThanEqual:
 							break;
 						case ComparisonOperator.LessThan:
-							compData = (double.Parse(compData) - 1).ToString();
+							compData = "(" + compData + " - 1)";
 							break;
 						case ComparisonOperator.LessThanEqual:
 							break;
@@ -569,7 +572,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							compData = "new Guid(\"d9f1e1eb-02e7-4d20-abc4-92116a78693e\")";
 							break;
 						case ComparisonOperator.NotEqual:
-							compData = "new Guid(\"d9f1e1gb-02e7-4d20-abc4-92116a78693e\")";
+							compData = "new Guid(\"d9f1e1bb-02e7-4d20-abc4-92116a78693e\")";
 							break;
 						case ComparisonOperator.GreaterThan:
 							compData = "new Guid(\"e9f1e1eb-02e7-4d20-abc4-92116a78693e\")";
@@ -595,12 +598,12 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							// int.Parse limits these cases to the Int32 range. Larger values throw
 							// OverflowException, and decimal text such as "5.0" throws
 							// FormatException.
-							compData = (int.Parse(compData) + 1).ToString();
+							compData = "(" + compData + " + 1)";
 							break;
 						case ComparisonOperator.GreaterThanEqual:
 							break;
 						case ComparisonOperator.LessThan:
-							compData = (int.Parse(compData) - 1).ToString();
+							compData = "(" + compData + " - 1)";
 							break;
 						case ComparisonOperator.LessThanEqual:
 							break;
@@ -615,12 +618,12 @@ namespace Solvovo.Foundations.Utilities.CSharp
 						case ComparisonOperator.GreaterThan:
 							// Object, SByte, Single, Time and the unsigned types use the same int
 							// arithmetic, so their input must be plain Int32 text.
-							compData = (int.Parse(compData) + 1).ToString();
+							compData = "(" + compData + " + 1)";
 							break;
 						case ComparisonOperator.GreaterThanEqual:
 							break;
 						case ComparisonOperator.LessThan:
-							compData = (int.Parse(compData) - 1).ToString();
+							compData = "(" + compData + " - 1)";
 							break;
 						case ComparisonOperator.LessThanEqual:
 							break;
@@ -633,12 +636,12 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							break;
 						case ComparisonOperator.NotEqual:
 						case ComparisonOperator.GreaterThan:
-							compData = (int.Parse(compData) + 1).ToString();
+							compData = "(" + compData + " + 1)";
 							break;
 						case ComparisonOperator.GreaterThanEqual:
 							break;
 						case ComparisonOperator.LessThan:
-							compData = (int.Parse(compData) - 1).ToString();
+							compData = "(" + compData + " - 1)";
 							break;
 						case ComparisonOperator.LessThanEqual:
 							break;
@@ -651,12 +654,12 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							break;
 						case ComparisonOperator.NotEqual:
 						case ComparisonOperator.GreaterThan:
-							compData = (int.Parse(compData) + 1).ToString();
+							compData = "(" + compData + " + 1)";
 							break;
 						case ComparisonOperator.GreaterThanEqual:
 							break;
 						case ComparisonOperator.LessThan:
-							compData = (int.Parse(compData) - 1).ToString();
+							compData = "(" + compData + " - 1)";
 							break;
 						case ComparisonOperator.LessThanEqual:
 							break;
@@ -692,12 +695,12 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							break;
 						case ComparisonOperator.NotEqual:
 						case ComparisonOperator.GreaterThan:
-							compData = (int.Parse(compData) + 1).ToString();
+							compData = "(" + compData + " + 1)";
 							break;
 						case ComparisonOperator.GreaterThanEqual:
 							break;
 						case ComparisonOperator.LessThan:
-							compData = (int.Parse(compData) - 1).ToString();
+							compData = "(" + compData + " - 1)";
 							break;
 						case ComparisonOperator.LessThanEqual:
 							break;
@@ -712,12 +715,12 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							break;
 						case ComparisonOperator.NotEqual:
 						case ComparisonOperator.GreaterThan:
-							compData = (int.Parse(compData) + 1).ToString();
+							compData = "(" + compData + " + 1)";
 							break;
 						case ComparisonOperator.GreaterThanEqual:
 							break;
 						case ComparisonOperator.LessThan:
-							compData = (int.Parse(compData) - 1).ToString();
+							compData = "(" + compData + " - 1)";
 							break;
 						case ComparisonOperator.LessThanEqual:
 							break;
@@ -730,12 +733,12 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							break;
 						case ComparisonOperator.NotEqual:
 						case ComparisonOperator.GreaterThan:
-							compData = (decimal.Parse(compData) + 1).ToString();
+							compData = "(" + compData + " + 1)";
 							break;
 						case ComparisonOperator.GreaterThanEqual:
 							break;
 						case ComparisonOperator.LessThan:
-							compData = (decimal.Parse(compData) - 1).ToString();
+							compData = "(" + compData + " - 1)";
 							break;
 						case ComparisonOperator.LessThanEqual:
 							break;
@@ -1511,18 +1514,18 @@ namespace Solvovo.Foundations.Utilities.CSharp
                        case ComparisonOperator.Equal:
                            // Guid literals are fixed constructor calls that depend only on the
                            // operator. The same text is used for several operators.
-                           invalidString.Add(@"new Guid(""d9f1e1gb-02e7-4d20-abc4-92116a78693e"")");
+                           invalidString.Add(@"new Guid(""d9f1e1bb-02e7-4d20-abc4-92116a78693e"")");
                            break;
                        case ComparisonOperator.NotEqual:
                            invalidString.Add(@"new Guid(""d9f1e1eb-02e7-4d20-abc4-92116a78693e"")");
                            break;
                        case ComparisonOperator.GreaterThan:
                        case ComparisonOperator.GreaterThanEqual:
-                           invalidString.Add(@"new Guid(""d9f1e1gb-02e7-4d20-abc4-92116a78693e"")");
+                           invalidString.Add(@"new Guid(""d9f1e1bb-02e7-4d20-abc4-92116a78693e"")");
                            break;
                        case ComparisonOperator.LessThan:
                        case ComparisonOperator.LessThanEqual:
-                           invalidString.Add(@"new Guid(""d9f1e1gb-02e7-4d20-abc4-92116a78693e"")");
+                           invalidString.Add(@"new Guid(""d9f1e1bb-02e7-4d20-abc4-92116a78693e"")");
                            break;
                        default:
                            invalidString.Add(@"new Guid(""d9f1e1eb-02e7-4d20-abc4-92116a78693e"")");
@@ -1813,7 +1816,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
 				case ScalarType.SByte:
 					return "5";
 				case ScalarType.Single:
-					return "5.0";
+					return "5.0f";
 				case ScalarType.String:
 					return @"""string""";
 				case ScalarType.StringFixedLength:

@@ -35,11 +35,11 @@ namespace Solvovo.Foundations.Utilities.General
                 }
 
                 Assembly assembly = Assembly.LoadFrom(actualAssemblyName);
-                // Matches the simple type name only, ignoring namespace; if several types match,
-                // each is created and the last one wins. Returns null when none matches.
+                // Matches the simple or the full type name; if several types match, each is
+                // created and the last one wins. Returns null when none matches.
                 foreach (Type type in assembly.GetTypes())
                 {
-                    if (type.Name == typeToCreate)
+                    if (type.Name == typeToCreate || type.FullName == typeToCreate)
                     {
                         // Args must fit a public constructor, or Activator throws.
                         retval = Activator.CreateInstance(type, args);

@@ -35,7 +35,8 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
                         // Every integer key column of a multi-key thing gets IDENTITY(1,1); SQL
                         // Server allows only one identity column per table, so a thing with two
                         // integer keys produces a table that fails to create.
-                        return string.Format("{0} {1} IDENTITY(1,1) {2}",
+                        // Several keys form one composite key, so none of them is an identity.
+                        return string.Format("{0} {1} {2}",
                                              GetColumnName(scalar),
                                              GetSqlServerType(scalar.ScalarType), GetNullable(scalar.Nullable));
                     default:
@@ -59,6 +60,14 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
                         return string.Format("{0} {1} IDENTITY(1,1) CONSTRAINT {2} PRIMARY KEY",
                             GetColumnName(scalar),
                             GetSqlServerType(scalar.ScalarType), pk);
+                    case ScalarType.AnsiString:
+                    case ScalarType.String:
+                    case ScalarType.NString:
+                    case ScalarType.NAnsiString:
+                        // A string key keeps its size, 100 when none is given.
+                        return string.Format("{0} {1}({2}) CONSTRAINT {3} PRIMARY KEY",
+                            GetColumnName(scalar),
+                            GetSqlServerType(scalar.ScalarType), scalar.ScalarSize.X > 0 ? scalar.ScalarSize.X : 100, pk);
                     default:
                         return string.Format("{0} {1} CONSTRAINT {2} PRIMARY KEY",
                             GetColumnName(scalar),
@@ -129,7 +138,7 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
                         Scalar k in
                             GenericUtils.GetRelatedThing(owner, relation).Keys)
                     {
-                        sb.Append(GetTableColumnDefinition(GetForeignKeyColumnName(k),
+                        sb.Append(sb.Length > 0 ? ", " : "").Append(GetTableColumnDefinition(GetForeignKeyColumnName(k),
                                                            GetSqlServerType(k.ScalarType), GetNullable(k.Nullable)));
                     }
 
@@ -147,7 +156,7 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
                     {
                         foreach (Scalar k in relation.ParentThing.Keys)
                         {
-                            sb.Append(GetTableColumnDefinition(GetForeignKeyColumnName(k),
+                            sb.Append(sb.Length > 0 ? ", " : "").Append(GetTableColumnDefinition(GetForeignKeyColumnName(k),
                                                                GetSqlServerType(k.ScalarType), GetNullable(k.Nullable)));
                         }
                         if (sb.Length > 0)
@@ -404,9 +413,19 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
             switch (type)
             {
                 case ScalarType.String:
-                    return "varchar";
+                    return "nvarchar";
                 case ScalarType.AnsiString:
+                    return "varchar";
+                case ScalarType.StringFixedLength:
+                    return "nchar";
+                case ScalarType.AnsiStringFixedLength:
                     return "char";
+                case ScalarType.Time:
+                    return "time";
+                case ScalarType.SByte:
+                    return "smallint";
+                case ScalarType.VarNumeric:
+                    return "decimal";
                 case ScalarType.Boolean:
                     return "bit";
                 case ScalarType.Binary:
@@ -469,9 +488,9 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
                     {
                         scalar.ScalarSize = new Scalar.Size(18, 17);
                     }
-                    return string.Format("{0} {1}({2},{3}) = {4}",
+                    return string.Format("{0} {1}({2},{3}){4}",
                                          columName, GetSqlServerType(scalar.ScalarType),
-                                         scalar.ScalarSize.X, scalar.ScalarSize.Y, GetNullable(scalar.Nullable));
+                                         scalar.ScalarSize.X, scalar.ScalarSize.Y, scalar.Nullable ? " = NULL" : "");
 
 
                 case ScalarType.AnsiString:
@@ -483,13 +502,13 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
                     {
                         scalar.ScalarSize = new Scalar.Size(100);
                     }
-                    return string.Format("{0} {1}({2}) = {3}",
+                    return string.Format("{0} {1}({2}){3}",
                                          columName, GetSqlServerType(scalar.ScalarType),
-                                         scalar.ScalarSize.X <= 4000 ? scalar.ScalarSize.X.ToString() : "MAX", GetNullable(scalar.Nullable));
+                                         scalar.ScalarSize.X <= 4000 ? scalar.ScalarSize.X.ToString() : "MAX", scalar.Nullable ? " = NULL" : "");
 
                 default:
-                    return string.Format("{0} {1} = {2}",
-                                         columName, GetSqlServerType(scalar.ScalarType), GetNullable(scalar.Nullable));
+                    return string.Format("{0} {1}{2}",
+                                         columName, GetSqlServerType(scalar.ScalarType), scalar.Nullable ? " = NULL" : "");
             }
         }
 

@@ -11,12 +11,14 @@ namespace Solvovo.Foundations.Actions.Wizards.Factory
 	{        
 		public static IActionWizard GetActionWizard(FoundationAction action, IContextService contextService, INameValidationService nameValidationService)
 		{
-			// The trailing backslash is needed because the wizard location is joined by plain
-			// string concatenation, so the relative path from the action type must not start with
-			// a separator.
-			var assemblyLocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\";
-			var desiredAssembly = assemblyLocation + action.ActionType.AssemblyInfo.WizardAssemblyLocation;
+			// The wizard location is relative to the program folder and must not start with a
+			// separator; Path.Combine joins them with the separator of the system (Mono on Linux
+			// does not read a backslash as one).
+			var assemblyLocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+			var desiredAssembly = Path.Combine(assemblyLocation, action.ActionType.AssemblyInfo.WizardAssemblyLocation);
 			var storeTypeFromAssembly = action.ActionType.AssemblyInfo.WizardType;
+			// InstanceCreator matches the simple type name, so a full type name is cut down to it.
+			storeTypeFromAssembly = storeTypeFromAssembly.Substring(storeTypeFromAssembly.LastIndexOf('.') + 1);
 			// Constructor arguments are passed in this exact order; the wizard type needs a
 			// matching constructor.
 			return (IActionWizard) InstanceCreator.CreateInstance(desiredAssembly, storeTypeFromAssembly, new object[] { contextService, nameValidationService, action });

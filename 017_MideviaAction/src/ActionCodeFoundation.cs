@@ -87,6 +87,9 @@ namespace Midevia.Action
                 ActionRendererBase actionRenderer = GetActionRenderer(action, _codeBroker, _renderContext);
                 if (actionRenderer != null)
                 {
+                    // The renderers provide code blocks (persister code, procedures, CSS) to the
+                    // other foundations.
+                    _codeBroker.RegisterCodeFoundation(actionRenderer);
                     // Add throws if two actions share the same Id.
                     actionRenderers.Add(action.Id, actionRenderer);
                 }

@@ -61,7 +61,7 @@ namespace Midevia.Action
                 a.Name = _action.Name + "DetailsView";
 				a.XmlActionConfig = ContextPersister.PersistDetailsViewContext(_searchActionContext.DetailsViewContext);
 				CodeBroker cb = new CodeBroker();
-				CodeFoundationBase.LoadCodeFoundation("Midevia.Paths.dll", "PathsCodeFoundation", cb, _renderContext);
+				cb.RegisterCodeFoundation(CodeFoundationBase.LoadCodeFoundation("Midevia.Paths.dll", "PathsCodeFoundation", cb, _renderContext));
                 _detailsViewActionRender = new DetailsViewActionRenderer(a, cb, _renderContext);
                 _detailsViewActionRender.BasePath = "Controls\\";
             }
@@ -128,7 +128,7 @@ namespace Midevia.Action
 				if (_searchActionContext.DetailsViewContext.Buttons.ContainsKey(DetailsViewButtonAction.Save))
 				{
 					renderToScreenCodeBehind.AppendLine(
-						 GenericUtils.GetTabStops(0) + "protected void " + _action.CssId + "DetailsView_" + ClassUtils.GetClassName(_searchActionContext.DetailsViewContext.Thing) + "Changed(object sender, EventArgs<"+ ClassUtils.GetClassName(_searchActionContext.DetailsViewContext.Thing) +"> e)");
+						 GenericUtils.GetTabStops(0) + "protected void " + GenericUtils.GetPascalCaseName(_action.Name + "DetailsView") + "_" + ClassUtils.GetClassName(_searchActionContext.DetailsViewContext.Thing) + "Changed(object sender, EventArgs<"+ ClassUtils.GetClassName(_searchActionContext.DetailsViewContext.Thing) +"> e)");
 					renderToScreenCodeBehind.AppendLine(
 						GenericUtils.GetTabStops(0) + "{");
 					renderToScreenCodeBehind.AppendLine(
@@ -138,10 +138,10 @@ namespace Midevia.Action
 					renderToScreenCodeBehind.AppendLine();
 				}
 
-				if (_searchActionContext.DetailsViewContext.Buttons.ContainsKey(DetailsViewButtonAction.Delete))
+				if (_searchActionContext.DetailsViewContext.Buttons.ContainsKey(DetailsViewButtonAction.Insert))
 				{ 
 					 renderToScreenCodeBehind.AppendLine(
-						 GenericUtils.GetTabStops(0) + "protected void " + _action.CssId + "DetailsView__" + ClassUtils.GetClassName(_searchActionContext.DetailsViewContext.Thing) + "Created(object sender, EventArgs<" + ClassUtils.GetClassName(_searchActionContext.DetailsViewContext.Thing) + "> e)");
+						 GenericUtils.GetTabStops(0) + "protected void " + GenericUtils.GetPascalCaseName(_action.Name + "DetailsView") + "_" + ClassUtils.GetClassName(_searchActionContext.DetailsViewContext.Thing) + "Created(object sender, EventArgs<" + ClassUtils.GetClassName(_searchActionContext.DetailsViewContext.Thing) + "> e)");
 					 renderToScreenCodeBehind.AppendLine(
 						GenericUtils.GetTabStops(0) + "{");
 					 renderToScreenCodeBehind.AppendLine(
@@ -225,7 +225,7 @@ namespace Midevia.Action
         {
             CssBlockList cssBlocks = new CssBlockList();
 
-            cssBlocks.Add(new CssBlock(GenericUtils.GetCamelCaseName(_action.Name), "\tborder: solid 1px #CCCCCC;\r\n\tpadding:7px;", "#"));
+            cssBlocks.Add(new CssBlock(_action.CssId, "\tborder: solid 1px #CCCCCC;\r\n\tpadding:7px;", "#"));
 
             return cssBlocks;
         }
@@ -261,7 +261,7 @@ namespace Midevia.Action
 			// the root Thing, not only the selected ones.
 			if (resultsFields.RootThingScalarFields.Count > 0)
 			{
-				foreach (Scalar s in resultsFields.RootThing.ScalarFields.Values) 
+				foreach (Scalar s in resultsFields.RootThingScalarFields.Values) 
 				{
 					selectStatement.Append(string.Format("[{0}]{1}[{2}] AS {3}{4}",
 								SqlServerDbUtils.GetTableName(resultsFields.RootThing, context),
@@ -287,7 +287,7 @@ namespace Midevia.Action
 						", "
 					);
                 }
-                else if (r.RelationType == RelationType.OneToMany && GenericUtils.IsManyToOne(resultsFields.RootThing, r))
+                else if (r.RelationType == RelationType.OneToMany && !GenericUtils.IsManyToOne(resultsFields.RootThing, r))
 				{
 					Thing theRelatedThing = GenericUtils.GetRelatedThing(resultsFields.RootThing, r);
 					// The related Thing is the end of the relation that is not the root Thing.
@@ -353,7 +353,7 @@ namespace Midevia.Action
 
                 if (workingField.ScalarFields.Count > 0)
                 {
-                    foreach (Scalar s in workingField.Thing.ScalarFields.Values)
+                    foreach (Scalar s in workingField.ScalarFields.Values)
                     {
                         statement.Append(string.Format("[{0}]{1}[{2}] AS {3}{4}",
                                 tableName,
@@ -373,8 +373,8 @@ namespace Midevia.Action
                         statement.Append(string.Format("[{0}]{1}[{2}] AS {3}{4}",
                             tableName,
                             SqlServerDbUtils.GetSqlObjectSeparator(),
+                            SqlServerDbUtils.GetEnumColumnNameForTable(r.ChildThing),
                             SqlServerDbUtils.GetEnumColumnNameAlias(r.ChildThing, r.ParentThing),
-                            SqlServerDbUtils.GetColumnAliasName(r.ChildThing, r.ParentThing),
                             ", "
                         )
                         );
@@ -393,7 +393,7 @@ namespace Midevia.Action
         public static string GetFromStatement(SelectedFields resultsFields, SelectedFields searchFields, DatabaseContext context)
 		{
 			StringBuilder fromStatement = new StringBuilder();
-			fromStatement.Append(SqlServerDbUtils.GetTableName(resultsFields.RootThing, context));
+			fromStatement.Append("[" + SqlServerDbUtils.GetTableName(resultsFields.RootThing, context) + "]");
 
 			foreach (SelectedField f in resultsFields.SelectedFieldsList)
 			{
@@ -508,7 +508,7 @@ namespace Midevia.Action
 				fieldNames.Append(string.Format("[{0}]{1}[{2}] = @{2} OR ",
 					tableName,
 					SqlServerDbUtils.GetSqlObjectSeparator(),
-					SqlServerDbUtils.GetEnumColumnNameAlias(r.ChildThing, r.ParentThing)
+					SqlServerDbUtils.GetEnumColumnNameForTable(r.ChildThing)
 				));
 			}
 
@@ -530,7 +530,7 @@ namespace Midevia.Action
         /// </summary>
         private static string GetAscxPath(string normalPath)
         {
-            return normalPath.Replace("\\", "_");
+            return normalPath.Replace("/", "\\").Replace("\\\\", "\\").Replace("\\", "_");
         }
 
         private void GenerateActionCode(RenderContext context)
@@ -586,6 +586,7 @@ namespace Midevia.Action
             data2.Add("ActionContext", _searchActionContext);
             data2.Add("DetailsActionRenderer", _detailsViewActionRender);
             data2.Add("ResultsMainThing", _resultsMainThing);
+            data2.Add("StoredProcedureName", GetSprocName(_action.Name, context.DatabaseContext.StoredProcedurePrefix));
             string filerCodePath = string.Format(@"{0}\{1}", webControlsPath, filerCodeFileName);
             WriteFile(filerCodePath, ProcessTemplate(Templates.BasicSearchUserControlCode, data2, new CSharpPrettyPrinter(context.TabStop)), RenderFileType.Text.ToString(), CompileType.Content, true);
         }

@@ -36,7 +36,7 @@ namespace Midevia.Action
 			_actionCodeBroker = new CodeBroker();
 			// The path foundation is loaded into the private broker before the children are
 			// created, because child renderers ask it for output paths.
-			CodeFoundationBase.LoadCodeFoundation("Midevia.Paths.dll", "PathsCodeFoundation", _actionCodeBroker, _renderContext);
+			_actionCodeBroker.RegisterCodeFoundation(CodeFoundationBase.LoadCodeFoundation("Midevia.Paths.dll", "PathsCodeFoundation", _actionCodeBroker, _renderContext));
 			foreach(FoundationAction childAction in _actionContext.Actions)
 			{
 				// The created instance is not kept; the child is expected to register its code
@@ -50,7 +50,7 @@ namespace Midevia.Action
 			string assembly = action.ActionType.AssemblyInfo.RendererAssemblyLocation;
 			string type = action.ActionType.AssemblyInfo.RendererType;
 
-			InstanceCreator.CreateInstance(assembly, type, new object[]{action, _actionCodeBroker, _renderContext});
+			_actionCodeBroker.RegisterCodeFoundation(InstanceCreator.CreateInstance(assembly, type, new object[]{action, _actionCodeBroker, _renderContext}) as ICodeFoundation);
 		}
 
 		[CodeBlockProvider("ActionASPPageTag")]
@@ -71,10 +71,9 @@ namespace Midevia.Action
 		{
 			StringBuilder values = new StringBuilder();
 
-			foreach(FoundationAction action in _actionContext.Actions)
+			// The joined child headers are written once; an empty child list gives an empty string.
+			if(_actionContext.Actions.Count > 0)
 			{
-				// The call is the same on every pass, so the joined child headers repeat once per
-				// child; an empty child list gives an empty string.
 				values.AppendLine(TransformStringListToString(_actionCodeBroker.GetCodeBlock<string>("ActionASPPageHeader", new object[0])));
 			}
 			return values.ToString();
@@ -94,7 +93,7 @@ namespace Midevia.Action
 
 			// Uses the action name with the "#" prefix as an id selector, while the div above is
 			// given CssId.
-			styles.Add(new CssBlock(_action.Name, 
+			styles.Add(new CssBlock(_action.CssId, 
 									"	margin: 20px 0px 10px 0px;\r\n" +
 									"	border: solid 1px #CCCCCC;\r\n" +
 									"	padding: 10px 10px 10px 10px;\r\n	", 

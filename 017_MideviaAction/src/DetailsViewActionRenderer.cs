@@ -189,7 +189,7 @@ namespace Midevia.Action
 		{
 			CssBlockList styles = new CssBlockList();
 
-			styles.Add(new CssBlock(GenericUtils.GetCamelCaseName(_action.Name), "", "#"));
+			styles.Add(new CssBlock(GenericUtils.GetPascalCaseName(_action.Name), "", "#"));
 
 			return styles;
 		}
@@ -219,7 +219,7 @@ namespace Midevia.Action
 
 		private static string GetAscxPath(string normalPath)
 		{
-			return normalPath.Replace("\\", "_");
+			return normalPath.Replace("/", "\\").Replace("\\\\", "\\").Replace("\\", "_");
 		}
 	}
 }

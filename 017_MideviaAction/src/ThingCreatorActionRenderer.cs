@@ -232,7 +232,7 @@ namespace Midevia.Action
       CssBlockList csses = new CssBlockList();
       // An id selector ("#") on the camel-case action name, giving the control a light grey border
       // and 7px padding.
-      csses.Add(new CssBlock(GenericUtils.GetCamelCaseName(_action.Name), "\tborder: solid 1px #CCCCCC;\r\n\tpadding:7px;", "#"));
+      csses.Add(new CssBlock(_action.CssId, "\tborder: solid 1px #CCCCCC;\r\n\tpadding:7px;", "#"));
       return csses;
     }
 
@@ -270,7 +270,7 @@ namespace Midevia.Action
     private static string GetAscxPath(string normalPath)
     {
       // Example: "\Controls\OrderForm" becomes "_Controls_OrderForm".
-      return normalPath.Replace("\\", "_");
+      return normalPath.Replace("/", "\\").Replace("\\\\", "\\").Replace("\\", "_");
     }
   
   }

@@ -207,6 +207,7 @@ namespace Midevia.AspNetPage
             // A synthetic screen with a single standard login control and no action code. No
             // MasterScreen value is passed, so the template must handle its absence.
             Screen screen = new Screen("Login");
+            _pageCodeBroker = new CodeBroker();
             List<string> actionScreenTags = new List<string>();
             // Remember-me is shown so users can choose a persistent sign-in cookie.
             actionScreenTags.Add("<asp:Login ID=\"Login1\" runat=\"server\" DisplayRememberMe=\"true\" />");
@@ -258,7 +259,7 @@ namespace Midevia.AspNetPage
             if (action != null)
             {
                 string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\";
-                InstanceCreator.CreateInstance(path + action.ActionType.AssemblyInfo.RendererAssemblyLocation, action.ActionType.AssemblyInfo.RendererType, new object[] { action, _pageCodeBroker, _renderContext });
+                _pageCodeBroker.RegisterCodeFoundation(InstanceCreator.CreateInstance(path + action.ActionType.AssemblyInfo.RendererAssemblyLocation, action.ActionType.AssemblyInfo.RendererType, new object[] { action, _pageCodeBroker, _renderContext }) as ICodeFoundation);
             }
         }
     }

@@ -117,11 +117,6 @@ namespace Midevia.BusinessObject {
                 if (thing.ThingType == ThingType.ExternalCompoundType) {
                     continue;
                 }
-                // This builder's content is never passed to the template.
-                StringBuilder sb = new StringBuilder();
-                sb.Append(GenerateCrud(thing));
-                sb.Append(base.TransformStringListToString(_codeBroker.GetCodeBlock<string>("PersisterCode", thing.Id)));
-
                 properties["RootThing"] = thing;
 
                 WriteFile(string.Format(FullFileNameAndPath_CustomCode,
@@ -129,7 +124,7 @@ namespace Midevia.BusinessObject {
                           ProcessTemplate(Templates.BusinessObjectCustomCode, properties, new CSharpPrettyPrinter(_renderContext.TabStop)),
                           RenderFileType.Persister.ToString(),
                           CompileType.Compile,
-                          true
+                          false
                      );
             }
         }

@@ -70,7 +70,7 @@ namespace Midevia.Css
 			string text;
 			// The template file is read first so its rules come before the defaults and collected
 			// blocks in the output.
-			using (StreamReader sr = new StreamReader(StyleSheets.BasicMain))
+			using (StreamReader sr = new StreamReader(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), StyleSheets.BasicMain)))
 			{
 				text = sr.ReadToEnd();
 			}
@@ -89,7 +89,7 @@ namespace Midevia.Css
 			sb.AppendLine(new CssBlock("input", CssDefault.GetStyle(CssDefault.Input), "").ToString());
 			// This block passes "." as the third argument, unlike the others which pass an empty
 			// string.
-			sb.AppendLine(new CssBlock("button", CssDefault.GetStyle(CssDefault.Button), ".").ToString());
+			sb.AppendLine(new CssBlock("button", CssDefault.GetStyle(CssDefault.Button), "").ToString());
 
 			// Collected blocks come last, so for equal selectors they override the defaults above
 			// them.

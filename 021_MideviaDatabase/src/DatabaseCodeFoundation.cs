@@ -205,9 +205,9 @@ namespace Midevia.Database
                     theWholeProcess.Append(TransformStringListToString(_codeBroker.GetCodeBlock<string>("StoredProcedures", thing.Id)));
 
 
-                    // The file is named by the thing name alone, without the prefix, so a thing
-                    // named "Order" gives "Order.sql".
-                    string fileName = fileFolderAbsolute + thing.Name + Extensions.SqlFile;
+                    // The file is named by the Pascal-case thing name alone, without the prefix, so
+                    // a thing named "sales order" gives "SalesOrder.sql".
+                    string fileName = fileFolderAbsolute + GenericUtils.GetPascalCaseName(thing.Name) + Extensions.SqlFile;
 
                     WriteFile(fileName, theWholeProcess.ToString(), RenderFileType.Database.ToString(), CompileType.None, true);
 
@@ -270,23 +270,24 @@ namespace Midevia.Database
 
         private void RenderDomainThingsTemplate(TextWriter writer, string templateFileName, Dictionary<string, object> properties)
         {
-            // Holds the ids of things that already sit on the far side of a rendered many-to-many
-            // relationship. It makes sure each join table and its relationships are emitted once
-            // per pair rather than once from each end.
+            // Holds the ids of the many-to-many relations already rendered by their parent thing
+            // (the join templates write a join table from the parent's side only). It makes sure
+            // each join table and its relationships are emitted once per pair.
             List<Guid> joinThingsToSkip = new List<Guid>();
             foreach (Thing currentThing in _renderContext.Domain.Things)
             {
                 var render = true;
-                // A thing is skipped for the join templates if any of its related things' ids has
-                // been recorded. This check applies only to those two templates; tables and
+                // A thing is skipped for the join templates when all of its many-to-many relations
+                // have been recorded. This check applies only to those two templates; tables and
                 // non-join relationships are rendered for every thing.
                 if (GenericUtils.HasManyToMany(currentThing) && (templateFileName == Templates.SqlServerJoinTable || templateFileName == Templates.SqlServerJoinTableRelationship))
                 {
+                    render = false;
                     foreach (var relationship in currentThing.RelatedThings.Values)
                     {
-                        if (joinThingsToSkip.Contains(relationship.Id))
+                        if (relationship.RelationType == RelationType.ManyToMany && !joinThingsToSkip.Contains(relationship.Id))
                         {
-                            render = false;
+                            render = true;
                         }
                     }
                 }
@@ -305,13 +306,12 @@ namespace Midevia.Database
                 }
 
 
-                // The ids are recorded after this thing renders, so the first thing of a
-                // many-to-many pair renders and the second is skipped.
+                // The ids of the relations this thing owns are recorded after it renders.
                 if (GenericUtils.HasManyToMany(currentThing) && (templateFileName == Templates.SqlServerJoinTable || templateFileName == Templates.SqlServerJoinTableRelationship))
                 {
                     foreach (var relationship in currentThing.RelatedThings.Values)
                     {
-                        if (relationship.RelationType == RelationType.ManyToMany)
+                        if (render && relationship.RelationType == RelationType.ManyToMany && relationship.ParentThing == currentThing)
                         {
                             joinThingsToSkip.Add(relationship.Id);
                         }

@@ -135,7 +135,7 @@ namespace Midevia.Documentation
         {
             var paragraph = section.AddParagraph();
             paragraph.ApplyStyle(BuiltinStyle.Heading1);
-            paragraph.AppendText(string.Format("Security Overview for application {0}", _renderContext.Domain.Things.Count));
+            paragraph.AppendText(string.Format("Security Overview for application {0}", _renderContext.ProjectName));
             var body = section.AddParagraph();
             body.ApplyStyle(BuiltinStyle.Normal);
             body.AppendText("here is the body for security");
@@ -146,7 +146,7 @@ namespace Midevia.Documentation
         {
             var paragraph = section.AddParagraph();
             paragraph.ApplyStyle(BuiltinStyle.Heading1);
-            paragraph.AppendText(string.Format("Screens and security title for application {0}", _renderContext.Domain.Things.Count));
+            paragraph.AppendText(string.Format("Screens and security title for application {0}", _renderContext.ProjectName));
             var body = section.AddParagraph();
             body.ApplyStyle(BuiltinStyle.Normal);
             body.AppendText("here is the body for screens and security");
@@ -157,7 +157,7 @@ namespace Midevia.Documentation
         {
             var paragraph = section.AddParagraph();
             paragraph.ApplyStyle(BuiltinStyle.Heading1);
-            paragraph.AppendText(string.Format("Title for application coding conventions{0}", _renderContext.Domain.Things.Count));
+            paragraph.AppendText(string.Format("Title for application coding conventions {0}", _renderContext.ProjectName));
             var body = section.AddParagraph();
             body.ApplyStyle(BuiltinStyle.Normal);
             body.AppendText("here is the body for coding conventions");

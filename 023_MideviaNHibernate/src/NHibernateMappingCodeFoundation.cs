@@ -73,7 +73,7 @@ namespace Midevia.NHibernate
 		{
 			IProjectType projectType = factory.GetProjectType(ProjectTypeEnum.AssemblyProject);
 			String path = _codeBroker.GetCodeBlock<String>("PathAbsolute", "Persistence")[0];
-			IProjectFile projectFile = factory.GetProjectFile(_renderContext.BusinessObjectContext.Namespace + ".Persistence", projectType, parent, path, _renderContext.BusinessObjectContext.Namespace + ".Persistence", _renderContext.BusinessObjectContext.Namespace + ".Persistence");
+			IProjectFile projectFile = factory.GetProjectFile(_renderContext.BusinessObjectContext.Namespace + ".Persistence", projectType, parent, path + "BusinessObjects.Persisters", _renderContext.BusinessObjectContext.Namespace + ".Persistence", _renderContext.BusinessObjectContext.Namespace + ".Persistence");
 
 			List<FileInfoExt> fileInfoExts = new List<FileInfoExt>();
 

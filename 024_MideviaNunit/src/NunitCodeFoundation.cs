@@ -52,12 +52,11 @@ namespace Midevia.Nunit
                         values["RootThing"] = thing;
                     }
 
-                    WriteFile(String.Format(path, GenericUtils.GetPascalCaseName(thing.Name)), ProcessTemplate(Templates.BusinessObjectsTests, values, new CSharpPrettyPrinter(_renderContext.TabStop)), RenderFileType.CSharp.ToString(), CompileType.Compile, true);
+                    WriteFile(String.Format(path, GenericUtils.GetPascalCaseName(thing.Name)), ProcessTemplate(Templates.BusinessObjectsTests, values, new CSharpPrettyPrinter(_renderContext.TabStop)), RenderFileType.BusinessObjectTest.ToString(), CompileType.Compile, true);
                 }
             }
 
-            // The files are written through WriteFile, so the returned dictionary is always empty.
-            return new FileDictionary<string>();
+            return _fileDictionary;
         }
         #region projects
 

@@ -15,9 +15,9 @@ namespace Midevia.Paths
 		public string GetAbsolutePath(string pathName)
 		{
 			string path = _renderContext.BasePath + GetPath(Paths.GetPath(pathName)) + "\\";
-			// Collapses doubled separators where the base path or setting already ends in a
-			// backslash.
-			return path.Replace("\\\\", "\\");
+			// Normalizes the separators (doubled ones where the base path or setting already ends
+			// in a backslash, backslashes on Linux) the way FileInfo.FullName does.
+			return System.IO.Path.GetFullPath(path);
 		}
 		
 		[CodeBlockProvider("PathRelative")]

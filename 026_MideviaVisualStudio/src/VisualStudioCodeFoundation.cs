@@ -1,6 +1,7 @@
 using Solvovo.Foundations.FoundationBlocks;
 using Solvovo.Foundations.FoundationEngine;
 using System.Collections.Generic;
+using System.Linq;
 using Solvovo.Foundations.Utilities.General;
 
 namespace Midevia.VisualStudio
@@ -27,6 +28,9 @@ namespace Midevia.VisualStudio
         {
             IProjectFactory projectFactory = new VsFactory(_renderContext.BasePath);
             List<IProjectFile> sourceProjectFiles = _codeBroker.GetCodeBlock<IProjectFile>("Projects", projectFactory, null);
+            // Two providers may add files to one project (the factory hands out one instance per
+            // name); it is written once.
+            sourceProjectFiles = sourceProjectFiles.Distinct().ToList();
             string dbPath = _codeBroker.GetCodeBlock<string>("PathAbsolute", "Database")[0];
             IProjectFile dbProjectFile = projectFactory.GetProjectFile(
                 "Database", VsProjectType.FolderProject, null, dbPath, string.Empty, string.Empty);
@@ -60,7 +64,7 @@ namespace Midevia.VisualStudio
                     // Strips the file name after the last backslash, leaving the project directory
                     // with its trailing backslash. Replace removes every occurrence of that name,
                     // so a folder sharing the file's name would be cut too.
-                    string assemblyInfoPath = csProjPath.Replace(csProjPath.Substring(csProjPath.LastIndexOf('\\') + 1), "");
+                    string assemblyInfoPath = csProjPath.Replace(csProjPath.Substring(csProjPath.LastIndexOfAny(new[] { '\\', '/' }) + 1), "");
                     WriteFile(assemblyInfoPath + @"\Properties\AssemblyInfo.cs", ProcessTemplate(Templates.AssemblyInfo, values), nameof(Templates.AssemblyInfo), CompileType.Compile);
                     // Indexes the AssemblyInfo entries by i, so this assumes WriteFile appends
                     // exactly one entry per C# project in loop order; folder and web projects must

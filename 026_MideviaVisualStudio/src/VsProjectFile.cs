@@ -253,7 +253,14 @@ namespace Midevia.VisualStudio
             // Names starting with "System" are treated as framework references. They are not
             // loaded or copied, use the bare name as the Include, and get an empty hint path,
             // which later suppresses HintPath.
-            if (!name.StartsWith("System"))
+            // An assembly that is not shipped beside the designer is referenced by its Lib path
+            // only, so the generated project still names it.
+            if (!name.StartsWith("System") && !File.Exists(localDirectory + relativePathToFile))
+            {
+                referenceString = name;
+                relativeLibPath = GetRelativeLibPath() + System.IO.Path.GetFileName(relativePathToFile);
+            }
+            else if (!name.StartsWith("System"))
             {
                 // Throws if the file is missing or is not a managed assembly.
                 System.Reflection.AssemblyName an = System.Reflection.AssemblyName.GetAssemblyName(localDirectory + relativePathToFile);
@@ -277,7 +284,7 @@ namespace Midevia.VisualStudio
             // Web projects also need the binary in a Bin folder beside the project path. This copy
             // runs for every name, including System ones, so the file must exist in
             // localDirectory.
-            if (_projectType == VsProjectType.WebProject)
+            if (_projectType == VsProjectType.WebProject && File.Exists(localDirectory + relativePathToFile))
             {
                 string binDirectory = System.IO.Path.GetDirectoryName(_path) + @"\Bin\";
                 if (!Directory.Exists(binDirectory))
@@ -300,7 +307,7 @@ namespace Midevia.VisualStudio
             // Doubled separators from concatenation would otherwise add extra "..\" steps.
             string cleanedPath = path.Replace(@"\\", @"\");
 
-            int count = (cleanedPath.Split('\\').Length -1);
+            int count = (cleanedPath.Split('\\', '/').Length -1);
 
             for (int i = 0; i < count; i++)
                 relativePath += @"..\";
@@ -601,7 +608,7 @@ namespace Midevia.VisualStudio
                     // This assumes each dependency lives in a sibling folder named after it, with
                     // a file of the same name: for "Data" it gives "..\Data\Data" plus the C#
                     // project extension. The dependency's own Path is not used.
-                    writer.WriteAttributeString("Include", string.Format(@"..\{0}\{0}" + Extensions.CSharpProject, dependency.Name));
+                    writer.WriteAttributeString("Include", GetRelativeLibPath().Substring(0, GetRelativeLibPath().Length - 4) + dependency._path.Replace(_solutionPath, string.Empty));
                     writer.WriteStartElement("Project");
                     writer.WriteString(dependency._id.ToString("B").ToUpper());
                     writer.WriteEndElement();//Project

@@ -85,11 +85,11 @@ namespace Midevia.VisualStudio
                                                                 "\t\t{0}.Debug|Any CPU.ActiveCfg = Debug|.NET",
                                                                 "\t\t{0}.Debug|Mixed Platforms.ActiveCfg = Debug|.NET",
                                                                 "\t\t{0}.Debug|Mixed Platforms.Build.0 = Debug|.NET",
-                                                                "\t\t{0}.Release|.NET.ActiveCfg = Debug|.NET",
-                                                                "\t\t{0}.Release|.NET.Build.0 = Debug|.NET",
-                                                                "\t\t{0}.Release|Any CPU.ActiveCfg = Debug|.NET",
-                                                                "\t\t{0}.Release|Mixed Platforms.ActiveCfg = Debug|.NET",
-                                                                "\t\t{0}.Release|Mixed Platforms.Build.0 = Debug|.NET" };
+                                                                "\t\t{0}.Release|.NET.ActiveCfg = Release|.NET",
+                                                                "\t\t{0}.Release|.NET.Build.0 = Release|.NET",
+                                                                "\t\t{0}.Release|Any CPU.ActiveCfg = Release|.NET",
+                                                                "\t\t{0}.Release|Mixed Platforms.ActiveCfg = Release|.NET",
+                                                                "\t\t{0}.Release|Mixed Platforms.Build.0 = Release|.NET" };
 
             // Unlike the general list, database projects also get Deploy.0 lines, and their
             // Release platforms map to Release|Any CPU.
@@ -181,10 +181,12 @@ namespace Midevia.VisualStudio
 
             foreach (VsProjectFile project in _projects)
             {
-                if (project.ProjectType == VsProjectType.DatabaseProject)
+                if (project.ProjectType == VsProjectType.DatabaseProject || project.ProjectType == VsProjectType.CSharpProject)
                 {
-                    // Database projects need a different config.
+                    // Database and C# class library projects build for Any CPU; only database
+                    // projects deploy.
                     foreach (string item in DatabaseProjectConfigurations)
+                        if (project.ProjectType == VsProjectType.DatabaseProject || !item.Contains("Deploy"))
                         sb.AppendLine(string.Format(item, project.Id.ToString("B").ToUpper()));
                 }
                 else

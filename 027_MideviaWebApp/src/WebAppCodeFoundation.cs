@@ -30,6 +30,10 @@ namespace Midevia.WebApp
 			: base(codeBroker, renderContext)
         {
 			_codeFoundations = LoadCodeFoundations("PageConfig.xml");
+			foreach (var codeFoundation in _codeFoundations)
+			{
+				_codeBroker.RegisterCodeFoundation(codeFoundation);
+			}
         }
 
         public override FileDictionary<string> GenerateCode()
@@ -41,7 +45,7 @@ namespace Midevia.WebApp
                 // Each page generator's output is merged into one result, so later generators are
                 // merged after earlier ones in PageConfig.xml order.
                 var foundResult = codeFoundation.GenerateCode();
-                codeFiles.Merge(foundResult);
+                _fileDictionary.Merge(foundResult);
             }
 
             //Add newly created web config file
@@ -77,7 +81,7 @@ namespace Midevia.WebApp
 			WriteFile(appCodeNamespaceFolder + "SortExpression.cs", ProcessTemplate(Templates.SortExpression, scriptingVariables, new CSharpPrettyPrinter(_renderContext.TabStop)), "WebScreen", CompileType.Resource);
 			WriteFile(appCodeNamespaceFolder + "GenericObjectPropertyComparer.cs", ProcessTemplate(Templates.GenericObjectPropertyComparer, scriptingVariables, new CSharpPrettyPrinter(_renderContext.TabStop)), "WebScreen", CompileType.Resource);
 
-            return codeFiles;
+            return _fileDictionary;
         }
 
 		[CodeBlockProvider("Projects")]

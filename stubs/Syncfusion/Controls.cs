@@ -416,6 +416,7 @@ namespace Syncfusion.Windows.Forms.Tools
     {
         int _selected;
         readonly List<Button> _headers = new List<Button>();
+        readonly List<Control> _clients = new List<Control>();
 
         public GroupBar()
         {
@@ -441,12 +442,16 @@ namespace Syncfusion.Windows.Forms.Tools
             SuspendLayout();
             foreach (Button h in _headers) { Controls.Remove(h); h.Dispose(); }
             _headers.Clear();
+            // clients of groups taken out leave the bar
+            foreach (Control old in _clients) if (!entries.Exists(kv => kv.Value == old) && old.Parent == this) Controls.Remove(old);
+            _clients.Clear();
             int sel = Math.Max(0, Math.Min(_selected, entries.Count - 1));
             for (int i = 0; i < entries.Count; i++)
             {
                 Control client = entries[i].Value;
                 if (client != null)
                 {
+                    _clients.Add(client);
                     if (client.Parent != this) Controls.Add(client);
                     client.Dock = DockStyle.Fill;
                     client.Visible = i == sel;

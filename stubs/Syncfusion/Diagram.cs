@@ -190,7 +190,7 @@ namespace Syncfusion.Windows.Forms.Diagram
         void OnChanged(CollectionExEventArgs e) { if (Changed != null) Changed(e); }
     }
 
-    public class Node : IDisposable
+    public class Node : ISymbol
     {
         string _name;
         PointF _pin;
@@ -703,7 +703,8 @@ namespace Syncfusion.Windows.Forms.Diagram
                 child.ParentGraph = null;
                 if (ParentDiagram != null) ParentDiagram.View.SelectionList.Remove(child);
                 EventSink.OnNodeCollectionChanged(new CollectionExEventArgs(CollectionExChangeType.Remove, child, -1));
-                // connectors attached to a removed node go with it
+                // a removed connector lets go of its nodes; connectors attached to a removed node go with it
+                if (con != null) { con.TailEndPoint.Disconnect(); con.HeadEndPoint.Disconnect(); }
                 foreach (ConnectorBase c in child.Edges.ToArray()) if (c.ParentGraph == this) RemoveChild(c);
             }
             if (ParentDiagram != null) ParentDiagram.Invalidate();

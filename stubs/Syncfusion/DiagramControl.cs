@@ -83,7 +83,7 @@ namespace Syncfusion.Windows.Forms.Diagram.Controls
         PointF ToModel(Point client) { return new PointF(client.X - AutoScrollPosition.X, client.Y - AutoScrollPosition.Y); }
 
         /// <summary>The top-most node at a model point (shapes before connectors).</summary>
-        public Node GetNodeAtPoint(PointF p)
+        internal Node GetNodeAtPoint(PointF p)
         {
             if (_model == null) return null;
             for (int pass = 0; pass < 2; pass++)

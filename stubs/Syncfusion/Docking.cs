@@ -37,6 +37,7 @@ namespace Syncfusion.Windows.Forms.Tools
         readonly Dictionary<Control, bool> _enabled = new Dictionary<Control, bool>();
         readonly Dictionary<Control, Splitter> _splitters = new Dictionary<Control, Splitter>();
         readonly Dictionary<Control, TabControl> _groups = new Dictionary<Control, TabControl>();
+        readonly Dictionary<Control, Size> _sizes = new Dictionary<Control, Size>();
         readonly ImageList _icons = new ImageList { ColorDepth = ColorDepth.Depth32Bit };
 
         public DockingManager() { }
@@ -204,8 +205,28 @@ namespace Syncfusion.Windows.Forms.Tools
             if (_splitters.TryGetValue(tabs, out sp)) sp.Visible = any;
             Control side = tabs.Parent;
             if (side == null || side == HostControl) return;
-            bool sideVisible = false;
-            foreach (Control c in side.Controls) if (c is TabControl && ((TabControl)c).TabPages.Count > 0) sideVisible = true;
+            bool sideVisible = false, fillShown = false;
+            foreach (Control c in side.Controls)
+            {
+                var t = c as TabControl;
+                if (t == null || t.TabPages.Count == 0) continue;
+                sideVisible = true;
+                if (!_splitters.ContainsKey(t)) fillShown = true;
+            }
+            // while the main group of a side is hidden, the first shown group beside it takes its room
+            bool filled = fillShown;
+            foreach (Control c in side.Controls)
+            {
+                var t = c as TabControl;
+                Splitter tsp;
+                if (t == null || !_splitters.TryGetValue(t, out tsp)) continue;
+                bool take = !filled && t.TabPages.Count > 0;
+                if (take && t.Dock != DockStyle.Fill) _sizes[t] = t.Size;
+                if (!take && t.Dock == DockStyle.Fill) { t.Dock = tsp.Dock; t.Size = _sizes[t]; }
+                if (take) t.Dock = DockStyle.Fill;
+                tsp.Visible = t.TabPages.Count > 0 && !take;
+                filled |= take;
+            }
             side.Visible = sideVisible;
             if (_splitters.TryGetValue(side, out sp)) sp.Visible = sideVisible;
         }

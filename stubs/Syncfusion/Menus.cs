@@ -129,13 +129,11 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
         Form _form;
         readonly Dictionary<Bar, ToolStrip> _strips = new Dictionary<Bar, ToolStrip>();
 
-        public BarManager() { Bars = new Bars(this); Items = new BarItems(); }
+        public BarManager() { Bars = new Bars(this); }
         public BarManager(Form form) : this() { Form = form; }
         public BarManager(IContainer container, Form form) : this(form) { if (container != null) container.Add(this); }
 
         public Bars Bars { get; private set; }
-        /// <summary>Items known to the manager (not shown by themselves).</summary>
-        public BarItems Items { get; private set; }
         public Form Form { get { return _form; } set { RemoveStrips(); _form = value; Refresh(); } }
 
         public void SetItemMinSize(BarItem item, Size size) { item.MinSize = size; foreach (ToolStripItem v in item.Views) item.Apply(v); }

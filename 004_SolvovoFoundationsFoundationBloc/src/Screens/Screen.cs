@@ -17,10 +17,14 @@ namespace Solvovo.Foundations.FoundationBlocks.Screens
         private bool _isMaster;
 
         /// <summary>
-        /// The body is empty, so Name stays null and Actions and Roles stay null until set.
+        /// A screen with a new Id and no actions or roles.
         /// </summary>
         public Screen(string name)         
         {
+            _name = name;
+            _id = Guid.NewGuid();
+            _actions = new List<FoundationAction>();
+            _rolesAllowed = new List<Role>();
         }
 
         public string Name
@@ -57,22 +61,37 @@ namespace Solvovo.Foundations.FoundationBlocks.Screens
         }
 
         /// <summary>
-        /// These register and remove methods have empty bodies and leave the lists as they are.
+        /// Adds the action once; an action with the same Id already held is not added again.
         /// </summary>
         public void RegisterAction(FoundationAction action)
         {
+            if (!_actions.Exists(delegate(FoundationAction a) { return a.Id == action.Id; }))
+                _actions.Add(action);
         }
 
+        /// <summary>
+        /// Removes the action with the same Id.
+        /// </summary>
         public void RemoveAction(FoundationAction action)
         {
+            _actions.RemoveAll(delegate(FoundationAction a) { return a.Id == action.Id; });
         }
 
+        /// <summary>
+        /// Allows the role once; a role of the same name already allowed is not added again.
+        /// </summary>
         public void RegisterRole(Role role)
         {
+            if (_rolesAllowed == null)
+                _rolesAllowed = new List<Role>();
+            if (!_rolesAllowed.Exists(delegate(Role r) { return r.Name == role.Name; }))
+                _rolesAllowed.Add(role);
         }
 
         public void RemoveRole(Role role)
         {
+            if (_rolesAllowed != null)
+                _rolesAllowed.RemoveAll(delegate(Role r) { return r.Name == role.Name; });
         }
     }
 }

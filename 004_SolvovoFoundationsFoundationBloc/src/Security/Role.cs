@@ -7,11 +7,9 @@ namespace Solvovo.Foundations.FoundationBlocks.Security
     {
         private string _name;
 
-        /// <summary>
-        /// The body is empty, so Name is null until set.
-        /// </summary>
         public Role(string name)
         {
+            _name = name;
         }
 
         public string Name

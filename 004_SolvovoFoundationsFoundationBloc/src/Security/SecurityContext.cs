@@ -23,10 +23,13 @@ namespace Solvovo.Foundations.FoundationBlocks.Security
         private List<User> _users;
 
         /// <summary>
-        /// The body is empty; AuthMode stays None and Roles and Users null until set.
+        /// Null lists become empty ones.
         /// </summary>
         public SecurityContext(AuthenticationMode authMode, List<User> users, List<Role> roles)
         {
+            _authMode = authMode;
+            _users = users ?? new List<User>();
+            _roles = roles ?? new List<Role>();
         }
 
         public AuthenticationMode AuthMode

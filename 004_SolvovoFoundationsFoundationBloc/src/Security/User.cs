@@ -11,10 +11,12 @@ namespace Solvovo.Foundations.FoundationBlocks.Security
         private List<Role> _roles;
 
         /// <summary>
-        /// The body is empty, so Name and Roles stay null; Roles has no setter.
+        /// Roles has no setter: the user's roles are the given list (an empty one when null).
         /// </summary>
         public User(string name, List<Role> roles)
         {
+            _name = name;
+            _roles = roles ?? new List<Role>();
         }
 
         public string Name

@@ -16,6 +16,17 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
 
         public ActionSymbol()
         {
+            SizeF size = DefaultSize;
+            _rectangle = new Syncfusion.Windows.Forms.Diagram.Rectangle(0, 0, size.Width, size.Height);
+            _rectangle.FillStyle.Color = Color.FromArgb(225, 245, 225);
+            _rectangle.LineStyle.LineColor = Color.SeaGreen;
+            _bitMapNode = new BitmapNode(Solvovo.Foundations.Resources.Images.Action);
+            _bitMapNode.Size = new SizeF(size.Height - 11, size.Height - 11);
+            _bitMapNode.PinPoint = new PointF(4 + _bitMapNode.Size.Width / 2, size.Height / 2);
+            _textNode = new TextNode("", new RectangleF(size.Height - 4, 2, size.Width - size.Height + 2, size.Height - 4));
+            AppendChild(_rectangle);
+            AppendChild(_bitMapNode);
+            AppendChild(_textNode);
         }
 
         public Guid Id
@@ -30,6 +41,8 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
             {
                 _action = value;
                 _id = _action.Id;
+                if (_action.ActionType != null && _action.ActionType.Image != null)
+                    _bitMapNode.Image = _action.ActionType.Image;
             }
         }
         public string LabelText
@@ -38,7 +51,8 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
             set
             {
                  _textNode.Text = value;
-                 _action.Name = _textNode.Text;
+                 if (_action != null)
+                     _action.Name = _textNode.Text;
             }
         }
 

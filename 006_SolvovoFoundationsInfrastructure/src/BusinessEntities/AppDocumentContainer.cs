@@ -25,7 +25,7 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
             get
             {
                 FileInfo _fileInfo = new FileInfo(FullPath);
-                return _fileInfo.Name.Split('.')[1];
+                return _fileInfo.Name.Split('.')[0];
             }
             set { }
         }

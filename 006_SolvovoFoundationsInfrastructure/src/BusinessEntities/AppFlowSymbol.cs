@@ -14,6 +14,12 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
 
         public AppFlowSymbol()
         {
+            _ellipse = new Ellipse(0, 0, 110, 50);
+            _ellipse.FillStyle.Color = System.Drawing.Color.FromArgb(240, 225, 250);
+            _ellipse.LineStyle.LineColor = System.Drawing.Color.MediumPurple;
+            _textNode = new TextNode("", new System.Drawing.RectangleF(12, 8, 86, 34));
+            AppendChild(_ellipse);
+            AppendChild(_textNode);
         }
 
         #region IToolboxSymbol Members
@@ -37,7 +43,7 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
         public string LabelText
         {
             get { return _textNode.Text; }
-            set { _textNode.Text = value; _set.Name = value; }
+            set { _textNode.Text = value; if (_set != null) _set.Name = value; }
         }
 
         protected override void OnMouseDoubleClick()
@@ -70,6 +76,7 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
 
         public void InitializeObject(int count)
         {
+            Thing = new Thing("AppFlow" + count);
         }
 
         #endregion

@@ -47,11 +47,12 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
         }
 
         /// <summary>
-        /// The application open in the program that holds the container.
+        /// The application open in the program that holds the container (an unsaved one when none
+        /// was opened yet).
         /// </summary>
         public static AppSpace GetForContainer(Control container)
         {
-            return _current;
+            return _current ?? new AppSpace(null);
         }
     }
 

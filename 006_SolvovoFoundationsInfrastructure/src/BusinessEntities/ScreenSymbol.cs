@@ -11,6 +11,16 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
         private Rectangle _rectangle;
         private Guid _id;
 
+        public ScreenSymbol()
+        {
+            _rectangle = new Rectangle(0, 0, 110, 50);
+            _rectangle.FillStyle.Color = System.Drawing.Color.FromArgb(220, 235, 255);
+            _rectangle.LineStyle.LineColor = System.Drawing.Color.SteelBlue;
+            _textNode = new TextNode("", new System.Drawing.RectangleF(2, 2, 106, 46));
+            AppendChild(_rectangle);
+            AppendChild(_textNode);
+        }
+
         #region IToolboxSymbol Members
         public Guid Id
         {
@@ -55,6 +65,8 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
 
         public void InitializeObject(int count)
         {
+            _id = Guid.NewGuid();
+            _textNode.Text = "Screen" + count;
         }
 
         #endregion

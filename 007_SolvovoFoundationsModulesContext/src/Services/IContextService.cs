@@ -5,6 +5,7 @@ using Syncfusion.Windows.Forms.Diagram;
 
 using Solvovo.Foundations.FoundationBlocks;
 using Solvovo.Foundations.FoundationBlocks.Actions;
+using Solvovo.Foundations.FoundationBlocks.Security;
 using Solvovo.Foundations.Infrastructure.Interface.BusinessEntities;
 
 namespace Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services
@@ -91,5 +92,37 @@ namespace Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services
         /// </summary>
         void HideToolTip(string key);
         bool IsToolTipHidden(string key);    
+        /// <summary>
+        /// Shows every tooltip again.
+        /// </summary>
+        void ResetToolTips();
+
+        /// <summary>
+        /// The active document; ActiveSmartPartType is its type. Setting it brings back the
+        /// selection that document had.
+        /// </summary>
+        object ActiveSmartPart { get; set; }
+        /// <summary>
+        /// The selected object of the active document (what GetActiveObject returns).
+        /// </summary>
+        object ActiveObject { get; set; }
+
+        /// <summary>
+        /// Forgets the open application (its items, data sources, domain, contexts and hidden
+        /// tooltips); the action types stay.
+        /// </summary>
+        void Clear();
+        /// <summary>
+        /// The keys of the hidden tooltips (the list itself: clearing it shows them all again).
+        /// </summary>
+        List<string> HiddenToolTips { get; }
+
+        /// <summary>
+        /// The options of the open application (saved in its file; a new application starts from
+        /// the user's defaults).
+        /// </summary>
+        DatabaseContext DatabaseContext { get; set; }
+        BusinessObjectContext BusinessObjectContext { get; set; }
+        Solvovo.Foundations.FoundationBlocks.Security.SecurityContext SecurityContext { get; set; }
     }
 }

@@ -18,7 +18,19 @@ namespace Solvovo.Foundations.UI.ActionButton
             _items.Dock = DockStyle.Fill;
             _items.IntegralHeight = false;
             _items.MouseHover += delegate(object sender, System.EventArgs e) { OnMouseHover(e); };
+            _items.MouseMove += new MouseEventHandler(items_MouseMove);
             Controls.Add(_items);
+        }
+
+        /// <summary>
+        /// Dragging an action type starts a drag of the ActionType, which a screen takes as a new
+        /// action of that type.
+        /// </summary>
+        private void items_MouseMove(object sender, MouseEventArgs e)
+        {
+            ActionType actionType = _items.SelectedItem as ActionType;
+            if (e.Button == MouseButtons.Left && actionType != null)
+                _items.DoDragDrop(actionType, DragDropEffects.Copy);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Solvovo.Foundations.UI.Forms
@@ -16,42 +17,151 @@ namespace Solvovo.Foundations.UI.Forms
         private Syncfusion.Windows.Forms.ButtonAdv btnCancel;
         private Syncfusion.Windows.Forms.Tools.TextBoxExt txtMessage;
 
+        /// <summary>
+        /// Two buttons answer every button set: the first is OK/Yes/Retry, the second (hidden for
+        /// OK alone) is Cancel/No. The text box grows with the text up to _maxLines lines.
+        /// </summary>
         internal AfMessageBox(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
+            InitializeComponent();
+            _buttons = buttons;
+            _maxLines = 15;
+            _pixelsPerLine = txtMessage.Font.Height;
+            Text = caption;
+            txtMessage.Text = text;
+            switch (icon)
+            {
+                case MessageBoxIcon.Error:
+                    pictureBox1.Image = SystemIcons.Error.ToBitmap();
+                    break;
+                case MessageBoxIcon.Question:
+                    pictureBox1.Image = SystemIcons.Question.ToBitmap();
+                    break;
+                case MessageBoxIcon.Warning:
+                    pictureBox1.Image = SystemIcons.Warning.ToBitmap();
+                    break;
+                case MessageBoxIcon.Information:
+                    pictureBox1.Image = SystemIcons.Information.ToBitmap();
+                    break;
+            }
+            pictureBox1.Visible = pictureBox1.Image != null;
+            bool yesNo = buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel;
+            btnOk.Text = yesNo ? "Yes" : (buttons == MessageBoxButtons.RetryCancel || buttons == MessageBoxButtons.AbortRetryIgnore ? "Retry" : "OK");
+            btnCancel.Text = yesNo ? "No" : "Cancel";
+            btnCancel.Visible = buttons != MessageBoxButtons.OK;
+            AcceptButton = btnOk;
+            CancelButton = btnCancel.Visible ? btnCancel : btnOk;
+            int width = txtMessage.Width - 8;
+            int lines = TextRenderer.MeasureText(text ?? "", txtMessage.Font, new Size(width, 0), TextFormatFlags.WordBreak).Height / Math.Max(1, _pixelsPerLine);
+            ClientSize = new Size(ClientSize.Width, ClientSize.Height + (Math.Min(Math.Max(lines, 2), _maxLines) - 2) * _pixelsPerLine);
+            LayoutButtons();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
+            DialogResult = _buttons == MessageBoxButtons.YesNo || _buttons == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.Cancel;
+            Close();
         }
 
         private void btnOk_Click(object sender, EventArgs e)
         {
+            if (_buttons == MessageBoxButtons.YesNo || _buttons == MessageBoxButtons.YesNoCancel)
+                DialogResult = DialogResult.Yes;
+            else if (_buttons == MessageBoxButtons.RetryCancel || _buttons == MessageBoxButtons.AbortRetryIgnore)
+                DialogResult = DialogResult.Retry;
+            else
+                DialogResult = DialogResult.OK;
+            Close();
         }
 
+        /// <summary>
+        /// Shows the message modally and returns the button pressed.
+        /// </summary>
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
-            return DialogResult.OK;
+            _messageBox = new AfMessageBox(text, caption, buttons, icon);
+            try
+            {
+                return _messageBox.ShowDialog();
+            }
+            finally
+            {
+                _messageBox.Dispose();
+                _messageBox = null;
+            }
         }
 
         public static DialogResult Show(string text, string caption)
         {
-            return DialogResult.OK;
+            return Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.None);
         }
 
         private void AbMessageBox_ResizeEnd(object sender, EventArgs e)
         {
+            LayoutButtons();
         }
 
         private void AbMessageBox_SizeChanged(object sender, EventArgs e)
         {
+            LayoutButtons();
+        }
+
+        private void LayoutButtons()
+        {
+            if (btnOk == null)
+                return;
+            int top = ClientSize.Height - btnOk.Height - 10;
+            btnCancel.Location = new Point(ClientSize.Width - btnCancel.Width - 10, top);
+            btnOk.Location = new Point((btnCancel.Visible ? btnCancel.Left : ClientSize.Width) - btnOk.Width - 10, top);
         }
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
         }
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
+            this.afGradientPanel1 = new AfGradientPanel();
+            this.pictureBox1 = new PictureBox();
+            this.txtMessage = new Syncfusion.Windows.Forms.Tools.TextBoxExt();
+            this.btnOk = new Syncfusion.Windows.Forms.ButtonAdv();
+            this.btnCancel = new Syncfusion.Windows.Forms.ButtonAdv();
+            this.afGradientPanel1.SuspendLayout();
+            this.SuspendLayout();
+            this.pictureBox1.SetBounds(12, 12, 32, 32);
+            this.pictureBox1.SizeMode = PictureBoxSizeMode.CenterImage;
+            this.txtMessage.SetBounds(56, 12, 300, 2 * this.txtMessage.Font.Height + 8);
+            this.txtMessage.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            this.txtMessage.Multiline = true;
+            this.txtMessage.ReadOnly = true;
+            this.txtMessage.BorderStyle = BorderStyle.None;
+            this.txtMessage.ScrollBars = ScrollBars.Vertical;
+            this.txtMessage.TabStop = false;
+            this.afGradientPanel1.Dock = DockStyle.Fill;
+            this.afGradientPanel1.Controls.Add(this.pictureBox1);
+            this.afGradientPanel1.Controls.Add(this.txtMessage);
+            this.btnOk.Size = new Size(75, 25);
+            this.btnOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.btnOk.Click += new EventHandler(this.btnOk_Click);
+            this.btnCancel.Size = new Size(75, 25);
+            this.btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
+            this.afGradientPanel1.Controls.Add(this.btnOk);
+            this.afGradientPanel1.Controls.Add(this.btnCancel);
+            this.ClientSize = new Size(370, 2 * this.txtMessage.Font.Height + 65);
+            this.Controls.Add(this.afGradientPanel1);
+            this.FormBorderStyle = FormBorderStyle.Sizable;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.ShowInTaskbar = false;
+            this.ResizeEnd += new EventHandler(this.AbMessageBox_ResizeEnd);
+            this.SizeChanged += new EventHandler(this.AbMessageBox_SizeChanged);
+            this.afGradientPanel1.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
     }
 }

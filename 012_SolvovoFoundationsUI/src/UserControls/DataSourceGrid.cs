@@ -32,6 +32,19 @@ namespace Solvovo.Foundations.UI.UserControls
             Controls.Add(_list);
         }
 
+        /// <summary>
+        /// The chosen data source (null for none); setting one of the list chooses it.
+        /// </summary>
+        public DataSource SelectedDataSource
+        {
+            get { return _list.SelectedItems.Count == 1 ? (DataSource)_list.SelectedItems[0].Tag : null; }
+            set
+            {
+                foreach (ListViewItem item in _list.Items)
+                    item.Selected = item.Tag == value;
+            }
+        }
+
         public List<DataSource> DataSources
         {
             set

@@ -50,7 +50,7 @@ namespace Midevia.Action.Renderers
 			detailsViewAction.Name = _action.Name + "DetailsView";
 			detailsViewAction.XmlActionConfig =  ContextPersister.PersistDetailsViewContext(_detailsViewActionContext);
 			CodeBroker broker = new CodeBroker();
-			CodeFoundationBase.LoadCodeFoundation("Midevia.Paths.dll", "PathsCodeFoundation", broker, _renderContext);
+			broker.RegisterCodeFoundation(CodeFoundationBase.LoadCodeFoundation("Midevia.Paths.dll", "PathsCodeFoundation", broker, _renderContext));
 			// The detail form gets its own broker, so its blocks do not reach the page unless the
 			// grid templates use the renderer passed to them.
 			_detailsViewActionRender = new DetailsViewActionRenderer(detailsViewAction, broker, _renderContext);
@@ -180,7 +180,7 @@ namespace Midevia.Action.Renderers
 
 		private static string GetAscxPath(string normalPath)
 		{
-			return normalPath.Replace("\\", "_");
+			return normalPath.Replace("/", "\\").Replace("\\\\", "\\").Replace("\\", "_");
 		}
 	}
 }

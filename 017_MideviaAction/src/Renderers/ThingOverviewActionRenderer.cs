@@ -182,7 +182,7 @@ namespace Midevia.Action.Renderers
 
     private static string GetAscxPath(string normalPath)
     {
-      return normalPath.Replace("\\", "_");
+      return normalPath.Replace("/", "\\").Replace("\\\\", "\\").Replace("\\", "_");
     }
   }
 }

@@ -1,0 +1,404 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Solvovo.Foundations.Actions.Contexts;
+using Solvovo.Foundations.Actions.Wizards;
+using Solvovo.Foundations.Actions.Wizards.Factory;
+using Solvovo.Foundations.Actions.Wizards.UI;
+using Solvovo.Foundations.FoundationBlocks;
+using Solvovo.Foundations.FoundationBlocks.Actions;
+using Solvovo.Foundations.FoundationBlocks.Security;
+using Solvovo.Foundations.Infrastructure.Interface.BusinessEntities;
+using Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services;
+using Solvovo.Foundations.Modules.DocumentModule;
+using Solvovo.Foundations.Modules.NameValidationServiceModule.Interface;
+using Solvovo.Foundations.Persisters;
+using Solvovo.Foundations.UI.Forms;
+using Syncfusion.Windows.Forms.Tools;
+using Xunit;
+
+namespace Solvovo.Foundations.Tests
+{
+    /// <summary>
+    /// Actions, their wizards, the option dialogs and the CRUD screens (jobs J12-J14, J23-J26).
+    /// Forms are shown without blocking; dialogs the program opens modally are answered by a timer.
+    /// </summary>
+    public class ActionsTests
+    {
+        private readonly ContextService _context = new ContextService();
+        private readonly NameValidationService _names;
+        private readonly Thing _customer;
+
+        public ActionsTests()
+        {
+            _names = new NameValidationService(_context);
+            _context.ApplicationExists = true;
+            foreach (string[] type in new[] {
+                new[] { "Text", "Text", "TextActionConfigurationWizard", "BasicTextActionRenderer" },
+                new[] { "Search", "Search", "SearchActionConfigurationWizard", "BasicSearchActionRenderer" },
+                new[] { "Grid", "CreateAndEditOrView", "GridActionWizard", "GridActionRenderer" },
+                new[] { "DetailsView", "CreateAndEditOrView", "DetailsViewActionWizard", "DetailsViewActionRenderer" },
+                new[] { "ShowImage", "Other", "ShowImageActionWizard", "ShowImageActionRenderer" },
+                new[] { "ThingCreator", "CreateAndEditOrView", null, "ThingCreatorActionRenderer" },
+                new[] { "Navigation", "Navigation", null, "BasicNavigationActionRenderer" } })
+                _context.AddActionType(new ActionType
+                {
+                    Name = type[0],
+                    Classification = (ActionClassification)Enum.Parse(typeof(ActionClassification), type[1]),
+                    AssemblyInfo = new ActionAssemblyInfo
+                    {
+                        WizardAssemblyLocation = type[2] == null ? null : "Solvovo.Foundations.Actions.Wizards.dll",
+                        WizardType = type[2] == null ? null : "Solvovo.Foundations.Actions.Wizards." + type[2],
+                        RendererAssemblyLocation = "Midevia.Action.dll",
+                        RendererType = type[3]
+                    }
+                });
+            _customer = AddThing("Customer", "Name", "City");
+        }
+
+        private Thing AddThing(string name, params string[] scalars)
+        {
+            var thing = new Thing(name);
+            foreach (string scalar in scalars)
+                new Scalar(thing, scalar, ScalarType.String, 50);
+            return _context.AddThing(thing);
+        }
+
+        private ActionType Type(string name)
+        {
+            foreach (List<ActionType> types in _context.GetActionTypes().Values)
+                foreach (ActionType type in types)
+                    if (type.Name == name)
+                        return type;
+            return null;
+        }
+
+        private FoundationAction NewAction(string typeName)
+        {
+            return new FoundationAction { ActionType = Type(typeName), Name = _context.GetNextActionName(), IsValid = true };
+        }
+
+        private IActionWizard OpenWizard(FoundationAction action)
+        {
+            IActionWizard wizard = ActionWizardFactory.GetActionWizard(action, _context, _names);
+            wizard.ActionName = action.Name;
+            wizard.WizardForm.Show();
+            return wizard;
+        }
+
+        private static T Get<T>(object owner, string field)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (info != null)
+                    return (T)info.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, field);
+        }
+
+        private static object Call(object owner, string method, params object[] args)
+        {
+            return owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+        }
+
+        private static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Saves the wizard's configuration, loads it into a new wizard of the same action and
+        /// saves again: both saves must be the same.
+        /// </summary>
+        private XmlDocument AssertRoundTrip(FoundationAction action, IActionWizard wizard)
+        {
+            XmlDocument saved = wizard.SaveActionConfiguration();
+            wizard.WizardForm.Dispose();
+            IActionWizard reloaded = OpenWizard(action);
+            reloaded.LoadActionConfiguration(saved);
+            Assert.Equal(saved.OuterXml, reloaded.SaveActionConfiguration().OuterXml);
+            reloaded.WizardForm.Dispose();
+            return saved;
+        }
+
+        /// <summary>
+        /// Answers the next modal form of type T the program shows.
+        /// </summary>
+        private static void WhenShown<T>(Action<T> answer) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                    if (form is T && form.Visible && form.Modal)
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        answer((T)form);
+                        return;
+                    }
+            };
+            timer.Start();
+        }
+
+        private DocumentModuleController Controller()
+        {
+            var controller = new DocumentModuleController();
+            typeof(DocumentModuleController).GetField("_contextService", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(controller, _context);
+            typeof(DocumentModuleController).GetField("_nameValidationService", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(controller, _names);
+            return controller;
+        }
+
+        [Fact]
+        public void SelectionOffersTypesWithWizardsAndFactoryOpensTheChosenOne()
+        {
+            using (var form = new ActionSelectionForm(_context))
+            {
+                var labels = new Dictionary<string, SuperLabel>();
+                foreach (GroupBarItem item in Get<GroupBar>(form, "groupBar1").GroupBarItems)
+                    foreach (Control label in item.Client.Controls)
+                        labels[label.Text] = (SuperLabel)label;
+                Assert.Equal(new[] { "DetailsView", "Grid", "Search", "ShowImage", "Text" }, new SortedSet<string>(labels.Keys));
+                Assert.Null(form.SelectedAction);
+
+                Click(labels["Grid"]);
+                FoundationAction action = new FoundationAction { ActionType = form.SelectedAction };
+                Assert.Same(Type("Grid"), action.ActionType);
+                Assert.IsType<GridActionWizard>(ActionWizardFactory.GetActionWizard(action, _context, _names));
+            }
+        }
+
+        [Fact]
+        public void TextWizardFinishStoresTextAndRefusesAClashingName()
+        {
+            _context.AddAction(new FoundationAction { Name = "Welcome" });
+            FoundationAction action = NewAction("Text");
+            var wizard = (TextActionConfigurationWizard)OpenWizard(action);
+            Get<TextBox>(wizard, "txtText").Text = "Hello there";
+
+            wizard.ActionName = "Welcome";
+            var validating = new CancelEventArgs();
+            Call(wizard, "txtActionName_Validating", wizard, validating);
+            Assert.True(validating.Cancel);
+            Assert.True(Get<Label>(wizard, "lblActionName").Visible);
+
+            Click(Get<WizardControl>(wizard, "wizardControl1").FinishButton);
+            Assert.Equal("Hello there", ContextPersister.LoadTextContext(AssertRoundTrip(action, wizard)).Text);
+        }
+
+        [Fact]
+        public void SearchWizardKeepsRootThingAndFieldsThroughSaveAndLoad()
+        {
+            FoundationAction action = NewAction("Search");
+            var wizard = (SearchActionConfigurationWizard)OpenWizard(action);
+            foreach (string name in new[] { "_searchStuffSelector", "_resultsStuffSelector" })
+            {
+                var selector = Get<StuffSelector>(wizard, name);
+                selector.TreeViewAdv.SelectedNode = selector.TreeViewAdv.Nodes[0];
+                Call(selector, "buttonAdv1_Click", null, EventArgs.Empty);
+            }
+            Click(Get<WizardControl>(wizard, "wizardControl1").FinishButton);
+            SearchActionContext context = ContextPersister.LoadSearchContext(AssertRoundTrip(action, wizard), _context.Domain);
+            Assert.Equal(_customer.Id, context.SearchContext.SelectedFields.RootThing.Id);
+            Assert.Single(context.ResultsContext.SelectedFields.RootThingScalarFields);
+        }
+
+        [Fact]
+        public void GridWizardKeepsLinksScreensAndAttribute()
+        {
+            ScreenDocumentContainer screen = _context.AddScreen();
+            FoundationAction action = NewAction("Grid");
+            var wizard = (GridActionWizard)OpenWizard(action);
+            Get<CheckBox>(wizard, "chkLinkGridItems").Checked = true;
+            Get<ComboBox>(wizard, "ddThingScalars").SelectedIndex = 1;
+            Click(Get<WizardControl>(wizard, "wizardControl1").FinishButton);
+            GridActionContext context = ContextPersister.LoadGridContext(AssertRoundTrip(action, wizard).FirstChild, _context.Domain);
+            Assert.True(context.UseGridItemLink);
+            Assert.Equal(screen.Id, context.GridItemScreenId);
+            Assert.Equal(_customer.GetScalarFields()[1].Id, context.GridItemAttributeId);
+        }
+
+        [Fact]
+        public void DetailsViewWizardKeepsModeAndButtons()
+        {
+            FoundationAction action = NewAction("DetailsView");
+            var wizard = (DetailsViewActionWizard)OpenWizard(action);
+            Get<ComboBox>(wizard, "ddMode").SelectedItem = DetailsViewMode.Insert;
+            Get<CheckBox>(wizard, "chkDelete").Checked = true;
+            Get<TextBox>(wizard, "txtDelete").Text = "Remove";
+            DetailsViewActionContext context = ContextPersister.LoadDetailsViewContext(AssertRoundTrip(action, wizard), _context.Domain);
+            Assert.Equal(DetailsViewMode.Insert, context.Mode);
+            Assert.Equal("Remove", context.Buttons[DetailsViewButtonAction.Delete]);
+            Assert.Equal(_customer.Id, context.Thing.Id);
+        }
+
+        [Fact]
+        public void ShowImageWizardCopiesTheImageIntoTheApplicationFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "pictures"));
+            string image = Path.Combine(folder, "pictures", "logo.png");
+            File.WriteAllBytes(image, new byte[] { 137, 80, 78, 71 });
+            _context.AppSpace = new AppSpace(Path.Combine(folder, "Shop.aba"));
+            FoundationAction action = NewAction("ShowImage");
+            var wizard = (ShowImageActionWizard)OpenWizard(action);
+            Get<TextBox>(wizard, "txtImageLocation").Text = image;
+            Click(Get<WizardControl>(wizard, "wizardControl1").FinishButton);
+            ShowImageActionContext context = ContextPersister.LoadShowImageContext(AssertRoundTrip(action, wizard));
+            Assert.Equal(Path.Combine(folder, "logo.png"), context.ImageLocation);
+            Assert.True(File.Exists(context.ImageLocation));
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void ReconfigureStoresOnFinishAndLeavesTheActionOnCancel()
+        {
+            FoundationAction action = NewAction("Text");
+            action.XmlActionConfig = ContextPersister.PersistTextContext(new TextActionContext("Old text"));
+            _context.AddAction(action);
+            XmlDocument original = action.XmlActionConfig;
+            DocumentModuleController controller = Controller();
+
+            WhenShown<TextActionConfigurationWizard>(wizard =>
+            {
+                Assert.Equal("Old text", Get<TextBox>(wizard, "txtText").Text);
+                Get<TextBox>(wizard, "txtText").Text = "Changed";
+                Get<WizardControl>(wizard, "wizardControl1").CancelButton.PerformClick();
+            });
+            Assert.False((bool)Call(controller, "ReconfigureAction", action));
+            Assert.Same(original, action.XmlActionConfig);
+
+            WhenShown<TextActionConfigurationWizard>(wizard =>
+            {
+                Get<TextBox>(wizard, "txtText").Text = "New text";
+                Get<WizardControl>(wizard, "wizardControl1").FinishButton.PerformClick();
+            });
+            Assert.True((bool)Call(controller, "ReconfigureAction", action));
+            Assert.Equal("New text", ContextPersister.LoadTextContext(action.XmlActionConfig).Text);
+        }
+
+        [Fact]
+        public void DatabaseOptionsAreStoredOnOkOnly()
+        {
+            _context.DatabaseContext = new DatabaseContext { TablePrefix = "tbl", DatabaseFileSize = 10, DatabaseLogFileSize = 5, SqlDatabaseCreateFilePrefix = "Create_" };
+            DatabaseContext original = _context.DatabaseContext;
+            DocumentModuleController controller = Controller();
+
+            WhenShown<DatabaseContextForm>(form =>
+            {
+                Get<TextBox>(form, "txtTablePrefix").Text = "T_";
+                Get<Button>(form, "btnCancel").PerformClick();
+            });
+            controller.OnDatabaseOptions(null, EventArgs.Empty);
+            Assert.Same(original, _context.DatabaseContext);
+
+            WhenShown<DatabaseContextForm>(form =>
+            {
+                Get<TextBox>(form, "txtLogFileSize").Text = "0";
+                Get<Button>(form, "btnOk").PerformClick();    // refused: the log file needs a size
+                Assert.True(form.Visible);
+                Get<TextBox>(form, "txtLogFileSize").Text = "7";
+                Get<TextBox>(form, "txtTablePrefix").Text = "T_";
+                Get<Button>(form, "btnOk").PerformClick();
+            });
+            controller.OnDatabaseOptions(null, EventArgs.Empty);
+            Assert.Equal("T_", _context.DatabaseContext.TablePrefix);
+            Assert.Equal(7, _context.DatabaseContext.DatabaseLogFileSize);
+            Assert.Equal("Create_", _context.DatabaseContext.SqlDatabaseCreateFilePrefix);
+        }
+
+        [Fact]
+        public void BusinessOptionsAreStoredOnOkOnly()
+        {
+            _context.BusinessObjectContext = new BusinessObjectContext { Namespace = "Shop", MemberPrefix = "_", CreateGetters = true };
+            BusinessObjectContext original = _context.BusinessObjectContext;
+            DocumentModuleController controller = Controller();
+
+            WhenShown<BusinessObjectContextForm>(form => Get<Button>(form, "btnCancel").PerformClick());
+            controller.OnBusinessOptions(null, EventArgs.Empty);
+            Assert.Same(original, _context.BusinessObjectContext);
+
+            WhenShown<BusinessObjectContextForm>(form =>
+            {
+                Get<TextBox>(form, "txtNamespace").Text = "My Shop";
+                Get<Button>(form, "btnOk").PerformClick();    // refused: not a namespace
+                Get<TextBox>(form, "txtNamespace").Text = "My.Shop";
+                Get<CheckBox>(form, "chkSetters").Checked = true;
+                Get<Button>(form, "btnOk").PerformClick();
+            });
+            controller.OnBusinessOptions(null, EventArgs.Empty);
+            Assert.Equal("My.Shop", _context.BusinessObjectContext.Namespace);
+            Assert.Equal("_", _context.BusinessObjectContext.MemberPrefix);
+            Assert.True(_context.BusinessObjectContext.CreateGetters && _context.BusinessObjectContext.CreateSetters);
+        }
+
+        [Fact]
+        public void SecurityOptionsStoreUsersRolesAndScreenRolesOnOkOnly()
+        {
+            ScreenDocumentContainer screen = _context.AddScreen();
+            _context.SecurityContext = new SecurityContext(SecurityContext.AuthenticationMode.None, new List<User>(), new List<Role>());
+            SecurityContext original = _context.SecurityContext;
+            DocumentModuleController controller = Controller();
+
+            WhenShown<SecurityContextForm>(form => Get<Button>(form, "btnCancel").PerformClick());
+            controller.OnSecurityOptions(null, EventArgs.Empty);
+            Assert.Same(original, _context.SecurityContext);
+
+            WhenShown<SecurityContextForm>(form =>
+            {
+                Get<ComboBox>(form, "ddAuthMode").SelectedItem = SecurityContext.AuthenticationMode.Forms;
+                foreach (string role in new[] { "Admin", "Clerk" })
+                {
+                    Get<TextBox>(form, "txtRole").Text = role;
+                    Get<Button>(form, "btnAddRole").PerformClick();
+                }
+                Get<TextBox>(form, "txtUser").Text = "ann";
+                Get<Button>(form, "btnAddUser").PerformClick();
+                Get<CheckedListBox>(form, "chkUserRoles").SetItemChecked(1, true);
+                Get<ListBox>(form, "lstScreens").SelectedItem = screen;
+                Get<CheckedListBox>(form, "chkScreenRoles").SetItemChecked(0, true);
+                Get<ListBox>(form, "lstRoles").SelectedItem = "Clerk";
+                Get<Button>(form, "btnRemoveRole").PerformClick();    // also taken from ann
+                Get<Button>(form, "btnOk").PerformClick();
+            });
+            controller.OnSecurityOptions(null, EventArgs.Empty);
+            SecurityContext security = _context.SecurityContext;
+            Assert.Equal(SecurityContext.AuthenticationMode.Forms, security.AuthMode);
+            Assert.Equal("Admin", Assert.Single(security.Roles).Name);
+            Assert.Empty(Assert.Single(security.Users).Roles);
+            Assert.Same(security.Roles[0], Assert.Single(screen.Roles));
+        }
+
+        [Fact]
+        public void CrudMakesGridAndCreateScreensOnceForEachThing()
+        {
+            Thing order = AddThing("Order", "Number");
+            ScreenDocumentContainer own = _context.AddScreen();
+            DocumentModuleController controller = Controller();
+
+            controller.OnCreateCrudActionsAndScreensClick(null, EventArgs.Empty);
+            controller.OnCreateCrudActionsAndScreensClick(null, EventArgs.Empty);
+
+            Assert.Equal(5, _context.Screens.Count);
+            Assert.Equal(4, _context.Actions.Count);
+            foreach (Thing thing in new[] { _customer, order })
+            {
+                ScreenDocumentContainer edit = _context.ScreenList.Find(s => s.Name == thing.Name + "Edit");
+                ScreenDocumentContainer list = _context.ScreenList.Find(s => s.Name == thing.Name + "List");
+                Assert.True(edit.AutoGenerated && list.AutoGenerated);
+                var symbol = (ActionSymbol)Assert.Single(DocumentPersister.LoadActionSymbols(list, _context));
+                GridActionContext grid = ContextPersister.LoadGridContext(symbol.Action.XmlActionConfig.FirstChild, _context.Domain);
+                Assert.Equal(thing.Id, grid.RootThing.Id);
+                Assert.Equal(edit.Id, grid.AddNewScreenId);
+                symbol = (ActionSymbol)Assert.Single(DocumentPersister.LoadActionSymbols(edit, _context));
+                Assert.Equal(thing.Id, ContextPersister.LoadThingCreatorContext(symbol.Action.XmlActionConfig, _context.Domain).Thing.Id);
+            }
+            Assert.False(own.AutoGenerated);
+        }
+    }
+}

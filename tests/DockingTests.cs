@@ -1,0 +1,244 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.CompositeUI.EventBroker;
+using Microsoft.Practices.CompositeUI.SmartParts;
+using Microsoft.Practices.CompositeUI.UIElements;
+using Syncfusion.Windows.Forms.Diagram.Controls;
+using Syncfusion.Windows.Forms.Grid;
+using Syncfusion.Windows.Forms.Tools;
+using Syncfusion.Windows.Forms.Tools.XPMenus;
+using Solvovo.Foundations.FoundationBlocks;
+using Solvovo.Foundations.FoundationBlocks.Actions;
+using Solvovo.Foundations.Infrastructure.Interface;
+using Solvovo.Foundations.Infrastructure.Interface.BusinessEntities;
+using Solvovo.Foundations.Infrastructure.Interface.Constants;
+using Solvovo.Foundations.Infrastructure.Interface.Workspaces;
+using Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services;
+using Solvovo.Foundations.Modules.DockingModule;
+using GroupView = Solvovo.Foundations.UI.ActionButton.GroupView;
+using Xunit;
+using ContextService = Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services.ContextService;
+using DockingTopics = Solvovo.Foundations.Modules.DockingModule.Constants.EventTopicNames;
+
+namespace Solvovo.Foundations.Tests
+{
+    /// <summary>
+    /// Records what the panes publish.
+    /// </summary>
+    public class DockingTopicListener
+    {
+        public readonly List<KeyValuePair<string, object>> Received = new List<KeyValuePair<string, object>>();
+
+        [EventSubscription(EventTopicNames.CreateScreenDocument)]
+        public void OnScreen(object sender, EventArgs<ScreenDocumentContainer> e) { Received.Add(new KeyValuePair<string, object>(EventTopicNames.CreateScreenDocument, e.Data)); }
+
+        [EventSubscription(EventTopicNames.CreateThingDocument)]
+        public void OnThingView(object sender, EventArgs<ThingDocumentContainer> e) { Received.Add(new KeyValuePair<string, object>(EventTopicNames.CreateThingDocument, e.Data)); }
+
+        [EventSubscription(DockingTopics.CreateDomainDocument)]
+        public void OnDomain(object sender, EventArgs<Domain> e) { Received.Add(new KeyValuePair<string, object>(DockingTopics.CreateDomainDocument, e.Data)); }
+
+        [EventSubscription(EventTopicNames.RemoveThing)]
+        public void OnRemoveThing(object sender, EventArgs<Thing> e) { Received.Add(new KeyValuePair<string, object>(EventTopicNames.RemoveThing, e.Data)); }
+
+        [EventSubscription(EventTopicNames.RefreshNeeded)]
+        public void OnRefresh(object sender, EventArgs e) { Received.Add(new KeyValuePair<string, object>(EventTopicNames.RefreshNeeded, ((EventArgs<object>)e).Data)); }
+
+        public List<object> Of(string topic)
+        {
+            return Received.Where(p => p.Key == topic).Select(p => p.Value).ToList();
+        }
+    }
+
+    public class DockingTests
+    {
+        private readonly WorkItem _root = new WorkItem();
+        private readonly ContextService _context;
+        private readonly DockingTopicListener _listener = new DockingTopicListener();
+
+        public DockingTests()
+        {
+            _root.Services.Add<IContextService>(_context = new ContextService());
+            _root.Items.Add(_listener);
+        }
+
+        private void Fire(string topic, EventArgs e)
+        {
+            _root.EventTopics[topic].Fire(this, e, null, PublicationScope.Global);
+        }
+
+        private T Presenter<T>()
+        {
+            return _root.Items.FindByType<T>().Single();
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        [Fact]
+        public void ModuleDocksSixPanesAndTheViewMenuBringsAClosedOneBack()
+        {
+            DockingManager manager = new DockingManager();
+            manager.HostControl = new Form();
+            DockWorkspace workspace = new DockWorkspace(manager);
+            _root.Workspaces.Add(workspace, WorkspaceNames.DockWorkspace);
+            ParentBarItem viewMenu = new ParentBarItem("View");
+            _root.UIExtensionSites.RegisterSite(UIExtensionSiteNames.ViewMenu, new BarItemsUIAdapter(new BarManager(), viewMenu));
+
+            new DockingModule(_root).Load();
+
+            Assert.Equal(6, workspace.SmartParts.Count);
+            Assert.Equal(new[] { typeof(Toolbox), typeof(AppViews), typeof(AppExplorer), typeof(PropertiesView), typeof(Overview), typeof(ThingBuilder) },
+                workspace.SmartParts.Select(p => p.GetType()).ToArray());
+            Assert.Equal(6, viewMenu.Items.Count);
+
+            Control properties = workspace.SmartParts.OfType<PropertiesView>().Single();
+            workspace.Close(properties);
+            Assert.Equal(5, workspace.SmartParts.Count);
+            viewMenu.Items.Cast<BarItem>().Single(i => i.Text == "Properties").PerformClick();
+            PropertiesView again = workspace.SmartParts.OfType<PropertiesView>().Single();
+            Assert.NotSame(properties, again);
+
+            // the new pane is joined to the broker like the first one
+            Thing thing = new Thing("Customer");
+            Fire(EventTopicNames.SelectedObjectChanged, new EventArgs<object>(thing));
+            Assert.Same(thing, again.SelectedObject);
+        }
+
+        [Fact]
+        public void ExplorerListsTheContextAndPublishesOpenAndRemove()
+        {
+            ScreenDocumentContainer screen = _context.AddScreen();
+            Thing thing = _context.AddThing(new Thing("Customer"));
+            FoundationAction action = new FoundationAction();
+            action.Name = "FindCustomer";
+            action.ActionType = new ActionType { Name = "Search", Classification = ActionClassification.Search };
+            _context.AddAction(action);
+
+            AppExplorer explorer = _root.Items.AddNew<AppExplorer>();
+            PropertiesView properties = _root.Items.AddNew<PropertiesView>();
+            Fire(EventTopicNames.AppSpaceActive, new EventArgs<bool>(true));
+
+            TreeNodeCollection roots = explorer.Tree.Nodes;
+            Assert.Same(screen, roots[0].Nodes[0].Tag);
+            Assert.Equal(NodeType.ActionType, AppExplorer.GetNodeType(roots[1].Nodes[0]));
+            Assert.Same(action, roots[1].Nodes[0].Nodes[0].Tag);
+            Assert.Same(thing, roots[2].Nodes[0].Tag);
+
+            explorer.Open(roots[0].Nodes[0]);
+            Assert.Same(screen, _listener.Of(EventTopicNames.CreateScreenDocument).Single());
+            explorer.Open(roots[2].Nodes[0]);
+            Assert.Same(thing, properties.SelectedObject);
+
+            // the context still holds the Thing (no document module here); the explorer leaves it out
+            Presenter<AppExplorerPresenter>().Remove(thing);
+            Assert.Same(thing, _listener.Of(EventTopicNames.RemoveThing).Single());
+            Assert.Empty(roots[2].Nodes);
+        }
+
+        [Fact]
+        public void AppViewsOpenThingViewsAndTheDomain()
+        {
+            ThingDocumentContainer thingView = _context.AddThingView("Orders");
+            AppViews views = _root.Items.AddNew<AppViews>();
+            Presenter<AppViewsPresenter>().OnViewReady();
+
+            TreeNode thingViews = views.Tree.Nodes[2];
+            Assert.Same(thingView, thingViews.Nodes.Cast<TreeNode>().Single().Tag);
+            views.Open(thingViews.Nodes[0]);
+            views.Open(views.Tree.Nodes[0]);
+
+            Assert.Same(thingView, _listener.Of(EventTopicNames.CreateThingDocument).Single());
+            Assert.Same(_context.Domain, _listener.Of(DockingTopics.CreateDomainDocument).Single());
+        }
+
+        [Fact]
+        public void SelectingAThingFillsTheBuilderWhoseEditsChangeIt()
+        {
+            Thing thing = new Thing("Customer");
+            new Scalar(thing, "Name", ScalarType.String, 40);
+            ThingBuilder builder = _root.Items.AddNew<ThingBuilder>();
+            Fire(EventTopicNames.SelectedObjectChanged, new EventArgs<object>(thing));
+            Assert.Same(thing, builder.Thing);
+
+            GridControl grid = Find<GridControl>(builder, "gridControl1");
+            grid[1, 2].Text = "Int32";
+            Assert.Equal(ScalarType.Int32, thing.GetScalar("Name").ScalarType);
+            grid[1, 4].Text = "FullName";
+            Assert.NotNull(thing.GetScalarOrNull("FullName"));
+            Assert.Equal(2, _listener.Of(EventTopicNames.RefreshNeeded).Count(o => o == thing));
+
+            // the key column of an empty row below the fields adds a field
+            grid[thing.Elements.Count + 2, 4].Text = "Email";
+            Assert.Equal(new[] { "FullName", "Email" }, thing.ScalarFieldNames.ToArray());
+
+            // an edit elsewhere (Properties) reloads the grid from the Thing
+            thing.GetScalar("Email").Name = "Mail";
+            Fire(EventTopicNames.RefreshNeeded, new EventArgs<object>(thing));
+            Assert.Equal("Mail", grid.Rows[2].HeaderText);
+        }
+
+        [Fact]
+        public void SelectingAThingSymbolInAThingViewShowsItInPropertiesAndTheBuilder()
+        {
+            PropertiesView properties = _root.Items.AddNew<PropertiesView>();
+            ThingBuilder builder = _root.Items.AddNew<ThingBuilder>();
+            Modules.DocumentModule.ThingDocument document = new Modules.DocumentModule.ThingDocument(new ThingDocumentContainer("Orders"));
+            _root.Items.Add(document);
+            Thing thing = _context.AddThing(new Thing("Order"));
+            ThingSymbol symbol = new ThingSymbol();
+            symbol.Thing = thing;
+            document.Diagram.Model.AppendChild(symbol);
+
+            document.Diagram.View.SelectionList.Add(symbol);
+
+            Assert.Same(thing, properties.SelectedObject);
+            Assert.Same(thing, builder.Thing);
+        }
+
+        [Fact]
+        public void ToolboxGroupsThingActionsApartAndFollowsTheActiveDocument()
+        {
+            _context.AddActionTypes(new List<ActionType>
+            {
+                new ActionType { Name = "Search", Classification = ActionClassification.Search },
+                new ActionType { Name = "Edit", Classification = ActionClassification.CreateAndEditOrView },
+            });
+            Toolbox toolbox = _root.Items.AddNew<Toolbox>();
+            Form form = new Form();
+            form.Controls.Add(toolbox);
+            form.Show();
+
+            GroupBar actions = Find<GroupBar>(toolbox, "groupActions"), things = Find<GroupBar>(toolbox, "groupThings");
+            PaletteGroupBar palette = Find<PaletteGroupBar>(toolbox, "paletteGroupBar1");
+            Assert.Equal("Search", ((GroupView)actions.Groups.Single()).Type);
+            Assert.Equal("CreateAndEditOrView", ((GroupView)things.Groups.Single()).Type);
+
+            Assert.Equal(typeof(Modules.DocumentModule.ThingDocument).FullName, Toolbox.ThingDocumentTypeName);
+            Assert.Equal(typeof(Modules.DocumentModule.ScreenDocument).FullName, Toolbox.ScreenDocumentTypeName);
+            Fire(EventTopicNames.ActiveSmartPartTypeChanged, new WorkspaceEventArgs(new Modules.DocumentModule.ThingDocument(new ThingDocumentContainer("Orders"))));
+            Assert.True(things.Visible && !actions.Visible && palette.Visible);
+            Assert.Single(palette.Nodes);
+
+            Fire(EventTopicNames.ActiveSmartPartTypeChanged, new WorkspaceEventArgs(new Overview()));
+            Assert.False(things.Visible || actions.Visible || palette.Visible);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void OverviewShowsTheActiveDiagram()
+        {
+            Overview overview = _root.Items.AddNew<Overview>();
+            Diagram diagram = new Diagram();
+            Fire(EventTopicNames.ActiveDiagramChanged, new EventArgs<Diagram>(diagram));
+            Assert.Same(diagram, overview.ShownDiagram);
+            diagram.Dispose();
+            Assert.Null(overview.ShownDiagram);
+        }
+    }
+}

@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.CompositeUI.Commands;
+using Microsoft.Practices.CompositeUI.EventBroker;
+using Microsoft.Practices.CompositeUI.Services;
+using Microsoft.Practices.CompositeUI.SmartParts;
+using Syncfusion.Windows.Forms.Tools;
+using Syncfusion.Windows.Forms.Tools.XPMenus;
+using Solvovo.Foundations.Infrastructure.Interface;
+using Solvovo.Foundations.Infrastructure.Interface.Workspaces;
+using Solvovo.Foundations.Modules.ContextServiceModule;
+using Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services;
+using Solvovo.Foundations.Modules.NameValidationServiceModule;
+using Solvovo.Foundations.Modules.NameValidationServiceModule.Interface;
+using Solvovo.Foundations.UI.Forms;
+using Xunit;
+using CommandNames = Solvovo.Foundations.Modules.DocumentModule.Constants.CommandNames;
+using EventTopicNames = Solvovo.Foundations.Infrastructure.Interface.Constants.EventTopicNames;
+using UIExtensionSiteNames = Solvovo.Foundations.Infrastructure.Interface.Constants.UIExtensionSiteNames;
+using WorkspaceNames = Solvovo.Foundations.Infrastructure.Interface.Constants.WorkspaceNames;
+
+namespace Solvovo.Foundations.Tests
+{
+    public class ShellTests
+    {
+        /// <summary>
+        /// Runs <paramref name="body"/> on an STA thread with a message loop and rethrows its failure.
+        /// </summary>
+        private static void OnUiThread(Action body)
+        {
+            Exception error = null;
+            Thread thread = new Thread(() =>
+            {
+                try { body(); }
+                catch (Exception ex) { error = ex; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(60000), "the UI thread did not finish");
+            if (error != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>
+        /// Answers the next modal dialog of type T (message box, about box) of this thread with the
+        /// given result (other tests may show theirs at the same time).
+        /// </summary>
+        private static void AnswerDialog<T>(DialogResult result, List<string> seen) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !f.InvokeRequired);
+                if (dialog == null)
+                    return;
+                timer.Dispose();
+                seen.Add(dialog.Text);
+                dialog.DialogResult = result;
+            };
+            timer.Start();
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control inner in AllControls(c))
+                    yield return inner;
+            }
+        }
+
+        private static IEnumerable<BarItem> Items(ParentBarItem menu)
+        {
+            return menu.Items.Cast<BarItem>();
+        }
+
+        private static BarItem Item(ParentBarItem menu, string text)
+        {
+            return Items(menu).Single(i => i.Text == text);
+        }
+
+        [Fact]
+        public void StartShowsTheShellWithMenusPanesAndCommandsAndExitCloses()
+        {
+            OnUiThread(() =>
+            {
+                string exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(ShellTests).Assembly.CodeBase).LocalPath), "Solvovo.Foundations.Shell.exe");
+                Type appType = Assembly.LoadFrom(exe).GetType("Solvovo.Foundations.Shell.ShellApplication", true);
+                object app = Activator.CreateInstance(appType, new object[] { null });
+                Exception failure = null;
+                bool checkedShell = false;
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
+                timer.Tick += delegate
+                {
+                    timer.Dispose();
+                    WorkItem root = (WorkItem)appType.GetProperty("RootWorkItem").GetValue(app, null);
+                    Form shell = (Form)appType.GetProperty("Shell").GetValue(app, null);
+                    try
+                    {
+                        // the sites and workspaces under their constants, the six menus and the file toolbar
+                        foreach (string site in new[] { UIExtensionSiteNames.BarManager, UIExtensionSiteNames.MainMenu, UIExtensionSiteNames.FileToolbar,
+                            UIExtensionSiteNames.FileMenu, UIExtensionSiteNames.ViewMenu, UIExtensionSiteNames.BuildMenu, UIExtensionSiteNames.WindowMenu,
+                            UIExtensionSiteNames.ToolsMenu, UIExtensionSiteNames.HelpMenu, UIExtensionSiteNames.SuperToolTip })
+                            Assert.True(root.UIExtensionSites.Contains(site));
+                        TabbedMDIWorkspace documents = Assert.IsType<TabbedMDIWorkspace>(root.Workspaces[WorkspaceNames.TabbedMdiWorkspace]);
+                        DockWorkspace panes = Assert.IsType<DockWorkspace>(root.Workspaces[WorkspaceNames.DockWorkspace]);
+                        Assert.Equal(6, shell.MainMenuStrip.Items.Count);
+                        Assert.True(panes.SmartParts.Count > 0);
+                        ParentBarItem[] menus = shell.MainMenuStrip.Items.Cast<ToolStripItem>().Select(i => (ParentBarItem)i.Tag).ToArray();
+                        Assert.Contains(shell.Controls.OfType<ToolStrip>(), s => !(s is MenuStrip) && s.Items.Count >= 4);
+                        Assert.IsType<GettingStarted>(shell.OwnedForms.Single());
+
+                        // every command name has an invoker, through the BarItem adapter
+                        foreach (FieldInfo f in typeof(CommandNames).GetFields(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).Where(f => f.IsLiteral))
+                            Assert.Contains(root.Commands[(string)f.GetRawConstantValue()].Adapters, a => a is Solvovo.Foundations.Infrastructure.Interface.Commands.BarItemCommandAdapter);
+
+                        // items that need an application wait for AppSpaceActive
+                        BarItem save = Item(menus[0], "Save");
+                        Assert.False(save.Enabled);
+                        root.EventTopics[EventTopicNames.AppSpaceActive].Fire(this, new EventArgs<bool>(true), null, PublicationScope.Global);
+                        Assert.True(save.Enabled);
+                        Assert.False(Item(menus[0], "Print...").Enabled);
+
+                        // window arrangement through the menu items
+                        Item(menus[3], "Tile Vertically").PerformClick();
+                        Assert.False(documents.TabbedMDIManager.IsAttached);
+                        Item(menus[3], "Tabbed").PerformClick();
+                        Assert.True(documents.TabbedMDIManager.IsAttached);
+
+                        // About shows the about box
+                        List<string> seen = new List<string>();
+                        AnswerDialog<AboutForm>(DialogResult.OK, seen);
+                        Item(menus[5], "About...").PerformClick();
+                        Assert.Equal(new[] { "About" }, seen);
+                        checkedShell = true;
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ex;
+                    }
+                    Item((ParentBarItem)shell.MainMenuStrip.Items[0].Tag, "Exit").PerformClick();
+                };
+                timer.Start();
+                appType.GetMethod("Run").Invoke(app, null);
+                if (failure != null)
+                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+                Assert.True(checkedShell);
+            });
+        }
+
+        /// <summary>
+        /// The loader builds each module with its [InjectionConstructor] (the root WorkItem from
+        /// [ServiceDependency]); AddServices registers the services the later modules take.
+        /// </summary>
+        [Fact]
+        public void ServiceModulesRegisterTheirServicesInTheRootWorkItem()
+        {
+            WorkItem root = new WorkItem();
+            ModuleLoaderService loader = new ModuleLoaderService();
+            loader.Load(root, typeof(ContextServiceModule).Assembly, typeof(NameValidationServiceModule).Assembly);
+
+            IContextService context = root.Services.Get<IContextService>(true);
+            INameValidationService names = root.Services.Get<INameValidationService>(true);
+            Assert.Equal(2, loader.LoadedModules.Count);
+            context.AddThing().Name = "Customer";
+            NameValidationError clash = names.CheckNewName(null, "customer", new Solvovo.Foundations.FoundationBlocks.Thing("Other"));
+            Assert.NotNull(clash);
+            Assert.True(clash.HasError);
+        }
+
+        [Fact]
+        public void MessageBoxReturnsTheButtonPressed()
+        {
+            OnUiThread(() =>
+            {
+                List<string> seen = new List<string>();
+                AnswerDialog<AfMessageBox>(DialogResult.No, seen);
+                Assert.Equal(DialogResult.No, AfMessageBox.Show("Create actions?", "Question", MessageBoxButtons.YesNo, MessageBoxIcon.Question));
+                Assert.Equal(new[] { "Question" }, seen);
+            });
+        }
+
+        /// <summary>
+        /// "Don't show again" hides the tip's key in the context service; ResetToolTips shows it again.
+        /// </summary>
+        [Fact]
+        public void HiddenToolTipStaysHiddenUntilReset()
+        {
+            OnUiThread(() =>
+            {
+                IContextService context = new ContextService();
+                AfToolTip tip = AfToolTip.ShowTip(context, "grid", "Shows a grid of things.");
+                CheckBox dontShow = AllControls(tip).OfType<CheckBox>().Single();
+                dontShow.Checked = true;
+                tip.Close();
+                Assert.True(context.IsToolTipHidden("grid"));
+                Assert.Null(AfToolTip.ShowTip(context, "grid", "Shows a grid of things."));
+                context.ResetToolTips();
+                AfToolTip again = AfToolTip.ShowTip(context, "grid", "Shows a grid of things.");
+                Assert.Equal("Shows a grid of things.", again.TipText);
+                again.Close();
+            });
+        }
+    }
+}
