@@ -37,26 +37,7 @@ namespace Solvovo.Foundations.Tests
         {
             _names = new NameValidationService(_context);
             _context.ApplicationExists = true;
-            foreach (string[] type in new[] {
-                new[] { "Text", "Text", "TextActionConfigurationWizard", "BasicTextActionRenderer" },
-                new[] { "Search", "Search", "SearchActionConfigurationWizard", "BasicSearchActionRenderer" },
-                new[] { "Grid", "CreateAndEditOrView", "GridActionWizard", "GridActionRenderer" },
-                new[] { "DetailsView", "CreateAndEditOrView", "DetailsViewActionWizard", "DetailsViewActionRenderer" },
-                new[] { "ShowImage", "Other", "ShowImageActionWizard", "ShowImageActionRenderer" },
-                new[] { "ThingCreator", "CreateAndEditOrView", null, "ThingCreatorActionRenderer" },
-                new[] { "Navigation", "Navigation", null, "BasicNavigationActionRenderer" } })
-                _context.AddActionType(new ActionType
-                {
-                    Name = type[0],
-                    Classification = (ActionClassification)Enum.Parse(typeof(ActionClassification), type[1]),
-                    AssemblyInfo = new ActionAssemblyInfo
-                    {
-                        WizardAssemblyLocation = type[2] == null ? null : "Solvovo.Foundations.Actions.Wizards.dll",
-                        WizardType = type[2] == null ? null : "Solvovo.Foundations.Actions.Wizards." + type[2],
-                        RendererAssemblyLocation = "Midevia.Action.dll",
-                        RendererType = type[3]
-                    }
-                });
+            _context.AddActionTypes(XmlPersister.LoadActionTypes(XmlPersister.ActionTypesPath, null));
             _customer = AddThing("Customer", "Name", "City");
         }
 
@@ -127,10 +108,12 @@ namespace Solvovo.Foundations.Tests
         }
 
         /// <summary>
-        /// Answers the next modal form of type T the program shows.
+        /// Runs show, answering the modal form of type T it opens; a failed answer closes the form
+        /// and is thrown once show returns.
         /// </summary>
-        private static void WhenShown<T>(Action<T> answer) where T : Form
+        private static void Answer<T>(Action show, Action<T> answer) where T : Form
         {
+            Exception error = null;
             var timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
@@ -138,12 +121,16 @@ namespace Solvovo.Foundations.Tests
                     if (form is T && form.Visible && form.Modal)
                     {
                         timer.Stop();
-                        timer.Dispose();
-                        answer((T)form);
+                        try { answer((T)form); }
+                        catch (Exception e) { error = e; form.Close(); }
                         return;
                     }
             };
             timer.Start();
+            show();
+            timer.Dispose();
+            if (error != null)
+                throw new Exception("Answer failed", error);
         }
 
         private DocumentModuleController Controller()
@@ -264,21 +251,22 @@ namespace Solvovo.Foundations.Tests
             XmlDocument original = action.XmlActionConfig;
             DocumentModuleController controller = Controller();
 
-            WhenShown<TextActionConfigurationWizard>(wizard =>
+            bool stored = true;
+            Answer<TextActionConfigurationWizard>(() => stored = (bool)Call(controller, "ReconfigureAction", action), wizard =>
             {
                 Assert.Equal("Old text", Get<TextBox>(wizard, "txtText").Text);
                 Get<TextBox>(wizard, "txtText").Text = "Changed";
                 Get<WizardControl>(wizard, "wizardControl1").CancelButton.PerformClick();
             });
-            Assert.False((bool)Call(controller, "ReconfigureAction", action));
+            Assert.False(stored);
             Assert.Same(original, action.XmlActionConfig);
 
-            WhenShown<TextActionConfigurationWizard>(wizard =>
+            Answer<TextActionConfigurationWizard>(() => stored = (bool)Call(controller, "ReconfigureAction", action), wizard =>
             {
                 Get<TextBox>(wizard, "txtText").Text = "New text";
                 Get<WizardControl>(wizard, "wizardControl1").FinishButton.PerformClick();
             });
-            Assert.True((bool)Call(controller, "ReconfigureAction", action));
+            Assert.True(stored);
             Assert.Equal("New text", ContextPersister.LoadTextContext(action.XmlActionConfig).Text);
         }
 
@@ -289,24 +277,22 @@ namespace Solvovo.Foundations.Tests
             DatabaseContext original = _context.DatabaseContext;
             DocumentModuleController controller = Controller();
 
-            WhenShown<DatabaseContextForm>(form =>
+            Answer<DatabaseContextForm>(() => controller.OnDatabaseOptions(null, EventArgs.Empty), form =>
             {
                 Get<TextBox>(form, "txtTablePrefix").Text = "T_";
                 Get<Button>(form, "btnCancel").PerformClick();
             });
-            controller.OnDatabaseOptions(null, EventArgs.Empty);
             Assert.Same(original, _context.DatabaseContext);
 
-            WhenShown<DatabaseContextForm>(form =>
+            Answer<DatabaseContextForm>(() => controller.OnDatabaseOptions(null, EventArgs.Empty), form =>
             {
                 Get<TextBox>(form, "txtLogFileSize").Text = "0";
-                Get<Button>(form, "btnOk").PerformClick();    // refused: the log file needs a size
+                Answer<AfMessageBox>(() => Get<Button>(form, "btnOk").PerformClick(), message => message.Close());    // refused: the log file needs a size
                 Assert.True(form.Visible);
                 Get<TextBox>(form, "txtLogFileSize").Text = "7";
                 Get<TextBox>(form, "txtTablePrefix").Text = "T_";
                 Get<Button>(form, "btnOk").PerformClick();
             });
-            controller.OnDatabaseOptions(null, EventArgs.Empty);
             Assert.Equal("T_", _context.DatabaseContext.TablePrefix);
             Assert.Equal(7, _context.DatabaseContext.DatabaseLogFileSize);
             Assert.Equal("Create_", _context.DatabaseContext.SqlDatabaseCreateFilePrefix);
@@ -319,19 +305,18 @@ namespace Solvovo.Foundations.Tests
             BusinessObjectContext original = _context.BusinessObjectContext;
             DocumentModuleController controller = Controller();
 
-            WhenShown<BusinessObjectContextForm>(form => Get<Button>(form, "btnCancel").PerformClick());
-            controller.OnBusinessOptions(null, EventArgs.Empty);
+            Answer<BusinessObjectContextForm>(() => controller.OnBusinessOptions(null, EventArgs.Empty), form => Get<Button>(form, "btnCancel").PerformClick());
             Assert.Same(original, _context.BusinessObjectContext);
 
-            WhenShown<BusinessObjectContextForm>(form =>
+            Answer<BusinessObjectContextForm>(() => controller.OnBusinessOptions(null, EventArgs.Empty), form =>
             {
                 Get<TextBox>(form, "txtNamespace").Text = "My Shop";
-                Get<Button>(form, "btnOk").PerformClick();    // refused: not a namespace
+                Answer<AfMessageBox>(() => Get<Button>(form, "btnOk").PerformClick(), message => message.Close());    // refused: not a namespace
+                Assert.True(form.Visible);
                 Get<TextBox>(form, "txtNamespace").Text = "My.Shop";
                 Get<CheckBox>(form, "chkSetters").Checked = true;
                 Get<Button>(form, "btnOk").PerformClick();
             });
-            controller.OnBusinessOptions(null, EventArgs.Empty);
             Assert.Equal("My.Shop", _context.BusinessObjectContext.Namespace);
             Assert.Equal("_", _context.BusinessObjectContext.MemberPrefix);
             Assert.True(_context.BusinessObjectContext.CreateGetters && _context.BusinessObjectContext.CreateSetters);
@@ -345,11 +330,10 @@ namespace Solvovo.Foundations.Tests
             SecurityContext original = _context.SecurityContext;
             DocumentModuleController controller = Controller();
 
-            WhenShown<SecurityContextForm>(form => Get<Button>(form, "btnCancel").PerformClick());
-            controller.OnSecurityOptions(null, EventArgs.Empty);
+            Answer<SecurityContextForm>(() => controller.OnSecurityOptions(null, EventArgs.Empty), form => Get<Button>(form, "btnCancel").PerformClick());
             Assert.Same(original, _context.SecurityContext);
 
-            WhenShown<SecurityContextForm>(form =>
+            Answer<SecurityContextForm>(() => controller.OnSecurityOptions(null, EventArgs.Empty), form =>
             {
                 Get<ComboBox>(form, "ddAuthMode").SelectedItem = SecurityContext.AuthenticationMode.Forms;
                 foreach (string role in new[] { "Admin", "Clerk" })
@@ -366,7 +350,6 @@ namespace Solvovo.Foundations.Tests
                 Get<Button>(form, "btnRemoveRole").PerformClick();    // also taken from ann
                 Get<Button>(form, "btnOk").PerformClick();
             });
-            controller.OnSecurityOptions(null, EventArgs.Empty);
             SecurityContext security = _context.SecurityContext;
             Assert.Equal(SecurityContext.AuthenticationMode.Forms, security.AuthMode);
             Assert.Equal("Admin", Assert.Single(security.Roles).Name);

@@ -208,5 +208,43 @@ namespace Solvovo.Foundations.Tests
                 again.Close();
             });
         }
+
+        /// <summary>
+        /// The first pane of a side opens it, the second is placed below, the third joins the second
+        /// as a tab; activating a tab activates its smart part, closing undocks and disposes it.
+        /// </summary>
+        [Fact]
+        public void DockWorkspaceStacksThenTabsPanesOfASide()
+        {
+            OnUiThread(() =>
+            {
+                using (Form shell = new Form())
+                {
+                    shell.Show();
+                    DockingManager manager = new DockingManager { HostControl = shell };
+                    DockWorkspace workspace = new DockWorkspace(manager);
+                    List<object> activated = new List<object>();
+                    workspace.SmartPartActivated += (sender, e) => activated.Add(e.SmartPart);
+                    Control[] panes = { new Panel(), new Panel(), new Panel(), new Panel() };
+                    for (int i = 0; i < 3; i++)
+                        workspace.Show(panes[i], new DockSmartPartInfo("Pane" + i, DockingStyle.Left));
+                    workspace.Show(panes[3], new SmartPartInfo("Wide", null));
+
+                    TabControl first = (TabControl)panes[0].Parent.Parent, second = (TabControl)panes[1].Parent.Parent;
+                    Assert.NotSame(first, second);
+                    Assert.Same(first.Parent, second.Parent);
+                    Assert.Same(second, panes[2].Parent.Parent);
+                    Assert.Equal("Pane2", panes[2].Parent.Text);
+                    Assert.NotSame(first.Parent, panes[3].Parent.Parent.Parent);
+
+                    activated.Clear();
+                    second.SelectedIndex = 0;
+                    Assert.Equal(new object[] { panes[1] }, activated);
+                    workspace.Close(panes[1]);
+                    Assert.True(panes[1].IsDisposed);
+                    Assert.Equal(3, workspace.SmartParts.Count);
+                }
+            });
+        }
     }
 }

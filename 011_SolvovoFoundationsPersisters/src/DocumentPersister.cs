@@ -30,6 +30,14 @@ namespace Solvovo.Foundations.Persisters
         /// </summary>
         public static void Persist(ThingDocumentContainer docContainer, NodeCollection nodes, bool showDialog, bool toFileSystem, IContextService contextService)
         {
+            XmlDocument xmlDoc = PersistThingView(nodes);
+            docContainer.XmlDocument = xmlDoc;
+            if (toFileSystem)
+                SaveToFile(xmlDoc, docContainer.Name, showDialog, contextService);
+        }
+
+        private static XmlDocument PersistThingView(NodeCollection nodes)
+        {
             XmlElement root;
             XmlDocument xmlDoc = Helpers.NewDoc(XmlStrings.ThingView, out root);
             XmlElement symbols = Helpers.Add(root, XmlStrings.ThingSymbols);
@@ -53,9 +61,7 @@ namespace Solvovo.Foundations.Persisters
                     }
                 }
             }
-            docContainer.XmlDocument = xmlDoc;
-            if (toFileSystem)
-                SaveToFile(xmlDoc, docContainer.Name, showDialog, contextService);
+            return xmlDoc;
         }
 
 
@@ -129,6 +135,14 @@ namespace Solvovo.Foundations.Persisters
         /// </summary>
         public static void Persist(ScreenDocumentContainer docContainer, NodeCollection nodes, bool showDialog, bool toFileSystem, IContextService contextService)
         {
+            XmlDocument xmlDoc = PersistScreen(nodes);
+            docContainer.XmlDocument = xmlDoc;
+            if (toFileSystem)
+                SaveToFile(xmlDoc, docContainer.Name, showDialog, contextService);
+        }
+
+        private static XmlDocument PersistScreen(NodeCollection nodes)
+        {
             XmlElement root;
             XmlDocument xmlDoc = Helpers.NewDoc(XmlStrings.Screen, out root);
             XmlElement symbols = Helpers.Add(root, XmlStrings.ActionSymbols);
@@ -142,9 +156,7 @@ namespace Solvovo.Foundations.Persisters
                     Helpers.Attr(element, XmlStrings.IsContent, symbol.IsContent);
                 }
             }
-            docContainer.XmlDocument = xmlDoc;
-            if (toFileSystem)
-                SaveToFile(xmlDoc, docContainer.Name, showDialog, contextService);
+            return xmlDoc;
         }
 
         #region ActionDocumentContainer Loading
@@ -256,14 +268,14 @@ namespace Solvovo.Foundations.Persisters
             XmlElement thingViews = Helpers.Add(root, XmlStrings.ThingViews);
             foreach (ThingDocumentContainer container in contextService.ThingViewList)
             {
-                XmlElement element = AppendDocument(thingViews, XmlStrings.ThingView, container.XmlDocument);
+                XmlElement element = Helpers.Append(thingViews, container.XmlDocument ?? PersistThingView(new NodeCollection()));
                 Helpers.Attr(element, XmlStrings.Name, container.Name);
                 Helpers.Attr(element, XmlStrings.Guid, container.Id);
             }
             XmlElement screens = Helpers.Add(root, XmlStrings.Screens);
             foreach (ScreenDocumentContainer container in contextService.ScreenList)
             {
-                XmlElement element = AppendDocument(screens, XmlStrings.Screen, container.XmlDocument);
+                XmlElement element = Helpers.Append(screens, container.XmlDocument ?? PersistScreen(new NodeCollection()));
                 Helpers.Attr(element, XmlStrings.Name, container.Name);
                 Helpers.Attr(element, XmlStrings.Guid, container.Id);
                 Helpers.Attr(element, XmlStrings.IsMaster, container.IsMaster);
@@ -286,14 +298,6 @@ namespace Solvovo.Foundations.Persisters
                 Helpers.Append(root, XmlPersister.Persist(contextService.DatabaseMetaData));
             Helpers.Append(root, XmlPersister.Persist(contextService.HiddenToolTips));
             return xmlDoc;
-        }
-
-        /// <summary>
-        /// A copy of the document's root under parent, or a new empty element when there is none.
-        /// </summary>
-        private static XmlElement AppendDocument(XmlElement parent, string name, XmlDocument xmlDoc)
-        {
-            return Helpers.Append(parent, xmlDoc) ?? Helpers.Add(parent, name);
         }
 
         #endregion

@@ -68,6 +68,7 @@ namespace Solvovo.Foundations.UI.Forms
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "About";
             this.tabControl1.ResumeLayout(false);
             this.ResumeLayout(false);

@@ -63,7 +63,7 @@ namespace Solvovo.Foundations.UI.Forms
             {
                 if (actionType.AssemblyInfo == null || string.IsNullOrEmpty(actionType.AssemblyInfo.WizardType))
                     continue;
-                var label = new SuperLabel { Text = actionType.Name, Tag = actionType, Image = actionType.Image, ImageAlign = ContentAlignment.MiddleLeft, TextAlign = ContentAlignment.MiddleRight, Size = new Size(200, 36), Cursor = System.Windows.Forms.Cursors.Hand };
+                var label = new SuperLabel { Text = actionType.Name, Tag = actionType, Image = actionType.Image, ImageAlign = ContentAlignment.MiddleLeft, TextAlign = ContentAlignment.MiddleLeft, Padding = new System.Windows.Forms.Padding(actionType.Image == null ? 6 : 44, 0, 0, 0), Size = new Size(270, 36), Cursor = System.Windows.Forms.Cursors.Hand };
                 label.Click += label_Click;
                 label.DoubleClick += label_DoubleClick;
                 label.MouseHover += label_MouseHover;

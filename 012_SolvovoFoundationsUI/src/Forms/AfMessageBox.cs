@@ -51,8 +51,9 @@ namespace Solvovo.Foundations.UI.Forms
             btnCancel.Visible = buttons != MessageBoxButtons.OK;
             AcceptButton = btnOk;
             CancelButton = btnCancel.Visible ? btnCancel : btnOk;
-            int width = txtMessage.Width - 8;
+            int width = ClientSize.Width - 76;
             int lines = TextRenderer.MeasureText(text ?? "", txtMessage.Font, new Size(width, 0), TextFormatFlags.WordBreak).Height / Math.Max(1, _pixelsPerLine);
+            txtMessage.ScrollBars = lines > _maxLines ? ScrollBars.Vertical : ScrollBars.None;
             ClientSize = new Size(ClientSize.Width, ClientSize.Height + (Math.Min(Math.Max(lines, 2), _maxLines) - 2) * _pixelsPerLine);
             LayoutButtons();
         }
@@ -106,10 +107,14 @@ namespace Solvovo.Foundations.UI.Forms
             LayoutButtons();
         }
 
+        /// <summary>
+        /// Message beside the icon, buttons at the bottom right of the client area.
+        /// </summary>
         private void LayoutButtons()
         {
             if (btnOk == null)
                 return;
+            txtMessage.SetBounds(56, 12, Math.Max(50, ClientSize.Width - 68), Math.Max(20, ClientSize.Height - 57));
             int top = ClientSize.Height - btnOk.Height - 10;
             btnCancel.Location = new Point(ClientSize.Width - btnCancel.Width - 10, top);
             btnOk.Location = new Point((btnCancel.Visible ? btnCancel.Left : ClientSize.Width) - btnOk.Width - 10, top);
@@ -134,26 +139,23 @@ namespace Solvovo.Foundations.UI.Forms
             this.SuspendLayout();
             this.pictureBox1.SetBounds(12, 12, 32, 32);
             this.pictureBox1.SizeMode = PictureBoxSizeMode.CenterImage;
-            this.txtMessage.SetBounds(56, 12, 300, 2 * this.txtMessage.Font.Height + 8);
-            this.txtMessage.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.txtMessage.Multiline = true;
             this.txtMessage.ReadOnly = true;
             this.txtMessage.BorderStyle = BorderStyle.None;
-            this.txtMessage.ScrollBars = ScrollBars.Vertical;
+            this.txtMessage.BackColor = Color.White;
             this.txtMessage.TabStop = false;
             this.afGradientPanel1.Dock = DockStyle.Fill;
             this.afGradientPanel1.Controls.Add(this.pictureBox1);
             this.afGradientPanel1.Controls.Add(this.txtMessage);
             this.btnOk.Size = new Size(75, 25);
-            this.btnOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.btnOk.Click += new EventHandler(this.btnOk_Click);
             this.btnCancel.Size = new Size(75, 25);
-            this.btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
             this.afGradientPanel1.Controls.Add(this.btnOk);
             this.afGradientPanel1.Controls.Add(this.btnCancel);
-            this.ClientSize = new Size(370, 2 * this.txtMessage.Font.Height + 65);
+            this.ClientSize = new Size(370, 2 * this.txtMessage.Font.Height + 71);
             this.Controls.Add(this.afGradientPanel1);
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.FormBorderStyle = FormBorderStyle.Sizable;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -41,6 +41,8 @@ namespace Solvovo.Foundations.UI.Forms
         {
             _choice = choice;
             DialogResult = choice == GettingStartedChoice.None ? DialogResult.Cancel : DialogResult.OK;
+            // out of sight before Closed runs the chosen command
+            Hide();
             Close();
         }
 
