@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
@@ -114,6 +115,7 @@ namespace Solvovo.Foundations.Tests
         private static void Answer<T>(Action show, Action<T> answer) where T : Form
         {
             Exception error = null;
+            int ticks = 0;
             var timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
@@ -125,6 +127,13 @@ namespace Solvovo.Foundations.Tests
                         catch (Exception e) { error = e; form.Close(); }
                         return;
                     }
+                if (++ticks < 200)
+                    return;
+                timer.Stop();    // no T within 10 s: close what is shown instead of hanging
+                error = new Exception(typeof(T).Name + " was not shown");
+                foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
+                    if (form.Modal)
+                        form.Close();
             };
             timer.Start();
             show();
@@ -142,9 +151,15 @@ namespace Solvovo.Foundations.Tests
         }
 
         [Fact]
-        public void SelectionOffersTypesWithWizardsAndFactoryOpensTheChosenOne()
+        public void NewActionOffersTypesWithWizardsAndAddsTheActionItsWizardConfigured()
         {
-            using (var form = new ActionSelectionForm(_context))
+            DocumentModuleController controller = Controller();
+            Answer<ActionSelectionForm>(() => Answer<TextActionConfigurationWizard>(() => Call(controller, "CreateNewAction"), wizard =>
+            {
+                Assert.Equal("Action1", wizard.ActionName);
+                Get<TextBox>(wizard, "txtText").Text = "Hello";
+                Get<WizardControl>(wizard, "wizardControl1").FinishButton.PerformClick();
+            }), form =>
             {
                 var labels = new Dictionary<string, SuperLabel>();
                 foreach (GroupBarItem item in Get<GroupBar>(form, "groupBar1").GroupBarItems)
@@ -152,12 +167,14 @@ namespace Solvovo.Foundations.Tests
                         labels[label.Text] = (SuperLabel)label;
                 Assert.Equal(new[] { "DetailsView", "Grid", "Search", "ShowImage", "Text" }, new SortedSet<string>(labels.Keys));
                 Assert.Null(form.SelectedAction);
+                Click(labels["Text"]);
+                Get<Button>(form, "btnOk").PerformClick();
+            });
 
-                Click(labels["Grid"]);
-                FoundationAction action = new FoundationAction { ActionType = form.SelectedAction };
-                Assert.Same(Type("Grid"), action.ActionType);
-                Assert.IsType<GridActionWizard>(ActionWizardFactory.GetActionWizard(action, _context, _names));
-            }
+            FoundationAction action = Assert.Single(_context.ActionList);
+            Assert.Equal("Action1", action.Name);
+            Assert.Same(Type("Text"), action.ActionType);
+            Assert.Equal("Hello", ContextPersister.LoadTextContext(action.XmlActionConfig).Text);
         }
 
         [Fact]
@@ -208,6 +225,22 @@ namespace Solvovo.Foundations.Tests
             Assert.True(context.UseGridItemLink);
             Assert.Equal(screen.Id, context.GridItemScreenId);
             Assert.Equal(_customer.GetScalarFields()[1].Id, context.GridItemAttributeId);
+        }
+
+        [Fact]
+        public void GridWizardWithOnlyTheMasterScreenAndAThingWithoutFieldsSavesEmptyLinks()
+        {
+            _context.AddMasterScreen();
+            Thing note = AddThing("Note");
+            FoundationAction action = NewAction("Grid");
+            var wizard = (GridActionWizard)OpenWizard(action);
+            var selector = Get<ThingSelector>(wizard, "thingSelector1");
+            Get<GroupView>(selector, "groupView1").SelectedItem = 1;
+            Call(selector, "groupView1_GroupViewItemSelected", null, EventArgs.Empty);
+            GridActionContext context = ContextPersister.LoadGridContext(AssertRoundTrip(action, wizard).FirstChild, _context.Domain);
+            Assert.Equal(note.Id, context.RootThing.Id);
+            Assert.Equal(Guid.Empty, context.GridItemScreenId);
+            Assert.Equal(Guid.Empty, context.GridItemAttributeId);
         }
 
         [Fact]
@@ -355,6 +388,15 @@ namespace Solvovo.Foundations.Tests
             Assert.Equal("Admin", Assert.Single(security.Roles).Name);
             Assert.Empty(Assert.Single(security.Users).Roles);
             Assert.Same(security.Roles[0], Assert.Single(screen.Roles));
+
+            string file = Path.GetTempFileName();    // saved with the application and opened again
+            DocumentPersister.PersistAppSpace(file, _context);
+            var reopened = new ContextService();
+            DocumentPersister.LoadAppSpace(file, reopened);
+            File.Delete(file);
+            Assert.Equal(SecurityContext.AuthenticationMode.Forms, reopened.SecurityContext.AuthMode);
+            Assert.Equal("ann", Assert.Single(reopened.SecurityContext.Users).Name);
+            Assert.Equal("Admin", Assert.Single(reopened.Screens[screen.Id].Roles).Name);
         }
 
         [Fact]

@@ -38,7 +38,8 @@ namespace Solvovo.Foundations.Actions.Wizards
 			addNewScreen2.ContextService = contextService;
             LoadScreens();
 
-            if (_contextService.Screens.Count > 0)
+            // The master screen is not listed, so the lists can be empty while Screens is not.
+            if (ddGridItemScreen.Items.Count > 0)
             {
                 ddGridItemScreen.SelectedIndex = 0;
                 ddAddNewDiffScreen.SelectedIndex = 0;
@@ -95,17 +96,32 @@ namespace Solvovo.Foundations.Actions.Wizards
             context.UseDeleteColumn = chkDeleteColumn.Checked;
             context.UseGridItemLink = chkLinkGridItems.Checked;
             context.GridItemSelect = radUseSelectColum.Checked;
-            // Screen and attribute ids are read even when linking or add-new is off, so each
-            // dropdown must hold a selection here.
-            context.GridItemScreenId = ((Infrastructure.Interface.BusinessEntities.ScreenDocumentContainer) ddGridItemScreen.SelectedItem).Id;
-            context.GridItemAttributeId = ((Scalar) ddThingScalars.SelectedItem).Id;
+            // Screen and attribute ids are read even when linking or add-new is off; an empty
+            // dropdown (no screen yet, a Thing without fields) gives Guid.Empty.
+            context.GridItemScreenId = SelectedId(ddGridItemScreen.SelectedItem as Infrastructure.Interface.BusinessEntities.ScreenDocumentContainer);
+            context.GridItemAttributeId = ddThingScalars.SelectedItem == null ? Guid.Empty : ((Scalar) ddThingScalars.SelectedItem).Id;
             context.UseAddNew = chkAllowAddNew.Checked;
             context.AddNewUseDetailsView = radUseDetailsView.Checked;
-            context.AddNewScreenId = ((Infrastructure.Interface.BusinessEntities.ScreenDocumentContainer) ddAddNewDiffScreen.SelectedItem).Id;
+            context.AddNewScreenId = SelectedId(ddAddNewDiffScreen.SelectedItem as Infrastructure.Interface.BusinessEntities.ScreenDocumentContainer);
 
 
             return ContextPersister.PersistGridContext(context);
 
+        }
+
+        static Guid SelectedId(Infrastructure.Interface.BusinessEntities.ScreenDocumentContainer screen)
+        {
+            return screen == null ? Guid.Empty : screen.Id;
+        }
+
+        /// <summary>
+        /// The screen with that id, or null when it is gone (or none was chosen).
+        /// </summary>
+        Infrastructure.Interface.BusinessEntities.ScreenDocumentContainer GetScreen(Guid id)
+        {
+            Infrastructure.Interface.BusinessEntities.ScreenDocumentContainer screen;
+            _contextService.Screens.TryGetValue(id, out screen);
+            return screen;
         }
 
         public void LoadActionConfiguration(XmlDocument configuration)
@@ -119,6 +135,8 @@ namespace Solvovo.Foundations.Actions.Wizards
             {
                 thingSelector1.LoadData(_contextService);
                 thingSelector1.SelectedThing = context.RootThing;
+                // Setting the selection raises no change event, so the field list is filled here.
+                thingSelector1_SelectedThingChanged(thingSelector1, EventArgs.Empty);
                 chkDeleteColumn.Checked = context.UseDeleteColumn;
                 chkLinkGridItems.Checked = context.UseGridItemLink;
                 // Both radio buttons are set from the one flag so the pair always reflects the
@@ -126,12 +144,12 @@ namespace Solvovo.Foundations.Actions.Wizards
                 radUseSelectColum.Checked = context.GridItemSelect;
                 radCustomColumn.Checked = !context.GridItemSelect;
                 // Screens is indexed by screen id.
-                ddGridItemScreen.SelectedItem = _contextService.Screens[context.GridItemScreenId];
+                ddGridItemScreen.SelectedItem = GetScreen(context.GridItemScreenId);
                 ddThingScalars.SelectedItem = thingSelector1.SelectedThing.GetScalar(context.GridItemAttributeId);
                 chkAllowAddNew.Checked = context.UseAddNew;
                 radUseDetailsView.Checked = context.AddNewUseDetailsView;
                 radUseAnotherScreen.Checked = !context.AddNewUseDetailsView;
-                ddAddNewDiffScreen.SelectedItem = _contextService.Screens[context.AddNewScreenId];
+                ddAddNewDiffScreen.SelectedItem = GetScreen(context.AddNewScreenId);
             }
         }
 
@@ -181,8 +199,8 @@ namespace Solvovo.Foundations.Actions.Wizards
             {
                 ddThingScalars.DisplayMember = "Name";
                 ddThingScalars.DataSource = thing.GetScalarFields();
-                // Assumes the thing has at least one scalar field.
-                ddThingScalars.SelectedIndex = 0;
+                // A Thing without fields leaves the list empty and nothing selected.
+                ddThingScalars.SelectedIndex = ddThingScalars.Items.Count > 0 ? 0 : -1;
             }
         }
 

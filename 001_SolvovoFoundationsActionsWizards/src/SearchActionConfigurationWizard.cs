@@ -186,8 +186,9 @@ namespace Solvovo.Foundations.Actions.Wizards {
 				}
 			}
 
-			// The first entry is the default when no stored link scalar matches a listed field.
-			if ( this.ddAttributes.SelectedItem == null ) {
+			// The first entry is the default when no stored link scalar matches a listed field
+			// (with no result fields the list stays empty).
+			if ( this.ddAttributes.SelectedItem == null && this.ddAttributes.Items.Count > 0 ) {
 				ddAttributes.SelectedIndex = 0;
 			}
 		}

@@ -375,15 +375,13 @@ private void CreateNewAction()
     if (action.Wizard == null || action.Wizard.WizardForm == null)
         return;
     action.Wizard.ActionName = action.Name;
-    using (Form wizardForm = action.Wizard.WizardForm)
-    {
-        if (wizardForm.ShowDialog() != DialogResult.OK)
-            return;
-        action.Name = action.Wizard.ActionName;
-        action.Configured = true;
-        action.IsValid = true;
-        action.XmlActionConfig = action.Wizard.SaveActionConfiguration();
-    }
+    // The wizard stays with the action (as the action's Wizard), so its form is not disposed.
+    if (action.Wizard.WizardForm.ShowDialog() != DialogResult.OK)
+        return;
+    action.Name = action.Wizard.ActionName;
+    action.Configured = true;
+    action.IsValid = true;
+    action.XmlActionConfig = action.Wizard.SaveActionConfiguration();
     _contextService.AddAction(action);
     OnRefreshNeeded(new EventArgs<object>(action));
 }
@@ -769,7 +767,6 @@ private bool ReconfigureAction(FoundationAction action)
         action.XmlActionConfig = wizard.SaveActionConfiguration();
         action.Configured = true;
         action.IsValid = true;
-        action.Wizard = wizard;
     }
     OnRefreshNeeded(new EventArgs<object>(action));
     return true;
@@ -1000,6 +997,8 @@ public void OnSecurityOptions(Object sender, EventArgs e)
         _contextService.SecurityContext = form.GetContext();
         foreach (KeyValuePair<ScreenDocumentContainer, List<Solvovo.Foundations.FoundationBlocks.Security.Role>> screenRoles in form.GetScreenRoles())
             screenRoles.Key.Roles = screenRoles.Value;
+        if (form.SetAsDefault)
+            Solvovo.Foundations.Persisters.DocumentPersister.PersistDefaultSettings(_contextService.SecurityContext);
     }
 }
 

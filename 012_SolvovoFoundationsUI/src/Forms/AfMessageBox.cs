@@ -117,7 +117,7 @@ namespace Solvovo.Foundations.UI.Forms
             txtMessage.SetBounds(56, 12, Math.Max(50, ClientSize.Width - 68), Math.Max(20, ClientSize.Height - 57));
             int top = ClientSize.Height - btnOk.Height - 10;
             btnCancel.Location = new Point(ClientSize.Width - btnCancel.Width - 10, top);
-            btnOk.Location = new Point((btnCancel.Visible ? btnCancel.Left : ClientSize.Width) - btnOk.Width - 10, top);
+            btnOk.Location = new Point((_buttons != MessageBoxButtons.OK ? btnCancel.Left : ClientSize.Width) - btnOk.Width - 10, top);
         }
 
         protected override void Dispose(bool disposing)

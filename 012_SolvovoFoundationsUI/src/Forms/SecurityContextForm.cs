@@ -30,6 +30,7 @@ namespace Solvovo.Foundations.UI.Forms
         private GroupBox gbxScreens;
         private ListBox lstScreens;
         private CheckedListBox chkScreenRoles;
+        private CheckBoxAdv chkDefault;
         private Syncfusion.Windows.Forms.ButtonAdv btnOk;
         private Syncfusion.Windows.Forms.ButtonAdv btnCancel;
 
@@ -58,6 +59,12 @@ namespace Solvovo.Foundations.UI.Forms
                 lstScreens.Items.Add(screen);
             }
         }
+
+        /// <summary>
+        /// True when the user asked to keep the mode, users and roles as the defaults of new
+        /// applications (the screens' roles belong to this application only).
+        /// </summary>
+        public bool SetAsDefault { get { return chkDefault.Checked; } }
 
         /// <summary>
         /// A new SecurityContext from the dialog; users hold the same Role objects as Roles.
@@ -277,6 +284,7 @@ namespace Solvovo.Foundations.UI.Forms
             btnAddRole = new Syncfusion.Windows.Forms.ButtonAdv(); btnRemoveRole = new Syncfusion.Windows.Forms.ButtonAdv();
             btnAddUser = new Syncfusion.Windows.Forms.ButtonAdv(); btnRemoveUser = new Syncfusion.Windows.Forms.ButtonAdv();
             chkUserRoles = new CheckedListBox(); chkScreenRoles = new CheckedListBox();
+            chkDefault = new CheckBoxAdv();
             btnOk = new Syncfusion.Windows.Forms.ButtonAdv(); btnCancel = new Syncfusion.Windows.Forms.ButtonAdv();
             gradientPanel1.SuspendLayout();
             SuspendLayout();
@@ -304,8 +312,12 @@ namespace Solvovo.Foundations.UI.Forms
             chkUserRoles.ItemCheck += chkUserRoles_ItemCheck;
             chkScreenRoles.ItemCheck += chkScreenRoles_ItemCheck;
             // 
-            // btnOk, btnCancel
+            // chkDefault, btnOk, btnCancel
             // 
+            chkDefault.Text = "Use as default for new applications";
+            chkDefault.BackColor = System.Drawing.Color.Transparent;
+            chkDefault.Location = new System.Drawing.Point(12, 385);
+            chkDefault.Size = new System.Drawing.Size(240, 21);
             btnOk.Text = "&OK";
             btnOk.Location = new System.Drawing.Point(474, 384);
             btnOk.Size = new System.Drawing.Size(75, 23);
@@ -314,7 +326,7 @@ namespace Solvovo.Foundations.UI.Forms
             btnCancel.Location = new System.Drawing.Point(555, 384);
             btnCancel.Size = new System.Drawing.Size(75, 23);
             btnCancel.Click += btnCancel_Click;
-            gradientPanel1.Controls.AddRange(new Control[] { lblAuthMode, ddAuthMode, gbxRoles, gbxUsers, gbxScreens, btnOk, btnCancel });
+            gradientPanel1.Controls.AddRange(new Control[] { lblAuthMode, ddAuthMode, gbxRoles, gbxUsers, gbxScreens, chkDefault, btnOk, btnCancel });
             gradientPanel1.BackgroundColor = new Syncfusion.Drawing.BrushInfo(Syncfusion.Drawing.GradientStyle.Vertical, System.Drawing.Color.FromArgb(223, 233, 244), System.Drawing.Color.FromArgb(195, 217, 240));
             gradientPanel1.Dock = DockStyle.Fill;
             // 
