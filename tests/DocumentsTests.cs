@@ -27,6 +27,8 @@ using ContextService = Solvovo.Foundations.Modules.ContextServiceModule.Interfac
 using DiagramControl = Syncfusion.Windows.Forms.Diagram.Controls.Diagram;
 using NameValidationService = Solvovo.Foundations.Modules.NameValidationServiceModule.Interface.NameValidationService;
 
+using static Solvovo.Foundations.Tests.Ui;
+
 namespace Solvovo.Foundations.Tests
 {
     /// <summary>
@@ -43,17 +45,6 @@ namespace Solvovo.Foundations.Tests
 
         [EventSubscription(EventTopicNames.ActiveDiagramChanged)]
         public void OnActiveDiagram(object sender, EventArgs<DiagramControl> e) { _diagrams.Add(e.Data); }
-
-        private static void OnUiThread(Action body)
-        {
-            Exception error = null;
-            Thread thread = new Thread(() => { try { body(); } catch (Exception ex) { error = ex; } });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(60000), "the UI thread did not finish");
-            if (error != null)
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
-        }
 
         /// <summary>
         /// Runs the body against a started document module with an open application.

@@ -22,6 +22,8 @@ using Xunit;
 using CommandNames = Solvovo.Foundations.Modules.DocumentModule.Constants.CommandNames;
 using Interrogator = Solvovo.Foundations.DataInterrogator.DataInterrogator;
 
+using static Solvovo.Foundations.Tests.Ui;
+
 namespace Solvovo.Foundations.Tests
 {
     /// <summary>
@@ -76,17 +78,6 @@ namespace Solvovo.Foundations.Tests
         private DataSource Source()
         {
             return new DataSource { Server = "localhost", Database = _database, WindowsAuth = true };
-        }
-
-        private static void OnUiThread(Action body)
-        {
-            Exception error = null;
-            Thread thread = new Thread(() => { try { body(); } catch (Exception ex) { error = ex; } });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(90000), "the UI thread did not finish");
-            if (error != null)
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
         }
 
         /// <summary>

@@ -25,28 +25,12 @@ using EventTopicNames = Solvovo.Foundations.Infrastructure.Interface.Constants.E
 using UIExtensionSiteNames = Solvovo.Foundations.Infrastructure.Interface.Constants.UIExtensionSiteNames;
 using WorkspaceNames = Solvovo.Foundations.Infrastructure.Interface.Constants.WorkspaceNames;
 
+using static Solvovo.Foundations.Tests.Ui;
+
 namespace Solvovo.Foundations.Tests
 {
     public class ShellTests
     {
-        /// <summary>
-        /// Runs <paramref name="body"/> on an STA thread with a message loop and rethrows its failure.
-        /// </summary>
-        private static void OnUiThread(Action body)
-        {
-            Exception error = null;
-            Thread thread = new Thread(() =>
-            {
-                try { body(); }
-                catch (Exception ex) { error = ex; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(60000), "the UI thread did not finish");
-            if (error != null)
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
-        }
-
         /// <summary>
         /// Answers the next modal dialog of type T (message box, about box) of this thread with the
         /// given result (other tests may show theirs at the same time).

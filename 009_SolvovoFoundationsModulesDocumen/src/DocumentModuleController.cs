@@ -1277,7 +1277,7 @@ while (invalid.Count > 0)
 /// </summary>
 private List<INameable> ValidateNameables(List<INameable> nameables)
 {
-return nameables.FindAll(delegate(INameable nameable) { return _nameValidationService.CheckNewName(nameable.Name, nameable.Name, nameable).HasError; });
+return nameables.FindAll(delegate(INameable nameable) { return _nameValidationService.CheckNewName(string.Empty, nameable.Name, nameable).HasError; });
 }
 
 /// <summary>
