@@ -105,10 +105,10 @@ namespace Solvovo.Foundations.Shell
             this.windowMenu = NewMenu("&Window");
             this.toolsMenu = NewMenu("&Tools");
             this.helpMenu = NewMenu("&Help");
-            this.mainMenuBar = new Bar(this.barManager, "MainMenu");
+            this.mainMenuBar = new Bar(this.barManager, UIExtensionSiteNames.MainMenu);
             this.mainMenuBar.BarStyle = BarStyle.IsMainMenu;
             this.mainMenuBar.Items.AddRange(new BarItem[] { this.fileMenu, this.viewMenu, this.buildMenu, this.windowMenu, this.toolsMenu, this.helpMenu });
-            this.fileToolbar = new Bar(this.barManager, "FileToolbar");
+            this.fileToolbar = new Bar(this.barManager, UIExtensionSiteNames.FileToolbar);
             this.fileToolbar.Caption = "File";
             this.barManager.Bars.Add(this.mainMenuBar);
             this.barManager.Bars.Add(this.fileToolbar);
