@@ -86,7 +86,7 @@ namespace Solvovo.Foundations.Tests
             context.SecurityContext = new SecurityContext(SecurityContext.AuthenticationMode.Forms,
                 new List<User> { new User("ann", new List<Role> { admin }) }, new List<Role> { admin, new Role("Guest") });
             context.DataSources.Add(new DataSource { Server = "db", Database = "shop", UserId = "sa", Password = "pw", CreateNew = true, DatabaseFilePath = "/data" });
-            context.DatabaseMetaData = new MetaDataList(new List<IDatabaseMetaData> { new MetadataObject { Name = "Customer", TableName = "Customer", BusinessObject = customer } });
+            context.DatabaseMetaData = new MetaDataList(new List<IDatabaseMetaData> { new DatabaseMetaData { Name = "Customer", TableName = "Customer", BusinessObject = customer } });
             context.HideToolTip("toolbox");
 
             ScreenDocumentContainer master = context.AddMasterScreen();

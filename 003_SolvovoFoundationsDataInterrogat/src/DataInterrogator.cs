@@ -493,31 +493,6 @@ namespace Solvovo.Foundations.DataInterrogator
 		}
 	}
 
-	/// <summary>
-	/// The metadata of one imported table, column, foreign key or join table.
-	/// </summary>
-	public class DatabaseMetaData : IDatabaseMetaData
-	{
-		public DatabaseMetaData(string serverString, string databaseName, string tableName, string name, ScalarType dbType, Guid guid, IBusinessObject businessObject)
-		{
-			ServerString = serverString;
-			DatabaseName = databaseName;
-			TableName = tableName;
-			Name = name;
-			DbType = dbType;
-			Guid = guid;
-			BusinessObject = businessObject;
-		}
-
-		public string ServerString { get; set; }
-		public string DatabaseName { get; set; }
-		public string TableName { get; set; }
-		public string Name { get; set; }
-		public ScalarType DbType { get; set; }
-		public Guid Guid { get; set; }
-		public IBusinessObject BusinessObject { get; set; }
-	}
-	
 	class DataInterrogatorTests
 	{
 	}

@@ -744,7 +744,7 @@ namespace Solvovo.Foundations.Persisters
         /// </summary>
         public static IDatabaseMetaData LoadMetadataObject(XmlNode node, IContextService contextService)
         {
-            MetadataObject metadata = new MetadataObject();
+            DatabaseMetaData metadata = new DatabaseMetaData();
             metadata.ServerString = Helpers.Str(node, XmlStrings.Server);
             metadata.DatabaseName = Helpers.Str(node, XmlStrings.DatabaseName);
             metadata.TableName = Helpers.Str(node, XmlStrings.TableName);
