@@ -118,16 +118,15 @@ namespace Solvovo.Foundations.UI.Forms
         }
 
         /// <summary>
-        /// Shows the hovered action type's tooltip once the cursor has rested on its label.
+        /// Shows the hovered action type's tooltip once the cursor has rested on its label, unless the
+        /// user chose not to see it again.
         /// </summary>
         private void timer_Tick(object sender, EventArgs e)
         {
             _toolTipTimer.Stop();
             if (actionTypeHover == null || string.IsNullOrEmpty(actionTypeHover.ToolTip) || System.Windows.Forms.Cursor.Position != Point.Round(lastCursorPoint))
                 return;
-            var toolTip = new AfToolTip();
-            toolTip.TipText = actionTypeHover.ToolTip;
-            toolTip.Show(this);
+            AfToolTip.ShowTip(_contextService, actionTypeHover.Name, actionTypeHover.ToolTip);
         }
 
         private void label_DoubleClick(object sender, EventArgs e)
