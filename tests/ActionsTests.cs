@@ -304,6 +304,25 @@ namespace Solvovo.Foundations.Tests
         }
 
         [Fact]
+        public void ScreenWizardShowsTheActionNameOrANewOne()
+        {
+            var presenter = new ScreenDocumentPresenter();
+            typeof(ScreenDocumentPresenter).GetField("_contextService", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(presenter, _context);
+            typeof(ScreenDocumentPresenter).GetField("_nameValidationService", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(presenter, _names);
+            FoundationAction action = NewAction("Text");
+            action.Name = "ShowHello";
+            FoundationAction dropped = new FoundationAction { ActionType = Type("Text") };
+            var shown = new List<string>();
+            foreach (FoundationAction each in new[] { action, dropped })
+                Answer<TextActionConfigurationWizard>(() => presenter.ReconfigureAction(each), wizard =>
+                {
+                    shown.Add(wizard.ActionName);
+                    Get<WizardControl>(wizard, "wizardControl1").CancelButton.PerformClick();
+                });
+            Assert.Equal(new[] { "ShowHello", "Action1" }, shown);
+        }
+
+        [Fact]
         public void DatabaseOptionsAreStoredOnOkOnly()
         {
             _context.DatabaseContext = new DatabaseContext { TablePrefix = "tbl", DatabaseFileSize = 10, DatabaseLogFileSize = 5, SqlDatabaseCreateFilePrefix = "Create_" };

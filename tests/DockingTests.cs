@@ -38,6 +38,9 @@ namespace Solvovo.Foundations.Tests
         [EventSubscription(EventTopicNames.CreateThingDocument)]
         public void OnThingView(object sender, EventArgs<ThingDocumentContainer> e) { Received.Add(new KeyValuePair<string, object>(EventTopicNames.CreateThingDocument, e.Data)); }
 
+        [EventSubscription(EventTopicNames.CreateAppFlowDocument)]
+        public void OnAppFlow(object sender, EventArgs<AppFlowDocumentContainer> e) { Received.Add(new KeyValuePair<string, object>(EventTopicNames.CreateAppFlowDocument, e.Data)); }
+
         [EventSubscription(DockingTopics.CreateDomainDocument)]
         public void OnDomain(object sender, EventArgs<Domain> e) { Received.Add(new KeyValuePair<string, object>(DockingTopics.CreateDomainDocument, e.Data)); }
 
@@ -152,9 +155,14 @@ namespace Solvovo.Foundations.Tests
             Assert.Same(thingView, thingViews.Nodes.Cast<TreeNode>().Single().Tag);
             views.Open(thingViews.Nodes[0]);
             views.Open(views.Tree.Nodes[0]);
+            views.Open(views.Tree.Nodes[1]);    // the app flows node: the first or a new flow
 
             Assert.Same(thingView, _listener.Of(EventTopicNames.CreateThingDocument).Single());
             Assert.Same(_context.Domain, _listener.Of(DockingTopics.CreateDomainDocument).Single());
+            Assert.Null(_listener.Of(EventTopicNames.CreateAppFlowDocument).Single());
+            AppFlowDocumentContainer flow = _context.AddAppFlow();
+            Presenter<AppViewsPresenter>().RefreshAll();
+            Assert.Equal(flow.Name, views.Tree.Nodes[1].Nodes[0].Text);
         }
 
         [Fact]
@@ -181,6 +189,61 @@ namespace Solvovo.Foundations.Tests
             thing.GetScalar("Email").Name = "Mail";
             Fire(EventTopicNames.RefreshNeeded, new EventArgs<object>(thing));
             Assert.Equal("Mail", grid.Rows[2].HeaderText);
+        }
+
+        /// <summary>A grid row standing for the Name property of an object, as the Properties grid hands it on.</summary>
+        private class NameRow : GridItem
+        {
+            private readonly object _owner;
+            public NameRow(object owner) { _owner = owner; }
+            public override GridItemCollection GridItems { get { return null; } }
+            public override GridItemType GridItemType { get { return GridItemType.Property; } }
+            public override string Label { get { return "Name"; } }
+            public override GridItem Parent { get { return null; } }
+            public override System.ComponentModel.PropertyDescriptor PropertyDescriptor { get { return System.ComponentModel.TypeDescriptor.GetProperties(_owner)["Name"]; } }
+            public override object Value { get { return PropertyDescriptor.GetValue(_owner); } }
+            public override bool Select() { return true; }
+        }
+
+        [Fact]
+        public void ARenameInPropertiesThatClashesIsRefusedAndARemovedThingLeavesTheBuilder()
+        {
+            Ui.OnUiThread(() =>
+            {
+                _root.Services.Add<Solvovo.Foundations.Modules.NameValidationServiceModule.Interface.INameValidationService>(new Solvovo.Foundations.Modules.NameValidationServiceModule.Interface.NameValidationService(_context));
+                _context.AddThing(new Thing("Customer"));
+                Thing order = _context.AddThing(new Thing("Order"));
+                PropertiesView properties = _root.Items.AddNew<PropertiesView>();
+                ThingBuilder builder = _root.Items.AddNew<ThingBuilder>();
+                Fire(EventTopicNames.SelectedObjectChanged, new EventArgs<object>(order));
+                List<string> shown = new List<string>();
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += delegate
+                {
+                    Solvovo.Foundations.UI.Forms.AfMessageBox box = Application.OpenForms.OfType<Solvovo.Foundations.UI.Forms.AfMessageBox>().FirstOrDefault(f => f.Visible);
+                    if (box == null)
+                        return;
+                    timer.Dispose();
+                    shown.Add(box.Text);
+                    box.DialogResult = DialogResult.OK;
+                };
+                timer.Start();
+                order.Name = "customer";
+                Presenter<PropertiesViewPresenter>().PropertyChanged(new PropertyValueChangedEventArgs(new NameRow(order), "Order"));
+                Assert.Equal("Order", order.Name);
+                Assert.Equal(new[] { Solvovo.Foundations.UI.Constants.ErrorMessages.NamingError }, shown);
+                order.Name = "Purchase";
+                Presenter<PropertiesViewPresenter>().PropertyChanged(new PropertyValueChangedEventArgs(new NameRow(order), "Order"));
+                Assert.Equal("Purchase", order.Name);
+
+                Form host = new Form();
+                host.Controls.Add(builder);
+                host.Show();
+                Assert.True(builder.Visible);
+                Fire(EventTopicNames.RemoveThing, new EventArgs<Thing>(order));
+                Assert.False(builder.Visible);
+                host.Dispose();
+            });
         }
 
         [Fact]

@@ -284,6 +284,11 @@ namespace Solvovo.Foundations.Tests
                 Assert.Equal(3, model.Nodes.OfType<ThingSymbol>().Count());
                 RelationConnector connector = model.Nodes.OfType<RelationConnector>().Single();
                 Assert.Same(order, ((ThingSymbol)connector.FromNode).Thing);
+
+                // Delete on a Thing symbol is kept from the diagram, which would drop its relations
+                Document<DomainDocument>().Diagram.View.SelectionList.Add(connector.FromNode);
+                object[] args = { new Message(), Keys.Delete };
+                Assert.True((bool)typeof(DomainDocument).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Document<DomainDocument>(), args));
             });
         }
 
@@ -351,7 +356,9 @@ namespace Solvovo.Foundations.Tests
                 };
                 timer.Start();
                 Execute(CommandNames.PrintPreview);
-                Assert.Same(diagram.PrintDocument, previewed);
+                // a fresh document each preview (Mono shows no page for one previewed before), same page settings
+                Assert.NotSame(diagram.PrintDocument, previewed);
+                Assert.Same(diagram.Model.PageSettings, ((PrintDocument)previewed).DefaultPageSettings);
             });
         }
 

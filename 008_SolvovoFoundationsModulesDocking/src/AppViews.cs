@@ -57,7 +57,8 @@ namespace Solvovo.Foundations.Modules.DockingModule
         }
 
         /// <summary>
-        /// The domain node opens the domain diagram; the others open their container's document.
+        /// The domain node opens the domain diagram, the app flows node the first (or a new) app flow;
+        /// the others open their container's document.
         /// </summary>
         public void Open(TreeNode node)
         {
@@ -65,6 +66,8 @@ namespace Solvovo.Foundations.Modules.DockingModule
                 return;
             if (node == _domainNode)
                 _presenter.OpenDomain();
+            else if (node == _appFlowRoot)
+                _presenter.OpenAppFlow();
             else if (node.Tag != null)
                 _presenter.Open(node.Tag);
         }

@@ -60,6 +60,15 @@ namespace Solvovo.Foundations.Modules.DockingModule
                 CreateThingDocument(this, new EventArgs<ThingDocumentContainer>((ThingDocumentContainer)container));
         }
 
+        /// <summary>
+        /// Opens the application's first app flow, or a new one when it has none.
+        /// </summary>
+        public void OpenAppFlow()
+        {
+            if (CreateAppFlowDocument != null)
+                CreateAppFlowDocument(this, new EventArgs<AppFlowDocumentContainer>(null));
+        }
+
         public void OpenDomain()
         {
             if (CreateDomainDocument != null)

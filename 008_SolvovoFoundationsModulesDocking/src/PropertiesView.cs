@@ -48,13 +48,20 @@ namespace Solvovo.Foundations.Modules.DockingModule
             // The handler is attached on load rather than in the constructor, so edits made before
             // the control loads raise nothing.
             propertyGrid1.PropertyValueChanged += new PropertyValueChangedEventHandler(propertyGrid1_PropertyValueChanged);
+            propertyGrid1.SelectedGridItemChanged += delegate(object s, SelectedGridItemChangedEventArgs args) { _valueBeforeEdit = args.NewSelection != null ? args.NewSelection.Value : null; };
         }
+
+        /// <summary>
+        /// The value of the selected row before it is edited (Mono's grid hands the new value as OldValue).
+        /// </summary>
+        private object _valueBeforeEdit;
 
         private void propertyGrid1_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
         {
-            // Runs for every edit in the grid; the presenter only ever turns it into a
-            // RefreshNeeded broadcast.
-            _presenter.PropertyChanged(e);
+            // Runs for every edit in the grid; the presenter checks a new name and turns the edit
+            // into a RefreshNeeded broadcast.
+            _presenter.PropertyChanged(new PropertyValueChangedEventArgs(e.ChangedItem, _valueBeforeEdit));
+            _valueBeforeEdit = e.ChangedItem != null ? e.ChangedItem.Value : null;
         }
 
         protected override void Dispose(bool disposing)

@@ -73,6 +73,16 @@ namespace Solvovo.Foundations.Modules.DockingModule
 
         public void PropertyChanged(System.Windows.Forms.PropertyValueChangedEventArgs e)
         {
+            // A name that clashes (or is empty or a reserved word) is refused and the old one kept.
+            if (_nameValidationService != null && e.ChangedItem != null && e.ChangedItem.PropertyDescriptor != null && e.ChangedItem.PropertyDescriptor.Name == "Name")
+            {
+                NameValidationError error = _nameValidationService.CheckNewName(e.OldValue as string, e.ChangedItem.Value as string, View.SelectedObject);
+                if (error.HasError)
+                {
+                    e.ChangedItem.PropertyDescriptor.SetValue(View.SelectedObject, e.OldValue);
+                    Solvovo.Foundations.UI.Forms.AfMessageBox.Show(error.Message, Solvovo.Foundations.UI.Constants.ErrorMessages.NamingError);
+                }
+            }
             // The payload is always null; subscribers must read the active object themselves
             // rather than rely on the argument.
             OnRefreshNeeded(new EventArgs<object>(null));

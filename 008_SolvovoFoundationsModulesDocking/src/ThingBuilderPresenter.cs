@@ -1,6 +1,7 @@
 using System;
 using Solvovo.Foundations.Infrastructure.Interface;
 using Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services;
+using Solvovo.Foundations.Modules.DockingModule.Constants;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
@@ -73,6 +74,16 @@ namespace Solvovo.Foundations.Modules.DockingModule
             // grid, a removed field) reload it from the Thing.
             if (sender != this && View.Thing != null)
                 View.Thing = View.Thing;
+        }
+
+        /// <summary>
+        /// A removed Thing leaves the builder.
+        /// </summary>
+        [EventSubscription(EventTopicNames.RemoveThing, ThreadOption = ThreadOption.UserInterface)]
+        public void OnRemoveThing(object sender, EventArgs<THG.Thing> e)
+        {
+            if (View.Thing == e.Data)
+                View.Show(false);
         }
 
         [EventSubscription("SelectedObjectChanged", ThreadOption = ThreadOption.UserInterface)]

@@ -1102,9 +1102,12 @@ OnRefreshNeeded(new EventArgs<object>(removed));
 [EventSubscription(EventTopicNames.RemoveScreen, ThreadOption.UserInterface)]
 public void OnRemoveScreen(object sender, EventArgs<ScreenDocumentContainer> e)
 {
+// The user has confirmed the removal: closing the screen's document asks nothing more.
+_closingApplication = true;
 foreach (object smartPart in _workspace.SmartParts)
     if (smartPart is ScreenDocument && ((ScreenDocument)smartPart).ScreenDocumentContainer == e.Data)
         _workspace.Close(smartPart);
+_closingApplication = false;
 _contextService.Remove(e.Data);
 OnRefreshNeeded(new EventArgs<object>(e.Data));
 }

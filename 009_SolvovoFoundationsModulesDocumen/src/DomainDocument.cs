@@ -96,6 +96,19 @@ base.OnLoad(e);
 _presenter.OnViewReady();
 }
 
+/// <summary>
+/// Delete on a Thing symbol would take its connectors, and so its relations, with it while the
+/// Thing stays in the domain: it is ignored. Delete on a connector still removes its relation.
+/// </summary>
+protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+{
+if (keyData == Keys.Delete)
+foreach (Node node in diagram1.View.SelectionList)
+if (node is ThingSymbol)
+return true;
+return base.ProcessCmdKey(ref msg, keyData);
+}
+
 // A line drawn between two Things relates them; a removed connector removes its relation.
 private void EventSink_ConnectionsChanged(CollectionExEventArgs e)
 {

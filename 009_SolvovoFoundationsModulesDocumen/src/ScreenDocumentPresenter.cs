@@ -173,6 +173,7 @@ namespace Solvovo.Foundations.Modules.DocumentModule
             action.Wizard = Solvovo.Foundations.Actions.Wizards.Factory.ActionWizardFactory.GetActionWizard(action, _contextService, _nameValidationService);
             if (action.Wizard == null || action.Wizard.WizardForm == null)
                 return false;
+            action.Wizard.ActionName = String.IsNullOrEmpty(action.Name) ? _contextService.GetNextActionName() : action.Name;
             if (action.XmlActionConfig != null)
                 action.Wizard.LoadActionConfiguration(action.XmlActionConfig);
             if (action.Wizard.WizardForm.ShowDialog() != DialogResult.OK)

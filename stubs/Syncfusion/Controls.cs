@@ -461,9 +461,9 @@ namespace Syncfusion.Windows.Forms.Tools
                 header.Click += delegate { SelectedItem = index; };
                 _headers.Add(header);
             }
-            // docking goes from the highest index inwards: headers above in order, those below reversed
-            for (int i = 0; i < _headers.Count; i++) if (i <= sel) { Controls.Add(_headers[i]); _headers[i].SendToBack(); }
-            for (int i = _headers.Count - 1; i > sel; i--) { Controls.Add(_headers[i]); _headers[i].SendToBack(); }
+            // docking goes from the highest index inwards, so the outermost header is sent to the back last
+            for (int i = Math.Min(sel, _headers.Count - 1); i >= 0; i--) { Controls.Add(_headers[i]); _headers[i].SendToBack(); }
+            for (int i = sel + 1; i < _headers.Count; i++) { Controls.Add(_headers[i]); _headers[i].SendToBack(); }
             foreach (KeyValuePair<string, Control> kv in entries) if (kv.Value != null) kv.Value.BringToFront();
             ResumeLayout(true);
         }

@@ -55,6 +55,11 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
         }
         #endregion
 
+        public override string ToString()
+        {
+            return Name;
+        }
+
         /*Set the FullPath property of the document when it is added and/or retreived*/
         public string FullPath
         {

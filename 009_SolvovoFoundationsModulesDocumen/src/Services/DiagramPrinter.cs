@@ -57,7 +57,11 @@ namespace Solvovo.Foundations.Modules.DocumentModule.Services
             PageBorders(diagram);
             using (PrintPreviewDialog dialog = new PrintPreviewDialog())
             {
-                dialog.Document = diagram.PrintDocument;
+                // Mono's preview shows no page for a document previewed before: a fresh one each time,
+                // with the page settings kept.
+                PrintDocument document = diagram.CreatePrintDocument();
+                document.DefaultPageSettings = diagram.PrintDocument.DefaultPageSettings;
+                dialog.Document = document;
                 dialog.Size = new System.Drawing.Size(800, 700);
                 dialog.ShowDialog();
             }
