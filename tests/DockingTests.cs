@@ -32,6 +32,9 @@ namespace Solvovo.Foundations.Tests
     {
         public readonly List<KeyValuePair<string, object>> Received = new List<KeyValuePair<string, object>>();
 
+        [EventSubscription(EventTopicNames.SelectedObjectChanged)]
+        public void OnSelected(object sender, EventArgs<object> e) { Received.Add(new KeyValuePair<string, object>(EventTopicNames.SelectedObjectChanged, e.Data)); }
+
         [EventSubscription(EventTopicNames.CreateScreenDocument)]
         public void OnScreen(object sender, EventArgs<ScreenDocumentContainer> e) { Received.Add(new KeyValuePair<string, object>(EventTopicNames.CreateScreenDocument, e.Data)); }
 
@@ -189,6 +192,10 @@ namespace Solvovo.Foundations.Tests
             thing.GetScalar("Email").Name = "Mail";
             Fire(EventTopicNames.RefreshNeeded, new EventArgs<object>(thing));
             Assert.Equal("Mail", grid.Rows[2].HeaderText);
+
+            // a click on a field's row shows the field in Properties, where its key is set
+            typeof(GridControl).GetMethod("MoveTo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { 2, 1 });
+            Assert.Same(thing.GetScalar("Mail"), _listener.Of(EventTopicNames.SelectedObjectChanged).Last());
         }
 
         /// <summary>A grid row standing for the Name property of an object, as the Properties grid hands it on.</summary>

@@ -470,6 +470,9 @@ namespace Solvovo.Foundations.Modules.DockingModule
         private void gridControl1_CurrentCellChanged(object sender, EventArgs e)
         {
             int col = gridControl1.CurrentCell.ColIndex;
+            int row = gridControl1.CurrentCell.RowIndex;
+            if (_presenter != null && _thing != null && row >= 1 && row <= _thing.Elements.Count)
+                _presenter.FieldSelected(_thing.Elements[row - 1].Scalar);
 
             // Opens the type drop-down as soon as the type column gets focus.
             if (col == typeCol)

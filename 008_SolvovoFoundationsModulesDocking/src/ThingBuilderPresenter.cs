@@ -115,6 +115,23 @@ namespace Solvovo.Foundations.Modules.DockingModule
             }
         }
 
+        /// <summary>
+        /// Published when a field of the Thing is chosen in the builder, so that Properties shows
+        /// it (key, nullability, validations).
+        /// </summary>
+        [EventPublication(EventTopicNames.SelectedObjectChanged)]
+        public event EventHandler<EventArgs<object>> SelectedObjectChanged;
+
+        /// <summary>
+        /// Called by the builder when the current cell moves to a field's row.
+        /// </summary>
+        public void FieldSelected(THG.Scalar scalar)
+        {
+            EventHandler<EventArgs<object>> handler = SelectedObjectChanged;
+            if (handler != null)
+                handler(this, new EventArgs<object>(scalar));
+        }
+
         [EventSubscription("AppSpaceActive", ThreadOption = ThreadOption.UserInterface)]
         public void OnAppSpaceActive(object sender, EventArgs<bool> e)
         {
