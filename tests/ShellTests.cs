@@ -164,11 +164,28 @@ namespace Solvovo.Foundations.Tests
         {
             OnUiThread(() =>
             {
-                List<string> seen = new List<string>();
-                AnswerDialog<AfMessageBox>(DialogResult.No, seen);
-                Assert.Equal(DialogResult.No, AfMessageBox.Show("Create actions?", "Question", MessageBoxButtons.YesNo, MessageBoxIcon.Question));
-                Assert.Equal(new[] { "Question" }, seen);
+                Assert.Equal(DialogResult.No, ShowAndPress(MessageBoxButtons.YesNo, "No"));
+                Assert.Equal(DialogResult.No, ShowAndPress(MessageBoxButtons.YesNoCancel, "No"));
+                Assert.Equal(DialogResult.Cancel, ShowAndPress(MessageBoxButtons.YesNoCancel, "Cancel"));
             });
+        }
+
+        /// <summary>
+        /// Shows a message box and presses its visible button with the given text.
+        /// </summary>
+        private static DialogResult ShowAndPress(MessageBoxButtons buttons, string press)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                AfMessageBox box = Application.OpenForms.OfType<AfMessageBox>().FirstOrDefault(f => f.Visible && !f.InvokeRequired);
+                if (box == null)
+                    return;
+                timer.Dispose();
+                AllControls(box).OfType<Button>().Single(b => b.Visible && b.Text == press).PerformClick();
+            };
+            timer.Start();
+            return AfMessageBox.Show("Save the changes?", "Question", buttons, MessageBoxIcon.Question);
         }
 
         /// <summary>

@@ -15,6 +15,7 @@ namespace Solvovo.Foundations.UI.Forms
         private PictureBox pictureBox1;
         private Syncfusion.Windows.Forms.ButtonAdv btnOk;
         private Syncfusion.Windows.Forms.ButtonAdv btnCancel;
+        private Syncfusion.Windows.Forms.ButtonAdv btnNo;
         private Syncfusion.Windows.Forms.Tools.TextBoxExt txtMessage;
 
         /// <summary>
@@ -47,7 +48,9 @@ namespace Solvovo.Foundations.UI.Forms
             pictureBox1.Visible = pictureBox1.Image != null;
             bool yesNo = buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel;
             btnOk.Text = yesNo ? "Yes" : (buttons == MessageBoxButtons.RetryCancel || buttons == MessageBoxButtons.AbortRetryIgnore ? "Retry" : "OK");
-            btnCancel.Text = yesNo ? "No" : "Cancel";
+            btnCancel.Text = buttons == MessageBoxButtons.YesNo ? "No" : "Cancel";
+            btnNo.Text = "No";
+            btnNo.Visible = buttons == MessageBoxButtons.YesNoCancel;
             btnCancel.Visible = buttons != MessageBoxButtons.OK;
             AcceptButton = btnOk;
             CancelButton = btnCancel.Visible ? btnCancel : btnOk;
@@ -60,7 +63,13 @@ namespace Solvovo.Foundations.UI.Forms
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            DialogResult = _buttons == MessageBoxButtons.YesNo || _buttons == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.Cancel;
+            DialogResult = _buttons == MessageBoxButtons.YesNo ? DialogResult.No : DialogResult.Cancel;
+            Close();
+        }
+
+        private void btnNo_Click(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.No;
             Close();
         }
 
@@ -112,12 +121,14 @@ namespace Solvovo.Foundations.UI.Forms
         /// </summary>
         private void LayoutButtons()
         {
-            if (btnOk == null)
+            if (btnNo == null)
                 return;
             txtMessage.SetBounds(56, 12, Math.Max(50, ClientSize.Width - 68), Math.Max(20, ClientSize.Height - 57));
             int top = ClientSize.Height - btnOk.Height - 10;
             btnCancel.Location = new Point(ClientSize.Width - btnCancel.Width - 10, top);
-            btnOk.Location = new Point((_buttons != MessageBoxButtons.OK ? btnCancel.Left : ClientSize.Width) - btnOk.Width - 10, top);
+            btnNo.Location = new Point(btnCancel.Left - btnNo.Width - 10, top);
+            int right = _buttons == MessageBoxButtons.YesNoCancel ? btnNo.Left : _buttons != MessageBoxButtons.OK ? btnCancel.Left : ClientSize.Width;
+            btnOk.Location = new Point(right - btnOk.Width - 10, top);
         }
 
         protected override void Dispose(bool disposing)
@@ -135,6 +146,7 @@ namespace Solvovo.Foundations.UI.Forms
             this.txtMessage = new Syncfusion.Windows.Forms.Tools.TextBoxExt();
             this.btnOk = new Syncfusion.Windows.Forms.ButtonAdv();
             this.btnCancel = new Syncfusion.Windows.Forms.ButtonAdv();
+            this.btnNo = new Syncfusion.Windows.Forms.ButtonAdv();
             this.afGradientPanel1.SuspendLayout();
             this.SuspendLayout();
             this.pictureBox1.SetBounds(12, 12, 32, 32);
@@ -153,6 +165,9 @@ namespace Solvovo.Foundations.UI.Forms
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
             this.afGradientPanel1.Controls.Add(this.btnOk);
             this.afGradientPanel1.Controls.Add(this.btnCancel);
+            this.btnNo.Size = new Size(75, 25);
+            this.btnNo.Click += new EventHandler(this.btnNo_Click);
+            this.afGradientPanel1.Controls.Add(this.btnNo);
             this.ClientSize = new Size(370, 2 * this.txtMessage.Font.Height + 71);
             this.Controls.Add(this.afGradientPanel1);
             this.StartPosition = FormStartPosition.CenterScreen;
