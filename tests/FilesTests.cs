@@ -31,6 +31,8 @@ using CommandNames = Solvovo.Foundations.Modules.DocumentModule.Constants.Comman
 using ContextService = Solvovo.Foundations.Modules.ContextServiceModule.Interface.Services.ContextService;
 using NameValidationService = Solvovo.Foundations.Modules.NameValidationServiceModule.Interface.NameValidationService;
 
+using static Solvovo.Foundations.Tests.Ui;
+
 namespace Solvovo.Foundations.Tests
 {
     /// <summary>
@@ -268,8 +270,7 @@ namespace Solvovo.Foundations.Tests
         [Fact]
         public void NewSaveAndOpenThroughTheDocumentModule()
         {
-            Exception error = null;
-            Thread thread = new Thread(() =>
+            OnUiThread(() =>
             {
                 Form shell = new Form();
                 try
@@ -287,7 +288,7 @@ namespace Solvovo.Foundations.Tests
                     shell.Show();
 
                     List<string> answered = new List<string>();
-                    Answer<DataSourceControl>(DialogResult.Cancel, answered);
+                    WhenShown<DataSourceControl>(dialog => { answered.Add(dialog.Text); dialog.DialogResult = DialogResult.Cancel; });
                     root.Commands[CommandNames.NewApplication].Execute();
                     Assert.True(context.ApplicationExists);
                     Assert.True(context.ScreenList.Single().IsMaster);
@@ -300,39 +301,15 @@ namespace Solvovo.Foundations.Tests
                     context.AddThing(new Thing("Customer"));
                     root.Commands[CommandNames.SaveAll].Execute();
                     context.AddThing(new Thing("Unsaved"));
-                    Answer<AfMessageBox>(DialogResult.No, answered);
+                    WhenShown<AfMessageBox>(box => { answered.Add(box.Text); box.DialogResult = DialogResult.No; });
                     controller.OnOpenApplicationFile(this, new EventArgs<string>(path));
 
                     Assert.Equal(new[] { "Save" }, answered.Skip(1));
                     Assert.Equal(new[] { "Master", "Customer" }, new[] { context.ScreenList.Single().Name, context.ThingList.Single().Name });
                     Assert.True(workspace.SmartParts.OfType<ScreenDocument>().Single().ScreenDocumentContainer.IsMaster);
                 }
-                catch (Exception ex) { error = ex; }
                 finally { shell.Dispose(); }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(60000), "the UI thread did not finish");
-            if (error != null)
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
-        }
-
-        /// <summary>
-        /// Answers the next modal dialog of type T with the given result.
-        /// </summary>
-        private static void Answer<T>(DialogResult result, List<string> seen) where T : Form
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (dialog == null)
-                    return;
-                timer.Dispose();
-                seen.Add(dialog.Text);
-                dialog.DialogResult = result;
-            };
-            timer.Start();
         }
     }
 }

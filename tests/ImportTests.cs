@@ -80,24 +80,6 @@ namespace Solvovo.Foundations.Tests
             return new DataSource { Server = "localhost", Database = _database, WindowsAuth = true };
         }
 
-        /// <summary>
-        /// Drives the next visible dialog of type T of this thread (tests of other classes run at
-        /// the same time on threads of their own) once.
-        /// </summary>
-        private static void WhenShown<T>(Action<T> answer) where T : Form
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !f.InvokeRequired);
-                if (dialog == null)
-                    return;
-                timer.Dispose();
-                answer(dialog);
-            };
-            timer.Start();
-        }
-
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);

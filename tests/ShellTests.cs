@@ -31,25 +31,6 @@ namespace Solvovo.Foundations.Tests
 {
     public class ShellTests
     {
-        /// <summary>
-        /// Answers the next modal dialog of type T (message box, about box) of this thread with the
-        /// given result (other tests may show theirs at the same time).
-        /// </summary>
-        private static void AnswerDialog<T>(DialogResult result, List<string> seen) where T : Form
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !f.InvokeRequired);
-                if (dialog == null)
-                    return;
-                timer.Dispose();
-                seen.Add(dialog.Text);
-                dialog.DialogResult = result;
-            };
-            timer.Start();
-        }
-
         private static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control c in parent.Controls)
@@ -120,7 +101,7 @@ namespace Solvovo.Foundations.Tests
 
                         // About shows the about box
                         List<string> seen = new List<string>();
-                        AnswerDialog<AboutForm>(DialogResult.OK, seen);
+                        WhenShown<AboutForm>(about => { seen.Add(about.Text); about.DialogResult = DialogResult.OK; });
                         Item(menus[5], "About...").PerformClick();
                         Assert.Equal(new[] { "About" }, seen);
                         checkedShell = true;
@@ -175,16 +156,7 @@ namespace Solvovo.Foundations.Tests
         /// </summary>
         private static DialogResult ShowAndPress(MessageBoxButtons buttons, string press)
         {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                AfMessageBox box = Application.OpenForms.OfType<AfMessageBox>().FirstOrDefault(f => f.Visible && !f.InvokeRequired);
-                if (box == null)
-                    return;
-                timer.Dispose();
-                AllControls(box).OfType<Button>().Single(b => b.Visible && b.Text == press).PerformClick();
-            };
-            timer.Start();
+            WhenShown<AfMessageBox>(box => AllControls(box).OfType<Button>().Single(b => b.Visible && b.Text == press).PerformClick());
             return AfMessageBox.Show("Save the changes?", "Question", buttons, MessageBoxIcon.Question);
         }
 

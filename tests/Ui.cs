@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Solvovo.Foundations.Tests
@@ -12,12 +14,29 @@ namespace Solvovo.Foundations.Tests
         public static void OnUiThread(Action body)
         {
             Exception error = null;
-            Thread thread = new Thread(() => { try { body(); } catch (Exception ex) { error = ex; } });
+            System.Threading.Thread thread = new System.Threading.Thread(() => { try { body(); } catch (Exception ex) { error = ex; } });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             Assert.True(thread.Join(90000), "the UI thread did not finish");
             if (error != null)
                 System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>
+        /// Drives the next visible dialog of type T of this thread once.
+        /// </summary>
+        public static void WhenShown<T>(Action<T> answer) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !f.InvokeRequired);
+                if (dialog == null)
+                    return;
+                timer.Dispose();
+                answer(dialog);
+            };
+            timer.Start();
         }
     }
 }

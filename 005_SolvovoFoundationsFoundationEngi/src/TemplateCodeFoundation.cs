@@ -19,8 +19,8 @@ namespace Solvovo.Foundations.FoundationEngine
         }
 
         /// <summary>
-        /// The raw template output passes through the printer. A NullPrettyPrinter here makes the
-        /// result an empty string.
+        /// The raw template output passes through the printer; a NullPrettyPrinter leaves it as it
+        /// is.
         /// </summary>
         public string ProcessTemplate(string template, Dictionary<string, object> properties, IPrettyPrinter prettyPrinter)
         {

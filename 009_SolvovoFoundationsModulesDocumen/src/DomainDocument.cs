@@ -16,7 +16,6 @@ using Solvovo.Foundations.Utilities.General;
 using Solvovo.Foundations.FoundationEngine;
 using Solvovo.Foundations.FoundationBlocks;
 using Solvovo.Foundations.Resources;
-using Solvovo.Foundations.Actions.Contexts;
 using Solvovo.Foundations.Actions.Wizards.Factory;
 using Solvovo.Foundations.DataInterrogator;
 using Solvovo.Foundations.Actions.Contexts;
