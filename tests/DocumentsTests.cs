@@ -54,14 +54,9 @@ namespace Solvovo.Foundations.Tests
             OnUiThread(() =>
             {
                 _root = new WorkItem();
-                _root.Services.Add<IContextService>(_context = new ContextService());
-                _root.Services.Add<INameValidationService>(new NameValidationService(_context));
                 _shell = new Form();
-                _root.Workspaces.Add(_workspace = new TabbedMDIWorkspace(_shell), WorkspaceNames.TabbedMdiWorkspace);
-                foreach (FieldInfo site in typeof(UIExtensionSiteNames).GetFields())
-                    _root.UIExtensionSites.RegisterSite((string)site.GetValue(null), new BarItemsUIAdapter(new BarManager(), new ParentBarItem("Menu")));
                 _root.Items.Add(this);
-                _root.WorkItems.AddNew<ControlledWorkItem<DocumentModuleController>>().Controller.Run();
+                StartDocumentModule(_shell, _root, _context = new ContextService(), out _workspace);
                 _context.ApplicationExists = true;
                 _shell.Show();
                 try { body(); }

@@ -277,14 +277,8 @@ namespace Solvovo.Foundations.Tests
                 {
                     WorkItem root = new WorkItem();
                     ContextService context = new ContextService();
-                    root.Services.Add<IContextService>(context);
-                    root.Services.Add<INameValidationService>(new NameValidationService(context));
-                    TabbedMDIWorkspace workspace = new TabbedMDIWorkspace(shell);
-                    root.Workspaces.Add(workspace, WorkspaceNames.TabbedMdiWorkspace);
-                    foreach (FieldInfo site in typeof(UIExtensionSiteNames).GetFields())
-                        root.UIExtensionSites.RegisterSite((string)site.GetValue(null), new BarItemsUIAdapter(new BarManager(), new ParentBarItem("Menu")));
-                    DocumentModuleController controller = root.WorkItems.AddNew<ControlledWorkItem<DocumentModuleController>>().Controller;
-                    controller.Run();
+                    TabbedMDIWorkspace workspace;
+                    DocumentModuleController controller = StartDocumentModule(shell, root, context, out workspace);
                     shell.Show();
 
                     List<string> answered = new List<string>();

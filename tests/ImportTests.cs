@@ -100,13 +100,8 @@ namespace Solvovo.Foundations.Tests
                 {
                     WorkItem root = new WorkItem();
                     ContextService context = new ContextService();
-                    root.Services.Add<IContextService>(context);
-                    root.Services.Add<INameValidationService>(new NameValidationService(context));
-                    TabbedMDIWorkspace workspace = new TabbedMDIWorkspace(shell);
-                    root.Workspaces.Add(workspace, WorkspaceNames.TabbedMdiWorkspace);
-                    foreach (FieldInfo site in typeof(UIExtensionSiteNames).GetFields())
-                        root.UIExtensionSites.RegisterSite((string)site.GetValue(null), new BarItemsUIAdapter(new BarManager(), new ParentBarItem("Menu")));
-                    root.WorkItems.AddNew<ControlledWorkItem<DocumentModuleController>>().Controller.Run();
+                    TabbedMDIWorkspace workspace;
+                    StartDocumentModule(shell, root, context, out workspace);
                     shell.Show();
                     context.DataSources = new List<DataSource> { Source() };
 
