@@ -227,6 +227,44 @@ namespace Solvovo.Foundations.Tests
             Assert.Equal(_customer.GetScalarFields()[1].Id, context.GridItemAttributeId);
         }
 
+        /// <summary>
+        /// Reconfiguring a Grid action with a link and add-new shows their panels with the loaded
+        /// values on their pages.
+        /// </summary>
+        [Fact]
+        public void GridWizardReconfiguredShowsItsLinkAndAddNewSettings()
+        {
+            ScreenDocumentContainer screen = _context.AddScreen();
+            FoundationAction action = NewAction("Grid");
+            var wizard = (GridActionWizard)OpenWizard(action);
+            Get<CheckBox>(wizard, "chkLinkGridItems").Checked = true;
+            Get<CheckBox>(wizard, "chkAllowAddNew").Checked = true;
+            Get<RadioButton>(wizard, "radUseAnotherScreen").Checked = true;
+            XmlDocument saved = wizard.SaveActionConfiguration();
+            wizard.WizardForm.Dispose();
+
+            wizard = (GridActionWizard)OpenWizard(action);
+            wizard.LoadActionConfiguration(saved);
+            WizardControl pages = Get<WizardControl>(wizard, "wizardControl1");
+            foreach (string panel in new[] { "pnlGridItems", "pnlAddNew" })
+            {
+                Control shown = Get<Control>(wizard, panel);
+                Control page = shown.Parent;
+                while (!(page is WizardControlPage))
+                    page = page.Parent;
+                pages.SelectedWizardPage = (WizardControlPage)page;
+                Assert.True(shown.Visible, panel);
+            }
+            Assert.Same(screen, Get<ComboBox>(wizard, "ddAddNewDiffScreen").SelectedItem);
+            wizard.WizardForm.Dispose();
+        }
+
+        [Fact]
+        public void AnActionTypeWithoutAWizardGivesNone()
+        {
+            Assert.Null(ActionWizardFactory.GetActionWizard(NewAction("Navigation"), _context, _names));
+        }
+
         [Fact]
         public void GridWizardWithOnlyTheMasterScreenAndAThingWithoutFieldsSavesEmptyLinks()
         {

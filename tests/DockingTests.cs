@@ -198,6 +198,66 @@ namespace Solvovo.Foundations.Tests
             Assert.Same(thing.GetScalar("Mail"), _listener.Of(EventTopicNames.SelectedObjectChanged).Last());
         }
 
+        private static void Invoke(object target, string method, params object[] args)
+        {
+            target.GetType().GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// An edit ended in a cell left as it was changes nothing; a key typed into a closed type cell
+        /// opens its editor with that key.
+        /// </summary>
+        [Fact]
+        public void BuilderCellsChangeOnlyWhatIsTyped()
+        {
+            Ui.OnUiThread(() =>
+            {
+                Thing thing = new Thing("Product");
+                new Scalar(thing, "Price", ScalarType.Decimal);
+                ThingBuilder builder = _root.Items.AddNew<ThingBuilder>();
+                Fire(EventTopicNames.SelectedObjectChanged, new EventArgs<object>(thing));
+                GridControl grid = Find<GridControl>(builder, "gridControl1");
+                Invoke(grid, "MoveTo", 1, 4);
+                grid.CurrentCell.ShowCellBox();
+                grid.CurrentCell.EndEdit();
+                Assert.Equal(new[] { "Price" }, thing.ScalarFieldNames.ToArray());
+
+                Invoke(grid, "MoveTo", 1, 2);
+                Invoke(grid, "EndEdit", true);
+                Invoke(grid, "OnKeyPress", new KeyPressEventArgs('I'));
+                Assert.Equal("I", grid.Controls.OfType<ComboBox>().Single().Text);
+            });
+        }
+
+        /// <summary>
+        /// A type changed in the builder for the field shown in Properties shows there at once.
+        /// </summary>
+        [Fact]
+        public void ABuilderEditShowsInPropertiesAtOnce()
+        {
+            Ui.OnUiThread(() =>
+            {
+                Thing thing = _context.AddThing(new Thing("Product"));
+                new Scalar(thing, "Price", ScalarType.Decimal);
+                PropertiesView properties = _root.Items.AddNew<PropertiesView>();
+                ThingBuilder builder = _root.Items.AddNew<ThingBuilder>();
+                Form host = new Form();
+                host.Controls.Add(properties);
+                host.Show();
+                Fire(EventTopicNames.SelectedObjectChanged, new EventArgs<object>(thing));
+                GridControl grid = Find<GridControl>(builder, "gridControl1");
+                Invoke(grid, "MoveTo", 1, 1);
+                PropertyGrid propertyGrid = Find<PropertyGrid>(properties, "propertyGrid1");
+                Assert.Same(thing.GetScalar("Price"), propertyGrid.SelectedObject);
+                // the values are painted by the grid's view: it must be repainted for the new one
+                bool repainted = false;
+                propertyGrid.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).Single(c => c.GetType().Name == "PropertyGridView").Invalidated += delegate { repainted = true; };
+                grid[1, 2].Text = "Int32";
+                Assert.True(repainted);
+                host.Dispose();
+            });
+        }
+
         /// <summary>A grid row standing for the Name property of an object, as the Properties grid hands it on.</summary>
         private class NameRow : GridItem
         {

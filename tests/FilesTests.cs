@@ -305,5 +305,41 @@ namespace Solvovo.Foundations.Tests
                 finally { shell.Dispose(); }
             });
         }
+
+        /// <summary>
+        /// Closing the shell (as Exit does) with two documents open and a change asks about the
+        /// application once; Cancel keeps the shell and both documents open.
+        /// </summary>
+        [Fact]
+        public void ExitWithAChangeAsksOnceAndCancelKeepsEverythingOpen()
+        {
+            OnUiThread(() =>
+            {
+                Form shell = new Form();
+                try
+                {
+                    WorkItem root = new WorkItem();
+                    ContextService context = new ContextService();
+                    TabbedMDIWorkspace workspace;
+                    StartDocumentModule(shell, root, context, out workspace);
+                    shell.Show();
+                    WhenShown<DataSourceControl>(dialog => dialog.DialogResult = DialogResult.Cancel);
+                    root.Commands[CommandNames.NewApplication].Execute();
+                    root.Commands[CommandNames.CreateNewThingView].Execute();
+                    context.AddThing(new Thing("Unsaved"));
+
+                    List<string> asked = new List<string>();
+                    Action<AfMessageBox> cancel = null;
+                    cancel = box => { asked.Add(box.Text); box.DialogResult = DialogResult.Cancel; WhenShown(cancel); };
+                    WhenShown(cancel);
+                    shell.Close();
+
+                    Assert.Equal(new[] { "Save" }, asked);
+                    Assert.False(shell.IsDisposed);
+                    Assert.Equal(2, workspace.SmartParts.Count);
+                }
+                finally { shell.Dispose(); }
+            });
+        }
     }
 }

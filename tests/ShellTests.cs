@@ -104,6 +104,8 @@ namespace Solvovo.Foundations.Tests
                         WhenShown<AboutForm>(about => { seen.Add(about.Text); about.DialogResult = DialogResult.OK; });
                         Item(menus[5], "About...").PerformClick();
                         Assert.Equal(new[] { "About" }, seen);
+                        Item(menus[5], "Help Contents").PerformClick();
+                        Assert.Contains("Thing Builder", Application.OpenForms.Cast<Form>().Single(f => f.Text == "Help Contents").Controls.OfType<TextBox>().Single().Text);
                         checkedShell = true;
                     }
                     catch (Exception ex)

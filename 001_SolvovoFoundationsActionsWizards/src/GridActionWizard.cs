@@ -150,6 +150,9 @@ namespace Solvovo.Foundations.Actions.Wizards
                 radUseDetailsView.Checked = context.AddNewUseDetailsView;
                 radUseAnotherScreen.Checked = !context.AddNewUseDetailsView;
                 ddAddNewDiffScreen.SelectedItem = GetScreen(context.AddNewScreenId);
+                // Setting Checked in code raises no CheckStateChanged on Mono: the panels follow here.
+                chkLinkGridItems_CheckStateChanged(chkLinkGridItems, EventArgs.Empty);
+                chkAllowAddNew_CheckStateChanged(chkAllowAddNew, EventArgs.Empty);
             }
         }
 

@@ -36,6 +36,8 @@ namespace Solvovo.Foundations.Modules.DockingModule
             _tree.Nodes.AddRange(new TreeNode[] { _screenRoot, _actionRoot, _thingRoot });
             _tree.NodeMouseDoubleClick += delegate(object sender, TreeNodeMouseClickEventArgs e) { Open(e.Node); };
             _tree.NodeMouseClick += delegate(object sender, TreeNodeMouseClickEventArgs e) { _tree.SelectedNode = e.Node; };
+            // a right-click selects its node before the menu opens for it
+            _tree.MouseDown += delegate(object sender, MouseEventArgs e) { if (e.Button == MouseButtons.Right && _tree.GetNodeAt(e.Location) != null) _tree.SelectedNode = _tree.GetNodeAt(e.Location); };
             _tree.KeyDown += new KeyEventHandler(tree_KeyDown);
             _openItem = _menu.Items.Add("Open", null, delegate { Open(_tree.SelectedNode); });
             _removeItem = _menu.Items.Add("Remove", null, delegate { Remove(_tree.SelectedNode); });

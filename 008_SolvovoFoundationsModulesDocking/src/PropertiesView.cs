@@ -38,7 +38,8 @@ namespace Solvovo.Foundations.Modules.DockingModule
         public object SelectedObject
         {
             get { return propertyGrid1.SelectedObject; }
-            set { propertyGrid1.SelectedObject = value; }
+            // refreshed, so the same object given again shows its current values (Mono repaints nothing else)
+            set { propertyGrid1.SelectedObject = value; propertyGrid1.Refresh(); }
         }
 
         #endregion

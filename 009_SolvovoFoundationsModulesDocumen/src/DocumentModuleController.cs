@@ -903,8 +903,8 @@ AfMessageBox.Show("All tooltips will be shown again.", "Reset Tooltips", Message
 #region Help Menu
 
 /// <summary>
-/// About shows the about box; Help Contents says that no help is installed (the program names
-/// no help file).
+/// About shows the about box; Help Contents shows the help file beside the program in a
+/// read-only text window, or says that no help is installed when the file is missing.
 /// </summary>
 [CommandHandler(CommandNames.About)]
 [CommandHandler(CommandNames.HelpContents)]
@@ -913,7 +913,15 @@ public void OnHelpClick(System.Object sender, System.EventArgs e)
 string commandName = sender is Command ? ((Command)sender).Name : null;
 if (commandName == CommandNames.HelpContents)
 {
-    AfMessageBox.Show("No help is installed.", "Help Contents", MessageBoxButtons.OK, MessageBoxIcon.Information);
+    string helpFile = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help.txt");
+    if (!System.IO.File.Exists(helpFile))
+    {
+        AfMessageBox.Show("No help is installed.", "Help Contents", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        return;
+    }
+    Form help = new Form { Text = "Help Contents", Size = new System.Drawing.Size(640, 600), StartPosition = FormStartPosition.CenterScreen };
+    help.Controls.Add(new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 9f), Text = System.IO.File.ReadAllText(helpFile) });
+    help.Show();
     return;
 }
 using (AboutForm about = new AboutForm())

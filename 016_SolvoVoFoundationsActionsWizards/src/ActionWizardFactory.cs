@@ -11,6 +11,9 @@ namespace Solvovo.Foundations.Actions.Wizards.Factory
 	{        
 		public static IActionWizard GetActionWizard(FoundationAction action, IContextService contextService, INameValidationService nameValidationService)
 		{
+			// An action type without a wizard (Navigation, Container) gives none.
+			if (string.IsNullOrEmpty(action.ActionType.AssemblyInfo.WizardAssemblyLocation))
+				return null;
 			// The wizard location is relative to the program folder and must not start with a
 			// separator; Path.Combine joins them with the separator of the system (Mono on Linux
 			// does not read a backslash as one).

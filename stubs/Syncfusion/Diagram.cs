@@ -394,8 +394,19 @@ namespace Syncfusion.Windows.Forms.Diagram
             if (string.IsNullOrEmpty(_text)) return;
             using (Font f = FontStyle.CreateFont())
             using (var b = new SolidBrush(FontColorStyle.Color))
-            using (var sf = new StringFormat { Alignment = HorizontalAlignment, LineAlignment = VerticalAlignment, Trimming = StringTrimming.EllipsisCharacter })
-                g.DrawString(_text, f, b, r, sf);
+                DrawAligned(g, _text, f, b, r, HorizontalAlignment, VerticalAlignment);
+        }
+
+        /// <summary>
+        /// Draws the text at the point that aligns its measured size in the rectangle: Mono's printer
+        /// graphics place and clip text laid out in a rectangle wrongly, but print it whole at a point.
+        /// </summary>
+        internal static void DrawAligned(Graphics g, string text, Font f, Brush b, RectangleF r, StringAlignment h, StringAlignment v)
+        {
+            SizeF size = g.MeasureString(text, f);
+            float x = h == StringAlignment.Near ? r.X : h == StringAlignment.Far ? r.Right - size.Width : r.X + (r.Width - size.Width) / 2;
+            float y = v == StringAlignment.Near ? r.Y : v == StringAlignment.Far ? r.Bottom - size.Height : r.Y + (r.Height - size.Height) / 2;
+            g.DrawString(text, f, b, x, y);
         }
 
         public override Node Clone()
@@ -824,6 +835,14 @@ namespace Syncfusion.Windows.Forms.Diagram
             DocumentName = diagram.Text;
         }
 
+        /// <summary>The job takes the name of the document that shows the diagram, else the model's.</summary>
+        protected override void OnBeginPrint(PrintEventArgs e)
+        {
+            Control document = _diagram.Parent;
+            DocumentName = document != null && !string.IsNullOrEmpty(document.Text) ? document.Text : _diagram.Model != null ? _diagram.Model.Name : DocumentName;
+            base.OnBeginPrint(e);
+        }
+
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
             base.OnPrintPage(e);
@@ -858,8 +877,7 @@ namespace Syncfusion.Windows.Forms.Diagram
         {
             if (string.IsNullOrEmpty(hf.Text)) return;
             using (Font f = hf.FontStyle.CreateFont())
-            using (var sf = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
-                g.DrawString(hf.Text, f, Brushes.Black, r, sf);
+                TextNode.DrawAligned(g, hf.Text, f, Brushes.Black, r, StringAlignment.Center, StringAlignment.Center);
         }
     }
 

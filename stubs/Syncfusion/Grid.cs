@@ -473,7 +473,8 @@ namespace Syncfusion.Windows.Forms.Grid
             string text = ed.Text;
             Controls.Remove(ed);
             ed.Dispose();
-            if (commit) this[CurrentCell.RowIndex, CurrentCell.ColIndex].Text = text;
+            GridRangeStyle st = this[CurrentCell.RowIndex, CurrentCell.ColIndex];
+            if (commit && text != (st.Text ?? "")) st.Text = text;   // an empty cell left empty is no change
             Focus();
         }
 
@@ -517,6 +518,7 @@ namespace Syncfusion.Windows.Forms.Grid
             if (e.Handled || Editor != null || char.IsControl(e.KeyChar)) return;
             BeginEdit(false);
             if (Editor is TextBox) { Editor.Text = e.KeyChar.ToString(); ((TextBox)Editor).SelectionStart = 1; e.Handled = true; }
+            else if (Editor is ComboBox) { Editor.Text = e.KeyChar.ToString(); ((ComboBox)Editor).SelectionStart = 1; e.Handled = true; }
         }
 
         #endregion

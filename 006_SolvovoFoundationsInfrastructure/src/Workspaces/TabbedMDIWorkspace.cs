@@ -56,7 +56,8 @@ namespace Solvovo.Foundations.Infrastructure.Interface.Workspaces
             window.Activated += delegate { SetActiveSmartPart(smartPart); };
             window.FormClosing += delegate(object sender, FormClosingEventArgs e)
             {
-                if (_closing)
+                // Mono hands a cancel by an earlier window of a closing shell on to the next
+                if (_closing || e.Cancel)
                     return;
                 WorkspaceCancelEventArgs args = new WorkspaceCancelEventArgs(smartPart);
                 RaiseSmartPartClosing(args);
