@@ -919,9 +919,11 @@ if (commandName == CommandNames.HelpContents)
         AfMessageBox.Show("No help is installed.", "Help Contents", MessageBoxButtons.OK, MessageBoxIcon.Information);
         return;
     }
-    Form help = new Form { Text = "Help Contents", Size = new System.Drawing.Size(640, 600), StartPosition = FormStartPosition.CenterScreen };
-    help.Controls.Add(new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 9f), Text = System.IO.File.ReadAllText(helpFile) });
+    Form help = new Form { Text = "Help Contents", Size = new System.Drawing.Size(780, 600), StartPosition = FormStartPosition.CenterScreen };
+    TextBox text = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 9f), Text = System.IO.File.ReadAllText(helpFile) };
+    help.Controls.Add(text);
     help.Show();
+    text.Select(0, 0);
     return;
 }
 using (AboutForm about = new AboutForm())

@@ -397,16 +397,24 @@ namespace Syncfusion.Windows.Forms.Diagram
                 DrawAligned(g, _text, f, b, r, HorizontalAlignment, VerticalAlignment);
         }
 
+        /// <summary>Set while a page is printed (not previewed): Mono's printer graphics draw text 100/72 times
+        /// too large, and as far from the origin, while they measure it right.</summary>
+        [ThreadStatic] internal static bool Printing;
+
         /// <summary>
-        /// Draws the text at the point that aligns its measured size in the rectangle: Mono's printer
-        /// graphics place and clip text laid out in a rectangle wrongly, but print it whole at a point.
+        /// Draws the text at the point that aligns its measured size in the rectangle (not laid out in the
+        /// rectangle, which Mono's printer graphics clip), scaled back to its measured size when printing.
         /// </summary>
         internal static void DrawAligned(Graphics g, string text, Font f, Brush b, RectangleF r, StringAlignment h, StringAlignment v)
         {
             SizeF size = g.MeasureString(text, f);
             float x = h == StringAlignment.Near ? r.X : h == StringAlignment.Far ? r.Right - size.Width : r.X + (r.Width - size.Width) / 2;
             float y = v == StringAlignment.Near ? r.Y : v == StringAlignment.Far ? r.Bottom - size.Height : r.Y + (r.Height - size.Height) / 2;
-            g.DrawString(text, f, b, x, y);
+            GraphicsState st = g.Save();
+            g.TranslateTransform(x, y);
+            if (Printing) g.ScaleTransform(72f / 100f, 72f / 100f);
+            g.DrawString(text, f, b, 0, 0);
+            g.Restore(st);
         }
 
         public override Node Clone()
@@ -846,6 +854,7 @@ namespace Syncfusion.Windows.Forms.Diagram
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
             base.OnPrintPage(e);
+            TextNode.Printing = !PrintController.IsPreview;
             Model model = _diagram.Model;
             RectangleF area = e.MarginBounds;
             Graphics g = e.Graphics;
@@ -870,6 +879,7 @@ namespace Syncfusion.Windows.Forms.Diagram
                     g.Restore(st);
                 }
             }
+            TextNode.Printing = false;
             e.HasMorePages = false;
         }
 
