@@ -230,6 +230,43 @@ namespace Solvovo.Foundations.Tests
         }
 
         /// <summary>
+        /// A size changed in a row other than the focused one goes to the field of its own row.
+        /// </summary>
+        [Fact]
+        public void ABuilderSizeGoesToTheFieldOfItsOwnRow()
+        {
+            Thing thing = new Thing("Customer");
+            new Scalar(thing, "Name", ScalarType.Int32);
+            new Scalar(thing, "Email", ScalarType.Int32);
+            ThingBuilder builder = _root.Items.AddNew<ThingBuilder>();
+            Fire(EventTopicNames.SelectedObjectChanged, new EventArgs<object>(thing));
+            GridControl grid = Find<GridControl>(builder, "gridControl1");
+            grid[1, 2].Text = "String";
+            grid[2, 2].Text = "String";
+            int nameSize = thing.GetScalar("Name").ScalarSize.X;
+            Invoke(grid, "MoveTo", 1, 1);
+
+            ((Solvovo.Foundations.UI.UserControls.ScalarSizeControl)grid[2, 3].Control).ScalarSize = 80;
+            Assert.Equal(80, thing.GetScalar("Email").ScalarSize.X);
+            Assert.Equal(nameSize, thing.GetScalar("Name").ScalarSize.X);
+        }
+
+        /// <summary>
+        /// A screen document that has no Thing yet is given a new one, which the builder shows in
+        /// place of the Thing it showed before.
+        /// </summary>
+        [Fact]
+        public void AScreenDocumentWithoutAThingGetsANewOneInTheBuilder()
+        {
+            ThingBuilder builder = _root.Items.AddNew<ThingBuilder>();
+            Fire(EventTopicNames.SelectedObjectChanged, new EventArgs<object>(new Thing("Customer")));
+            ScreenDocumentBase document = new ScreenDocumentBase();
+            Fire(EventTopicNames.ActiveSmartPartTypeChanged, new WorkspaceEventArgs(document));
+            Assert.NotNull(document.Thing);
+            Assert.Same(document.Thing, builder.Thing);
+        }
+
+        /// <summary>
         /// A type changed in the builder for the field shown in Properties shows there at once.
         /// </summary>
         [Fact]

@@ -46,6 +46,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             // The handler is attached on load rather than in the constructor, so edits made before
             // the control loads raise nothing.
             propertyGrid1.PropertyValueChanged += new PropertyValueChangedEventHandler(propertyGrid1_PropertyValueChanged);

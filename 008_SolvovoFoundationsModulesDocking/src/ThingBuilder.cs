@@ -49,8 +49,8 @@ namespace Solvovo.Foundations.Modules.DockingModule
         private GridRangeStyle _enumKeyColumnStyle;
 
         /// <summary>
-        /// Suppresses CellsChanged while the grid is being rebuilt, so programmatic writes are not
-        /// treated as user edits on the Thing.
+        /// Suppresses CellsChanged while the grid is being rebuilt or a cell is cleared, so
+        /// programmatic writes are not treated as user edits on the Thing.
         /// </summary>
         private bool _clearing = false;
 
@@ -272,6 +272,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             if (_presenter != null)
                 _presenter.OnViewReady();
         }
@@ -380,7 +381,9 @@ namespace Solvovo.Foundations.Modules.DockingModule
                     // A type change clears the key, because the old key may not fit the new type.
                     if (String.Compare(_thing.Elements[row - 1].Type.ToString(), gridControl1[row, typeCol].Text) != 0)
                     {
+                        _clearing = true;
                         gridControl1[row, keyCol].Text = "";
+                        _clearing = false;
                         gridControl1[row, keyCol].PerformBeforePaint();
                     }
                     // Enumeration and Flag have no size, so the size cell is disabled.
@@ -391,6 +394,8 @@ namespace Solvovo.Foundations.Modules.DockingModule
                         sizeColumnStyle.Borders.Bottom = new GridBorder(GridBorderStyle.Solid, Color.Black, GridBorderWeight.Thin);
                         sizeColumnStyle.Borders.Right = new GridBorder(GridBorderStyle.Solid, Color.Black, GridBorderWeight.Thin);
                         sizeColumnStyle.Borders.Left = new GridBorder(GridBorderStyle.Solid, Color.Black, GridBorderWeight.Thin);
+                        if (gridControl1[row, sizeCol].Control != null)
+                            gridControl1[row, sizeCol].Control.Dispose();
                         gridControl1[row, sizeCol] = sizeColumnStyle;
                         gridControl1[row, sizeCol].Enabled = false;
                         gridControl1[row, sizeCol].Description = _thing.Elements[row - 1].Description;
@@ -413,6 +418,8 @@ namespace Solvovo.Foundations.Modules.DockingModule
                         sizContStyle.Borders.Bottom = new GridBorder(GridBorderStyle.Solid, Color.WhiteSmoke, GridBorderWeight.Thin);
                         sizContStyle.Borders.Right = new GridBorder(GridBorderStyle.Solid, Color.WhiteSmoke, GridBorderWeight.Thin);
                         sizContStyle.Borders.Left = new GridBorder(GridBorderStyle.Solid, Color.WhiteSmoke, GridBorderWeight.Thin);
+                        if (gridControl1[row, sizeCol].Control != null)
+                            gridControl1[row, sizeCol].Control.Dispose();
                         gridControl1[row, sizeCol] = sizContStyle;
                         gridControl1[row, sizeCol].Enabled = true;
                         gridControl1[row, sizeCol].Description = _thing.Elements[row - 1].Description;
@@ -456,10 +463,12 @@ namespace Solvovo.Foundations.Modules.DockingModule
 
         private void sizeControl_ValueChanged(object sender, EventArgs e)
         {
-            // Uses the current cell's row, so the value is written to the element on the row that
-            // has focus.
-            int row = gridControl1.CurrentCell.RowIndex;
-            if (gridControl1[row, typeCol].Text == "String")
+            // Finds the row whose size cell holds the control that changed, so the value is written
+            // to that row's element whatever row has focus.
+            int row = 1;
+            while (row <= _thing.Elements.Count && gridControl1[row, sizeCol].Control != sender)
+                row++;
+            if (row <= _thing.Elements.Count && gridControl1[row, typeCol].Text == "String")
             {
                 ScalarSizeControl c = gridControl1[row, sizeCol].Control as ScalarSizeControl;
                 _thing.Elements[row - 1].Size = c.ScalarSize;

@@ -47,11 +47,13 @@ namespace Solvovo.Foundations.Modules.DockingModule
 
             if (e.SmartPart is ScreenDocumentBase)
             {
-                // When the document has no Thing, a new one is created but never handed to the
-                // view, so the builder keeps its previous contents.
+                // When the document has no Thing, a new one is made for it and shown in the builder.
                 if (((ScreenDocumentBase)e.SmartPart).Thing == null)
                 {
                     THG.Thing thing = new THG.Thing();
+                    ((ScreenDocumentBase)e.SmartPart).Thing = thing;
+                    View.Thing = thing;
+                    View.Show(true);
                 }
                 else
                 {

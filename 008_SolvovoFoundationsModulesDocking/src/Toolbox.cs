@@ -61,6 +61,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             groupActions.DefaultGroup = null;
             groupActions.SelectedGroup = null;
             if (_presenter != null)
@@ -82,10 +83,10 @@ namespace Solvovo.Foundations.Modules.DockingModule
             if (palette.LinkSymbols.Count > 0)
             {
                 int linkCount = palette.LinkSymbols.Count;
-                // Always disposes index 0 and clears afterwards; the count is taken first so the
+                // Disposes each symbol and clears afterwards; the count is taken first so the
                 // loop runs once per original symbol.
                 for (int i = 0; i < linkCount; i++)
-                    palette.LinkSymbols[0].Symbol.Dispose();
+                    palette.LinkSymbols[i].Symbol.Dispose();
                 palette.LinkSymbols.Clear();
             }
 
@@ -94,7 +95,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
                 int symbolCount = palette.Symbols.Count;
                 for (int i = 0; i < symbolCount; i++)
                 {
-                    ((ISymbol)palette.Symbols[0].Symbol).Dispose();
+                    ((ISymbol)palette.Symbols[i].Symbol).Dispose();
                 }
 
                 palette.Symbols.Clear();
