@@ -64,7 +64,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
             "{3}</asp:TemplateField>";
 
         /// <summary>
-        /// The tag is left open, so the caller must close it.
+        /// {0} is the header text and {1} the data field; the tag closes itself.
         /// </summary>
         private static readonly string BoundFieldForGridView =
             @"<asp:BoundField HeaderText=""{0}"" DataField=""{1}"" ItemStyle-CssClass=""gridItem"" />";
@@ -308,8 +308,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
         }
 
         /// <summary>
-        /// Leaves the indent ({3}) and CSS class ({2}) placeholders as they are, because only two
-        /// arguments are supplied.
+        /// The template takes only the header text and the data field.
         /// </summary>
         public static string GetGridViewBoundFieldDeclaration(Scalar scalar)
         {
@@ -489,7 +488,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
                     break;
 
                 case ScalarType.Unknown:
-                    ConvertString = string.Empty;
+                    ConvertString = "{0}";
                     break;
 
                 //Fall through intentional

@@ -461,8 +461,8 @@ namespace Solvovo.Foundations.Utilities.CSharp
             switch (scalarTypeToWhichToConvert)
             {
                 case ScalarType.Guid:
-                    // For Guid, textToConvert is written twice, giving "if(new Guid(x)(x, out
-                    // t))".
+                    // Guid takes its TryParse like the other types, giving "if(Guid.TryParse(x,
+                    // out t))".
                     statement = "Guid.TryParse";
                     break;
                 case ScalarType.SByte:
@@ -490,6 +490,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
                     statement = "Int64.TryParse";
                     break;
                 case ScalarType.Currency:
+                case ScalarType.VarNumeric:
                 case ScalarType.Decimal:
                     statement = "decimal.TryParse";
                     break;
@@ -507,7 +508,6 @@ namespace Solvovo.Foundations.Utilities.CSharp
                     statement = "DateTime.TryParse";
                     break;
                 case ScalarType.AnsiString:
-                case ScalarType.VarNumeric:
                 default:
                     statement = "__UNKNOWN SCALAR TYPE__" + scalarTypeToWhichToConvert + "__";
                     break;
@@ -556,6 +556,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
                     statement = "Int64.TryParse";
                     break;
                 case ScalarType.Currency:
+                case ScalarType.VarNumeric:
                 case ScalarType.Decimal:
                     statement = "decimal.TryParse";
                     break;
@@ -573,7 +574,6 @@ namespace Solvovo.Foundations.Utilities.CSharp
                     statement = "DateTime.TryParse";
                     break;
                 case ScalarType.AnsiString:
-                case ScalarType.VarNumeric:
                 default:
                     statement = "__UNKNOWN SCALAR TYPE__" + scalarTypeToWhichToConvert + "__";
                     break;

@@ -26,7 +26,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
             if (names.Length > 0)
             {
                 // Drops the trailing Environment.NewLine, so the last declaration ends without a
-                // line break; this assumes NewLine is two characters ("\r\n") as on Windows.
+                // line break.
                 return names.ToString(0, names.Length - Environment.NewLine.Length);
             }
 
@@ -85,9 +85,9 @@ namespace Solvovo.Foundations.Utilities.CSharp
 
             if (names.Length > 0)
             {
-                // Cuts the final " &&" plus the two-character newline (5 characters), leaving a
-                // complete boolean expression such as "A > 0 && B != Guid.Empty".
-                return names.ToString(0, names.Length - 5);
+                // Cuts the final " &&" plus the newline, leaving a complete boolean expression
+                // such as "A > 0 && B != Guid.Empty".
+                return names.ToString(0, names.Length - 3 - Environment.NewLine.Length);
             }
 
             return string.Empty;

@@ -53,9 +53,9 @@ namespace Solvovo.Foundations.Utilities.CSharp
 						dataString.Insert(0, (validation as ContainsCharatersValidation).CharacterSet);
 						break;
 					case ValidationType.Regex:
-						// Prefixes the regex sample string to the current text rather than
-						// replacing it.
-						dataString = dataString.Insert(0, (validation as RegExValidation).ValidString);
+						// The regex sample string replaces the current text, as a pattern may be
+						// anchored at both ends.
+						dataString = (validation as RegExValidation).ValidString;
 						break;
 					case ValidationType.RelativeDateTime:
 						// The relative range replaces the data with a date computed from the
@@ -64,54 +64,54 @@ namespace Solvovo.Foundations.Utilities.CSharp
 						DateTime now = DateTime.Now;                        
 						DateTime lowerBoundary = now;
 
-						// Inclusive: goes back LowerBound plus one unit. With LowerBound 2 and
-						// unit Year in year Y, the year becomes Y - 3. The DateTime constructor
-						// does not carry into the next unit. A component that falls out of range,
-						// such as month 0 or a negative day, throws ArgumentOutOfRangeException
-						// instead of rolling back.
+						// Either boundary type goes back LowerBound less one unit, one unit inside
+						// the bound, which moves on with the clock before the generated test runs.
+						// With LowerBound 2 and unit Year in year Y, the year becomes Y - 1. The
+						// Add methods carry into the next unit, so month 0 or a negative day rolls
+						// back into the year or month before.
 						if (valid.LowerBoundaryType == RangeBoundaryType.Inclusive)
 						{
 							switch (valid.LowerUnit)
 							{
 								case DateTimeUnit.Year:
 									lowerBoundary = new DateTime(
-									now.Year - valid.LowerBound - 1,
+									now.Year,
 									now.Month,
 									now.Day,
 									now.Hour,
 									now.Minute,
 									now.Second,
-									now.Millisecond);
+									now.Millisecond).AddYears(1 - valid.LowerBound);
 									break;
 								case DateTimeUnit.Month:
 									lowerBoundary = new DateTime(
 									now.Year,
-									now.Month - valid.LowerBound - 1,
+									now.Month,
 									now.Day,
 									now.Hour,
 									now.Minute,
 									now.Second,
-									now.Millisecond);
+									now.Millisecond).AddMonths(1 - valid.LowerBound);
 									break;
 								case DateTimeUnit.Day:
 									lowerBoundary = new DateTime(
 									now.Year,
 									now.Month,
-									now.Day - valid.LowerBound - 1,
+									now.Day,
 									now.Hour,
 									now.Minute,
 									now.Second,
-									now.Millisecond);
+									now.Millisecond).AddDays(1 - valid.LowerBound);
 									break;
 								case DateTimeUnit.Hour:
 									lowerBoundary = new DateTime(
 									now.Year,
 									now.Month,
 									now.Day,
-									now.Hour - valid.LowerBound - 1,
+									now.Hour,
 									now.Minute,
 									now.Second,
-									now.Millisecond);
+									now.Millisecond).AddHours(1 - valid.LowerBound);
 									break;
 								case DateTimeUnit.Minute:
 									lowerBoundary = new DateTime(
@@ -119,9 +119,9 @@ namespace Solvovo.Foundations.Utilities.CSharp
 									now.Month,
 									now.Day,
 									now.Hour,
-									now.Minute - valid.LowerBound - 1,
+									now.Minute,
 									now.Second,
-									now.Millisecond);
+									now.Millisecond).AddMinutes(1 - valid.LowerBound);
 									break;
 								case DateTimeUnit.Second:
 									lowerBoundary = new DateTime(
@@ -130,8 +130,8 @@ namespace Solvovo.Foundations.Utilities.CSharp
 									now.Day,
 									now.Hour,
 									now.Minute,
-									now.Second - valid.LowerBound - 1,
-									now.Millisecond);
+									now.Second,
+									now.Millisecond).AddSeconds(1 - valid.LowerBound);
 									break;
 								// Unrecognised units leave the boundary at the current moment.
 								default:
@@ -150,43 +150,43 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							{
 								case DateTimeUnit.Year:
 									lowerBoundary = new DateTime(
-									now.Year - valid.LowerBound,
+									now.Year,
 									now.Month,
 									now.Day,
 									now.Hour,
 									now.Minute,
 									now.Second,
-									now.Millisecond);
+									now.Millisecond).AddYears(1 - valid.LowerBound);
 									break;
 								case DateTimeUnit.Month:
 									lowerBoundary = new DateTime(
 									now.Year,
-									now.Month - valid.LowerBound,
+									now.Month,
 									now.Day,
 									now.Hour,
 									now.Minute,
 									now.Second,
-									now.Millisecond);
+									now.Millisecond).AddMonths(1 - valid.LowerBound);
 									break;
 								case DateTimeUnit.Day:
 									lowerBoundary = new DateTime(
 									now.Year,
 									now.Month,
-									now.Day - valid.LowerBound,
+									now.Day,
 									now.Hour,
 									now.Minute,
 									now.Second,
-									now.Millisecond);
+									now.Millisecond).AddDays(1 - valid.LowerBound);
 									break;
 								case DateTimeUnit.Hour:
 									lowerBoundary = new DateTime(
 									now.Year,
 									now.Month,
 									now.Day,
-									now.Hour - valid.LowerBound,
+									now.Hour,
 									now.Minute,
 									now.Second,
-									now.Millisecond);
+									now.Millisecond).AddHours(1 - valid.LowerBound);
 									break;
 								case DateTimeUnit.Minute:
 									lowerBoundary = new DateTime(
@@ -194,9 +194,9 @@ namespace Solvovo.Foundations.Utilities.CSharp
 									now.Month,
 									now.Day,
 									now.Hour,
-									now.Minute - valid.LowerBound,
+									now.Minute,
 									now.Second,
-									now.Millisecond);
+									now.Millisecond).AddMinutes(1 - valid.LowerBound);
 									break;
 								case DateTimeUnit.Second:
 									lowerBoundary = new DateTime(
@@ -205,8 +205,8 @@ namespace Solvovo.Foundations.Utilities.CSharp
 									now.Day,
 									now.Hour,
 									now.Minute,
-									now.Second - valid.LowerBound,
-									now.Millisecond);
+									now.Second,
+									now.Millisecond).AddSeconds(1 - valid.LowerBound);
 									break;
 								default:
 									lowerBoundary = now;
@@ -307,8 +307,8 @@ namespace Solvovo.Foundations.Utilities.CSharp
 				}
 			}
 
-			// The length pass runs last so the final text meets the minimum length no matter what
-			// earlier passes inserted.
+			// The length pass runs last so the final text meets the minimum and maximum length no
+			// matter what earlier passes inserted.
 			foreach (Validation validation in scalar.Validations)
 			{
 				if (validation.ValidationType == ValidationType.StringLength)
@@ -330,13 +330,12 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							boundary = valid.LowerBound + 1;   
 						}
 
-						// When the text is shorter than the boundary, boundary 'a' characters are
-						// appended. The total is the old length plus boundary: "ab" with boundary
-						// 5 gives "abaaaaa" (7 characters).
+						// When the text is shorter than the boundary, 'a' characters are appended
+						// up to the boundary: "ab" with boundary 5 gives "abaaa".
 						if (boundary > dataString.Length)
 						{
 							string appendString = string.Empty;
-							for (int i = 0; i < boundary; i++)
+							for (int i = dataString.Length; i < boundary; i++)
 							{
 								appendString = appendString.Insert(0, "a");
 							}
@@ -351,6 +350,17 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							dataString = dataString.Remove(boundary);
 						}
 
+					}
+
+					// A maximum then cuts longer text to UpperBound characters, or one fewer
+					// when exclusive.
+					if (valid.UpperBoundaryType != RangeBoundaryType.Ignore && valid.UpperBound > 0)
+					{
+						boundary = valid.UpperBoundaryType == RangeBoundaryType.Inclusive ? valid.UpperBound : valid.UpperBound - 1;
+						if (dataString.Length > boundary)
+						{
+							dataString = dataString.Remove(boundary);
+						}
 					}
 
 				}
@@ -501,9 +511,8 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							break;
 					}
 					break;
-				// Byte returns the input unchanged for every operator.
 				case ScalarType.Byte:
-					break;
+					goto case ScalarType.SByte;
 				case ScalarType.Currency:
 					switch (comparisonItem)
 					{
@@ -522,9 +531,19 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							break;
 					}
 					break;
-				// Date and DateTime return the input unchanged for every operator.
+				// Date and DateTime move one day up or down, as a C# expression over the literal.
 				case ScalarType.Date:
 				case ScalarType.DateTime:
+					switch (comparisonItem)
+					{
+						case ComparisonOperator.NotEqual:
+						case ComparisonOperator.GreaterThan:
+							compData = "(" + compData + ").AddDays(1.0)";
+							break;
+						case ComparisonOperator.LessThan:
+							compData = "(" + compData + ").AddDays(-1.0)";
+							break;
+					}
 					break;
 				case ScalarType.Decimal:                    
 					switch (comparisonItem)
@@ -595,9 +614,8 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							break;
 						case ComparisonOperator.NotEqual:
 						case ComparisonOperator.GreaterThan:
-							// int.Parse limits these cases to the Int32 range. Larger values throw
-							// OverflowException, and decimal text such as "5.0" throws
-							// FormatException.
+							// The literal is moved in the generated code, so any value of the type
+							// serves.
 							compData = "(" + compData + " + 1)";
 							break;
 						case ComparisonOperator.GreaterThanEqual:
@@ -616,8 +634,8 @@ namespace Solvovo.Foundations.Utilities.CSharp
 							break;
 						case ComparisonOperator.NotEqual:
 						case ComparisonOperator.GreaterThan:
-							// Object, SByte, Single, Time and the unsigned types use the same int
-							// arithmetic, so their input must be plain Int32 text.
+							// Object, SByte, Single, Time and the unsigned types use the same
+							// expression over the literal.
 							compData = "(" + compData + " + 1)";
 							break;
 						case ComparisonOperator.GreaterThanEqual:
@@ -854,9 +872,10 @@ namespace Solvovo.Foundations.Utilities.CSharp
        }
 
        /// <summary>
-       /// Produces dates just outside a range relative to the current moment. Inclusive bounds step
-       /// one unit past the bound, and exclusive bounds sit exactly on it. An Ignore boundary adds
-       /// nothing for that side.
+       /// Produces dates just outside a range relative to the current moment. Inclusive lower bounds
+       /// step one unit past the bound, and exclusive lower bounds sit exactly on it. The upper
+       /// bound moves later with the clock before the generated test runs, so both of its types
+       /// step one unit past it. An Ignore boundary adds nothing for that side.
        /// </summary>
        private static List<string> GetInvalidRelativeDateTime(RelativeRangeValidation validation)
        {
@@ -867,51 +886,51 @@ namespace Solvovo.Foundations.Utilities.CSharp
            
            DateTime lowerBoundary = now;                      
 
-           // The same constructor rule applies here as in the valid case. Components are shifted
-           // without carry, so results outside a unit's range throw ArgumentOutOfRangeException.
+           // As in the valid case, the Add methods carry into the next unit, so a month or day
+           // shifted past its range rolls over instead of throwing.
            if (validation.LowerBoundaryType == RangeBoundaryType.Inclusive)
            {
                switch (validation.LowerUnit)
                {
                    case DateTimeUnit.Year:
                        lowerBoundary = new DateTime(
-                                   now.Year - validation.LowerBound - 1,
+                                   now.Year,
                                    now.Month,
                                    now.Day,
                                    now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddYears(-validation.LowerBound - 1);
                        break;
                    case DateTimeUnit.Month:
                        lowerBoundary = new DateTime(
                                    now.Year,
-                                   now.Month- validation.LowerBound - 1,                                  
+                                   now.Month,
                                    now.Day,
                                    now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddMonths(-validation.LowerBound - 1);
                        break;
                    case DateTimeUnit.Day:
                        lowerBoundary = new DateTime(
                                    now.Year,
                                    now.Month,
-                                   now.Day - validation.LowerBound - 1,                                  
+                                   now.Day,
                                    now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddDays(-validation.LowerBound - 1);
                        break;
                    case DateTimeUnit.Hour:
                        lowerBoundary = new DateTime(
                                    now.Year,
                                    now.Month,
                                    now.Day,
-                                   now.Hour - validation.LowerBound - 1,                                  
+                                   now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddHours(-validation.LowerBound - 1);
                        break;
                    case DateTimeUnit.Minute:
                        lowerBoundary = new DateTime(
@@ -919,9 +938,9 @@ namespace Solvovo.Foundations.Utilities.CSharp
                                    now.Month,
                                    now.Day,
                                    now.Hour,
-                                   now.Minute - validation.LowerBound - 1,
+                                   now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddMinutes(-validation.LowerBound - 1);
                        break;
                    case DateTimeUnit.Second:
                        lowerBoundary = new DateTime(
@@ -930,8 +949,8 @@ namespace Solvovo.Foundations.Utilities.CSharp
                                    now.Day,
                                    now.Hour,
                                    now.Minute,
-                                   now.Second - validation.LowerBound - 1,                                  
-                                   now.Millisecond);
+                                   now.Second,
+                                   now.Millisecond).AddSeconds(-validation.LowerBound - 1);
                        break;
                    default:
                        lowerBoundary = now;
@@ -950,43 +969,43 @@ namespace Solvovo.Foundations.Utilities.CSharp
                {
                    case DateTimeUnit.Year:
                        lowerBoundary = new DateTime(
-                                   now.Year - validation.LowerBound,
+                                   now.Year,
                                    now.Month,
                                    now.Day,
                                    now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddYears(-validation.LowerBound);
                        break;
                    case DateTimeUnit.Month:
                        lowerBoundary = new DateTime(
                                    now.Year,
-                                   now.Month - validation.LowerBound,
+                                   now.Month,
                                    now.Day,
                                    now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddMonths(-validation.LowerBound);
                        break;
                    case DateTimeUnit.Day:
                        lowerBoundary = new DateTime(
                                    now.Year,
                                    now.Month,
-                                   now.Day - validation.LowerBound,
+                                   now.Day,
                                    now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddDays(-validation.LowerBound);
                        break;
                    case DateTimeUnit.Hour:
                        lowerBoundary = new DateTime(
                                    now.Year,
                                    now.Month,
                                    now.Day,
-                                   now.Hour - validation.LowerBound,
+                                   now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddHours(-validation.LowerBound);
                        break;
                    case DateTimeUnit.Minute:
                        lowerBoundary = new DateTime(
@@ -994,9 +1013,9 @@ namespace Solvovo.Foundations.Utilities.CSharp
                                    now.Month,
                                    now.Day,
                                    now.Hour,
-                                   now.Minute - validation.LowerBound,
+                                   now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddMinutes(-validation.LowerBound);
                        break;
                    case DateTimeUnit.Second:
                        lowerBoundary = new DateTime(
@@ -1005,8 +1024,8 @@ namespace Solvovo.Foundations.Utilities.CSharp
                                    now.Day,
                                    now.Hour,
                                    now.Minute,
-                                   now.Second - validation.LowerBound,
-                                   now.Millisecond);
+                                   now.Second,
+                                   now.Millisecond).AddSeconds(-validation.LowerBound);
                        break;
                    default:
                        lowerBoundary = now;
@@ -1022,50 +1041,50 @@ namespace Solvovo.Foundations.Utilities.CSharp
            DateTime upperBoundary = now;
 
            // The upper side mirrors the lower side by adding units instead of subtracting them.
-           // For example, an inclusive 2 days gives day + 3.
+           // For example, 2 days gives day + 3.
            if (validation.UpperBoundaryType == RangeBoundaryType.Inclusive)
            {
                switch (validation.UpperUnit)
                {
                    case DateTimeUnit.Year:
                        upperBoundary = new DateTime(
-                                   now.Year + validation.UpperBound + 1,
+                                   now.Year,
                                    now.Month,
                                    now.Day,
                                    now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddYears(validation.UpperBound + 1);
                        break;
                    case DateTimeUnit.Month:
                        upperBoundary = new DateTime(
                                    now.Year,
-                                   now.Month + validation.UpperBound + 1,
+                                   now.Month,
                                    now.Day,
                                    now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddMonths(validation.UpperBound + 1);
                        break;
                    case DateTimeUnit.Day:
                        upperBoundary = new DateTime(
                                    now.Year,
                                    now.Month,
-                                   now.Day + validation.UpperBound + 1,                                   
+                                   now.Day,
                                    now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddDays(validation.UpperBound + 1);
                        break;
                    case DateTimeUnit.Hour:
                        upperBoundary = new DateTime(
                                    now.Year,
                                    now.Month,
                                    now.Day,
-                                   now.Hour + validation.UpperBound + 1,                                   
+                                   now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddHours(validation.UpperBound + 1);
                        break;
                    case DateTimeUnit.Minute:
                        upperBoundary = new DateTime(
@@ -1073,9 +1092,9 @@ namespace Solvovo.Foundations.Utilities.CSharp
                                    now.Month,
                                    now.Day,
                                    now.Hour,
-                                   now.Minute + validation.UpperBound + 1,                                   
+                                   now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddMinutes(validation.UpperBound + 1);
                        break;
                    case DateTimeUnit.Second:
                        upperBoundary = new DateTime(
@@ -1084,8 +1103,8 @@ namespace Solvovo.Foundations.Utilities.CSharp
                                    now.Day,
                                    now.Hour,
                                    now.Minute,
-                                   now.Second + validation.UpperBound + 1,                                   
-                                   now.Millisecond);
+                                   now.Second,
+                                   now.Millisecond).AddSeconds(validation.UpperBound + 1);
                        break;
                    default:
                        upperBoundary = now;
@@ -1101,43 +1120,43 @@ namespace Solvovo.Foundations.Utilities.CSharp
                {
                    case DateTimeUnit.Year:
                        upperBoundary = new DateTime(
-                                   now.Year + validation.UpperBound,
+                                   now.Year,
                                    now.Month,
                                    now.Day,
                                    now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddYears(validation.UpperBound + 1);
                        break;
                    case DateTimeUnit.Month:
                        upperBoundary = new DateTime(
                                    now.Year,
-                                   now.Month + validation.UpperBound,
+                                   now.Month,
                                    now.Day,
                                    now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddMonths(validation.UpperBound + 1);
                        break;
                    case DateTimeUnit.Day:
                        upperBoundary = new DateTime(
                                    now.Year,
                                    now.Month,
-                                   now.Day + validation.UpperBound,                                   
+                                   now.Day,
                                    now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddDays(validation.UpperBound + 1);
                        break;
                    case DateTimeUnit.Hour:
                        upperBoundary = new DateTime(
                                    now.Year,
                                    now.Month,
                                    now.Day,
-                                   now.Hour + validation.UpperBound,
+                                   now.Hour,
                                    now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddHours(validation.UpperBound + 1);
                        break;
                    case DateTimeUnit.Minute:
                        upperBoundary = new DateTime(
@@ -1145,9 +1164,9 @@ namespace Solvovo.Foundations.Utilities.CSharp
                                    now.Month,
                                    now.Day,
                                    now.Hour,
-                                   now.Minute + validation.UpperBound,
+                                   now.Minute,
                                    now.Second,
-                                   now.Millisecond);
+                                   now.Millisecond).AddMinutes(validation.UpperBound + 1);
                        break;
                    case DateTimeUnit.Second:
                        upperBoundary = new DateTime(
@@ -1156,8 +1175,8 @@ namespace Solvovo.Foundations.Utilities.CSharp
                                    now.Day,
                                    now.Hour,
                                    now.Minute,
-                                   now.Second + validation.UpperBound,                                   
-                                   now.Millisecond);
+                                   now.Second,
+                                   now.Millisecond).AddSeconds(validation.UpperBound + 1);
                        break;
                    default:
                        upperBoundary = now;
@@ -1209,14 +1228,14 @@ namespace Solvovo.Foundations.Utilities.CSharp
                case ScalarType.AnsiString:
                case ScalarType.AnsiStringFixedLength:
                case ScalarType.StringFixedLength:
-                   if(validation.LowerBoundaryType == RangeBoundaryType.Inclusive)
+                   if(validation.LowerBoundaryType == RangeBoundaryType.Inclusive && validation.LowerBound.Length > 0)
                    {
-                       // Inclusive string lower bound: only its last character, for example "abc"
-                       // gives "c". In the string branches, any boundary type other than Inclusive
-                       // takes the else path, Ignore included.
-                       invalidstring.Add(@"""" + validation.LowerBound.Substring(validation.LowerBound.Length - 1) + @"""");
+                       // Inclusive string lower bound: the bound without its last character, which
+                       // sorts before it, for example "abc" gives "ab". No string sorts before an
+                       // empty bound. An Ignore bound adds nothing.
+                       invalidstring.Add(@"""" + validation.LowerBound.Substring(0, validation.LowerBound.Length - 1) + @"""");
                    }
-                   else
+                   else if (validation.LowerBoundaryType == RangeBoundaryType.Exclusive)
                    {
                        invalidstring.Add(@"""" + validation.LowerBound + @"""");
                    }
@@ -1227,7 +1246,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
                        // bound and is longer than it.
                        invalidstring.Add(@"""" + validation.UpperBound + @"z""");
                    }
-                   else
+                   else if (validation.UpperBoundaryType == RangeBoundaryType.Exclusive)
                    {
                        invalidstring.Add(@"""" + validation.UpperBound + @"""");
                    }                  
@@ -1237,20 +1256,19 @@ namespace Solvovo.Foundations.Utilities.CSharp
                case ScalarType.Int64:
                    if(validation.LowerBoundaryType == RangeBoundaryType.Inclusive)
                    {
-                       // int.Parse limits these bounds to the Int32 range even for Int64
-                       // properties. A bound outside that range throws OverflowException.
-                       invalidstring.Add((int.Parse(validation.LowerBound) - 1).ToString());
+                       // Int64.Parse covers every listed type, Int64 included.
+                       invalidstring.Add((Int64.Parse(validation.LowerBound) - 1).ToString());
                    }
-                   else
+                   else if (validation.LowerBoundaryType == RangeBoundaryType.Exclusive)
                    {
                        invalidstring.Add(validation.LowerBound);
                    }
 
                    if(validation.UpperBoundaryType == RangeBoundaryType.Inclusive)
                    {
-                       invalidstring.Add((int.Parse(validation.UpperBound) + 1).ToString());
+                       invalidstring.Add((Int64.Parse(validation.UpperBound) + 1).ToString());
                    }
-                   else
+                   else if (validation.UpperBoundaryType == RangeBoundaryType.Exclusive)
                    {
                        invalidstring.Add(validation.UpperBound);
                    }
@@ -1262,7 +1280,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
                        // culture's number format.
                        invalidstring.Add((double.Parse(validation.LowerBound) - 1).ToString());
                    }
-                   else
+                   else if (validation.LowerBoundaryType == RangeBoundaryType.Exclusive)
                    {
                        invalidstring.Add(validation.LowerBound);
                    }
@@ -1271,7 +1289,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
                    {
                        invalidstring.Add((double.Parse(validation.UpperBound) + 1).ToString());
                    }
-                   else
+                   else if (validation.UpperBoundaryType == RangeBoundaryType.Exclusive)
                    {
                        invalidstring.Add(validation.UpperBound);
                    }
@@ -1525,7 +1543,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
                            break;
                        case ComparisonOperator.LessThan:
                        case ComparisonOperator.LessThanEqual:
-                           invalidString.Add(@"new Guid(""d9f1e1bb-02e7-4d20-abc4-92116a78693e"")");
+                           invalidString.Add(@"new Guid(""e9f1e1eb-02e7-4d20-abc4-92116a78693e"")");
                            break;
                        default:
                            invalidString.Add(@"new Guid(""d9f1e1eb-02e7-4d20-abc4-92116a78693e"")");

@@ -144,9 +144,8 @@ namespace Solvovo.Foundations.Utilities.General
             sorted.Sort();
 
             StringBuilder sb = new StringBuilder();
-            // Throws NullReferenceException when the tag is null, which also makes GetHashCode
-            // throw for an untagged list.
-            sb.AppendLine(_tag.ToString());
+            // An untagged list gives an empty first line, so GetHashCode works for it too.
+            sb.AppendLine(_tag?.ToString());
             foreach (var item in sorted)
             {
                 sb.AppendLine(item);

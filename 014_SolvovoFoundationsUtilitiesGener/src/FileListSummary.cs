@@ -99,9 +99,10 @@ namespace Solvovo.Foundations.Utilities.General
             if (!_errors.Equals(other._errors))
                 return false;
 
+            // Both must hold as many files; then each of the other's files must be present here.
+            if (_files.Count != other._files.Count) return false;
+
             bool foundIt;
-            // Checks only that each of the other's files is present here, so extra files on this
-            // side still compare equal, and Equals can be asymmetric.
             foreach (FileInfoExt info in other.Files)
             {
                 foundIt = false;
