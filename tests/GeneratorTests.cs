@@ -10,6 +10,7 @@ using Solvovo.Foundations.FoundationBlocks.Security;
 using Solvovo.Foundations.FoundationEngine;
 using Solvovo.Foundations.Persisters;
 using Solvovo.Foundations.Utilities.General;
+using Solvovo.Foundations.Utilities.SqlServer2K5;
 using Xunit;
 
 namespace Solvovo.Foundations.Tests
@@ -104,6 +105,75 @@ namespace Solvovo.Foundations.Tests
             var parameters = new System.CodeDom.Compiler.CompilerParameters { GenerateInMemory = true };
             var result = compiler.CompileAssemblyFromFile(parameters, output.Files["BusinessObject"].Files.Select(f => f.FileInfo.FullName).ToArray());
             Assert.False(result.Errors.HasErrors, string.Join("\n", result.Errors.Cast<System.CodeDom.Compiler.CompilerError>().Select(x => x.ToString())));
+            Directory.Delete(basePath, true);
+        }
+
+        /// <summary>
+        /// Key columns keep their sizes, as do the foreign key columns made from them; the keys of
+        /// a thing with several keys are no identities.
+        /// </summary>
+        [Fact]
+        public void KeyAndForeignKeyColumnsKeepTheirSizes()
+        {
+            var context = XmlPersister.LoadDatabaseContext(null);
+            Thing product = new Thing("Product");
+            Scalar priceCode = new Scalar(product, "Price Code", ScalarType.Decimal, 10, 2) { Key = true };
+            Thing line = new Thing("Line");
+            Scalar orderNo = new Scalar(line, "Order No", ScalarType.Int32) { Key = true };
+            new Scalar(line, "Line No", ScalarType.Int32) { Key = true };
+            Scalar sku = new Scalar(line, "Sku", ScalarType.String, 20) { Key = true };
+            Thing note = new Thing("Note");
+            Relation notes = line.AddRelatedThing(note, "Notes", RelationType.OneToMany, true);
+
+            Assert.StartsWith("PriceCode decimal(10,2) CONSTRAINT ", SqlServerDbUtils.GetTableColumnDefinition(priceCode, context));
+            Assert.Equal("OrderNo int NOT NULL", SqlServerDbUtils.GetTableColumnDefinition(orderNo, context));
+            Assert.Equal("Sku nvarchar(20) NOT NULL", SqlServerDbUtils.GetTableColumnDefinition(sku, context));
+            Assert.Equal("LineOrderNo int NOT NULL, LineLineNo int NOT NULL, LineSku nvarchar(20) NOT NULL", SqlServerDbUtils.GetTableColumnDefinition(notes, note, context));
+        }
+
+        [Fact]
+        public void DetailsViewCodeCallsItsControlByTheTagId()
+        {
+            RenderContext context = MakeApplication(Path.GetTempPath());
+            Thing order = context.Domain.Things[1];
+            FoundationAction action = MakeAction("Edit Order", "DetailsViewActionRenderer", ContextPersister.PersistDetailsViewContext(new DetailsViewActionContext(order)));
+            action.CssId = "orderForm";
+            Midevia.Action.DetailsViewActionRenderer renderer = new Midevia.Action.DetailsViewActionRenderer(action, new CodeBroker(), context);
+            Assert.Contains("ID=\"EditOrder\"", renderer.RenderToScreen());
+            Assert.Contains("EditOrder.LoadOrder(order);", renderer.RenderToCodeBehindNotPostBack());
+        }
+
+        /// <summary>
+        /// A Thing reached from both the results and the search fields is joined once; two applied
+        /// method decorators of one type still render.
+        /// </summary>
+        [Fact]
+        public void SearchJoinsAThingOnceAndTakesRepeatedDecorators()
+        {
+            string basePath = TempFolder();
+            RenderContext context = MakeApplication(basePath);
+            Thing customer = context.Domain.Things[0], order = context.Domain.Things[1];
+            Relation orders = customer.RelatedThings.Values.Single();
+            SelectedFields resultFields = new SelectedFields(customer);
+            SelectedField resultOrder = new SelectedField(orders);
+            resultOrder.ScalarFields.Add(0, order.GetScalar("Total"));
+            resultFields.Add(resultOrder, 0);
+            SelectedFields searchFields = new SelectedFields(customer);
+            SelectedField searchOrder = new SelectedField(orders);
+            searchOrder.ScalarFields.Add(0, order.GetScalar("Total"));
+            searchFields.Add(searchOrder, 0);
+            string from = Midevia.Action.BasicSearchActionRenderer.GetFromStatement(resultFields, searchFields, context.DatabaseContext);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(from, "INNER JOIN"));
+
+            SelectedFields nameFields = new SelectedFields(customer);
+            nameFields.RootThingScalarFields.Add(0, customer.GetScalar("Name"));
+            SearchActionContext search = new SearchActionContext(context.Domain, new SelectableFieldsActionContext(nameFields), new SelectableFieldsActionContext(nameFields));
+            search.AppliedMethods.Add(new Midevia.Action.Get());
+            search.AppliedMethods.Add(new Midevia.Action.Get());
+            CodeBroker broker = new CodeBroker();
+            broker.RegisterCodeFoundation(new Midevia.Paths.PathsCodeFoundation(broker, context));
+            FileDictionary<string> files = new Midevia.Action.BasicSearchActionRenderer(MakeAction("Find Name", "BasicSearchActionRenderer", ContextPersister.PersistSearchContext(search)), broker, context).GenerateCode();
+            Assert.Contains(files.Values.SelectMany(f => f.Files), f => f.FileInfo.Name == "FindName.ascx");
             Directory.Delete(basePath, true);
         }
 

@@ -21,7 +21,7 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
         {
             // A key in a thing with several keys is not declared PRIMARY KEY here; the composite
             // constraint is added separately by GetMultipleKeyPrimaryKeyDefinition, so this branch
-            // only adds IDENTITY and the nullability.
+            // only gives the type, with its size, and the nullability.
             if (scalar.Key && scalar.ParentThing.MultipleKeys)
             {
                 switch (scalar.ScalarType)
@@ -32,17 +32,15 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
                     case ScalarType.UInt16:
                     case ScalarType.UInt32:
                     case ScalarType.UInt64:
-                        // Every integer key column of a multi-key thing gets IDENTITY(1,1); SQL
-                        // Server allows only one identity column per table, so a thing with two
-                        // integer keys produces a table that fails to create.
-                        // Several keys form one composite key, so none of them is an identity.
+                        // Several keys form one composite key, so none of them is an identity
+                        // (SQL Server allows only one identity column per table).
                         return string.Format("{0} {1} {2}",
                                              GetColumnName(scalar),
                                              GetSqlServerType(scalar.ScalarType), GetNullable(scalar.Nullable));
                     default:
                         return string.Format("{0} {1} {2}",
                             GetColumnName(scalar),
-                            GetSqlServerType(scalar.ScalarType), GetNullable(scalar.Nullable));
+                            GetSizedSqlServerType(scalar), GetNullable(scalar.Nullable));
                 }
             }
             else if (scalar.Key)
@@ -71,7 +69,7 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
                     default:
                         return string.Format("{0} {1} CONSTRAINT {2} PRIMARY KEY",
                             GetColumnName(scalar),
-                            GetSqlServerType(scalar.ScalarType), pk);
+                            GetSizedSqlServerType(scalar), pk);
                 }
             }
             else
@@ -132,14 +130,13 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
             switch (relation.RelationType)
             {
                 case RelationType.OneToOne:
-                    // Appends the definitions with no separator, so a related thing with more than
-                    // one key gives the column definitions run together in one string.
+                    // One column definition per key of the related thing, separated by commas.
                     foreach (
                         Scalar k in
                             GenericUtils.GetRelatedThing(owner, relation).Keys)
                     {
                         sb.Append(sb.Length > 0 ? ", " : "").Append(GetTableColumnDefinition(GetForeignKeyColumnName(k),
-                                                           GetSqlServerType(k.ScalarType), GetNullable(k.Nullable)));
+                                                           GetSizedSqlServerType(k), GetNullable(k.Nullable)));
                     }
 
                     if (sb.Length > 0)
@@ -157,7 +154,7 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
                         foreach (Scalar k in relation.ParentThing.Keys)
                         {
                             sb.Append(sb.Length > 0 ? ", " : "").Append(GetTableColumnDefinition(GetForeignKeyColumnName(k),
-                                                               GetSqlServerType(k.ScalarType), GetNullable(k.Nullable)));
+                                                               GetSizedSqlServerType(k), GetNullable(k.Nullable)));
                         }
                         if (sb.Length > 0)
                         {
@@ -246,7 +243,7 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
             }
             return string.Format("{0} {1} CONSTRAINT {2} PRIMARY KEY",
                                  GetColumnName(scalar),
-                                 GetSqlServerType(scalar.ScalarType), pk);
+                                 GetSizedSqlServerType(scalar), pk);
         }
 
         /// <summary>
@@ -468,9 +465,9 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
         }
 
         /// <summary>
-        /// Produces a declaration of the form "name type = NULL" or "= NOT NULL", using the foreign
-        /// key column name when isForeignKey is set. The size defaults are written back into the
-        /// scalar as in the column definitions.
+        /// Produces a declaration of the form "name type = NULL", or "name type" when not nullable,
+        /// using the foreign key column name when isForeignKey is set. The size defaults are written
+        /// back into the scalar as in the column definitions.
         /// </summary>
         public static string GetLocalVariableDefinition(Scalar scalar, bool isForeignKey)
         {
@@ -509,6 +506,31 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
                 default:
                     return string.Format("{0} {1}{2}",
                                          columName, GetSqlServerType(scalar.ScalarType), scalar.Nullable ? " = NULL" : "");
+            }
+        }
+
+        /// <summary>
+        /// The type with the size that the column definitions give it: strings and binaries their
+        /// size (100 when none, MAX above 4000), decimals their precision and scale (18,17 when
+        /// none); other types none.
+        /// </summary>
+        private static string GetSizedSqlServerType(Scalar scalar)
+        {
+            switch (scalar.ScalarType)
+            {
+                case ScalarType.Decimal:
+                    return scalar.ScalarSize.X <= 0 || scalar.ScalarSize.Y > 38
+                        ? GetSqlServerType(scalar.ScalarType) + "(18,17)"
+                        : string.Format("{0}({1},{2})", GetSqlServerType(scalar.ScalarType), scalar.ScalarSize.X, scalar.ScalarSize.Y);
+                case ScalarType.AnsiString:
+                case ScalarType.Binary:
+                case ScalarType.String:
+                case ScalarType.NString:
+                case ScalarType.NAnsiString:
+                    return string.Format("{0}({1})", GetSqlServerType(scalar.ScalarType),
+                        scalar.ScalarSize.X <= 0 ? "100" : scalar.ScalarSize.X <= 4000 ? scalar.ScalarSize.X.ToString() : "MAX");
+                default:
+                    return GetSqlServerType(scalar.ScalarType);
             }
         }
 

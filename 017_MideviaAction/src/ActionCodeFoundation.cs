@@ -48,10 +48,16 @@ namespace Midevia.Action
                 throw new CircularDependencyException(ExceptionMessages.CircularDependency);
 
             // The flag is set before rendering so that any re-entrant call during RenderFiles is
-            // caught above.
+            // caught above; it is cleared even when a renderer throws.
             _generateCodeInProcess = true;
-            _allFiles = RenderFiles();
-            _generateCodeInProcess = false;
+            try
+            {
+                _allFiles = RenderFiles();
+            }
+            finally
+            {
+                _generateCodeInProcess = false;
+            }
             // Later calls return the cached files instead of rendering again.
             _generateCodeFinished = true;
 

@@ -387,13 +387,14 @@ namespace Midevia.Action
 
         /// <summary>
         /// The FROM clause starts at the root table and adds one inner join for each non-root Thing
-        /// in every results chain, then in every search chain. A Thing that appears in both lists
-        /// is joined twice.
+        /// in every results chain, then in every search chain. A Thing that appears more than once
+        /// (in both lists, say) is joined once.
         /// </summary>
         public static string GetFromStatement(SelectedFields resultsFields, SelectedFields searchFields, DatabaseContext context)
 		{
 			StringBuilder fromStatement = new StringBuilder();
 			fromStatement.Append("[" + SqlServerDbUtils.GetTableName(resultsFields.RootThing, context) + "]");
+			List<Thing> joinedThings = new List<Thing>();
 
 			foreach (SelectedField f in resultsFields.SelectedFieldsList)
 			{
@@ -401,8 +402,9 @@ namespace Midevia.Action
 
 				while (t != null)
 				{
-					if (t.Thing != resultsFields.RootThing)
+					if (t.Thing != resultsFields.RootThing && !joinedThings.Contains(t.Thing))
 					{
+						joinedThings.Add(t.Thing);
 						fromStatement.Append(Environment.NewLine);
 						fromStatement.Append(SqlServerDbUtils.GetInnerJoinStatement(t.Relation, GenericUtils.GetRelatedThing(t.Thing, t.Relation), context));
 					}
@@ -415,8 +417,9 @@ namespace Midevia.Action
 				SelectedField t = f;
 				while (t != null)
 				{
-					if (t.Thing != resultsFields.RootThing)
+					if (t.Thing != resultsFields.RootThing && !joinedThings.Contains(t.Thing))
 					{
+						joinedThings.Add(t.Thing);
 						fromStatement.Append(Environment.NewLine);
 						fromStatement.Append(SqlServerDbUtils.GetInnerJoinStatement(t.Relation, GenericUtils.GetRelatedThing(t.Thing, t.Relation), context));
 					}
@@ -560,15 +563,14 @@ namespace Midevia.Action
             data.Add("DetailsActionRenderer", _detailsViewActionRender);
             data.Add("ResultsMainThing", _resultsMainThing);
             // Each applied method decorator is exposed to the template under its type name, with a
-            // "Has" flag the template can test. The flag is guarded against duplicates, but the
-            // type-name key is not, so two decorators of the same type throw on Add.
+            // "Has" flag the template can test; of two decorators of the same type the last is kept.
             foreach (IMethodDecorator m in searchActionContext.AppliedMethods)
             {
                 if (!data.ContainsKey("Has" + m.GetType().Name))
                 {
                     data.Add("Has" + m.GetType().Name, true);
                 }
-                data.Add(m.GetType().Name, m);
+                data[m.GetType().Name] = m;
             }
             string ascxPath = string.Format(@"{0}\{1}", webControlsPath, fileName);
             // The markup file and the code-behind file get separate data sets. Only the

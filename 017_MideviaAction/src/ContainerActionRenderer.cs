@@ -91,8 +91,7 @@ namespace Midevia.Action
 		{
 			CssBlockList styles = new CssBlockList();
 
-			// Uses the action name with the "#" prefix as an id selector, while the div above is
-			// given CssId.
+			// Uses CssId with the "#" prefix as an id selector, as the div above is given CssId.
 			styles.Add(new CssBlock(_action.CssId, 
 									"	margin: 20px 0px 10px 0px;\r\n" +
 									"	border: solid 1px #CCCCCC;\r\n" +

@@ -116,7 +116,7 @@ namespace Midevia.Action
 			_results.AppendLine(String.Format("{0}{1}", GenericUtils.GetTabStops(0), "{"));
 			_results.AppendLine(String.Format("{0}{1} {2} = {1}DataController.Get({2}Id);", GenericUtils.GetTabStops(1), ClassUtils.GetClassName(_detailsViewContext.Thing),  camelCaseThingName));
 			_results.AppendLine();
-			_results.AppendLine(String.Format("{0}{1}.Load{2}({3});", GenericUtils.GetTabStops(1), _action.CssId, ClassUtils.GetClassName(_detailsViewContext.Thing),  camelCaseThingName));
+			_results.AppendLine(String.Format("{0}{1}.Load{2}({3});", GenericUtils.GetTabStops(1), GenericUtils.GetPascalCaseName(_action.Name), ClassUtils.GetClassName(_detailsViewContext.Thing),  camelCaseThingName));
 			_results.AppendLine(String.Format("{0}{1}", GenericUtils.GetTabStops(0), "}"));
 
 			return _results.ToString();

@@ -59,8 +59,8 @@ namespace Midevia.AspNetPage
 
             if (_renderContext.SecurityContext.AuthMode == SecurityContext.AuthenticationMode.Forms)
             {
-                // The login page is built after the loop, so _pageCodeBroker still holds the last
-                // screen's blocks and GetPageCss returns that screen's styles for Login.css.
+                // The login page is built after the loop with a page broker of its own, so
+                // Login.css holds no screen's styles.
                 GenerateLoginScreen();
             }
 

@@ -95,8 +95,8 @@ namespace Midevia.BusinessObject {
 
         #region Generate BusinessObject Persister Custom Code Classes
         /// <summary>
-        /// Unlike the business object custom files, these are written with overwrite on, so any
-        /// edits to them are lost on each run.
+        /// Like the business object custom files, these are written with overwrite off, so code
+        /// edited by hand survives regeneration.
         /// </summary>
         public void GenerateBusinessObjectPersistersCustomCode() {
             Dictionary<string, object> properties = new Dictionary<string, object>();

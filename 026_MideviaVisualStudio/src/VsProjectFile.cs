@@ -281,9 +281,8 @@ namespace Midevia.VisualStudio
                 _references.Add(referenceString, new Reference(referenceString, relativeLibPath));
             }
 
-            // Web projects also need the binary in a Bin folder beside the project path. This copy
-            // runs for every name, including System ones, so the file must exist in
-            // localDirectory.
+            // Web projects also need the binary in a Bin folder beside the project path; only a
+            // file found in localDirectory is copied (framework references have none).
             if (_projectType == VsProjectType.WebProject && File.Exists(localDirectory + relativePathToFile))
             {
                 string binDirectory = System.IO.Path.GetDirectoryName(_path) + @"\Bin\";
