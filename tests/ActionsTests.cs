@@ -281,6 +281,95 @@ namespace Solvovo.Foundations.Tests
             Assert.Equal(Guid.Empty, context.GridItemAttributeId);
         }
 
+        /// <summary>
+        /// A reconfigured wizard offers each thing view once; a view lists the Things it holds that
+        /// are still in the application, and a view not saved yet lists none.
+        /// </summary>
+        [Fact]
+        public void ThingListOffersEachViewOnceAndTheThingsItStillHolds()
+        {
+            Thing order = AddThing("Order", "Total");
+            ThingDocumentContainer view = _context.AddThingView("Sales");
+            DocumentPersister.Persist(view, new Syncfusion.Windows.Forms.Diagram.NodeCollection { Helpers.MakeThingSymbolFromThing(_customer), Helpers.MakeThingSymbolFromThing(order) }, false, false, _context);
+            _context.Remove(order);
+            ThingDocumentContainer draft = _context.AddThingView("Draft");
+            FoundationAction action = NewAction("Grid");
+            var wizard = (GridActionWizard)OpenWizard(action);
+            wizard.LoadActionConfiguration(wizard.SaveActionConfiguration());
+            var selector = Get<ThingSelector>(wizard, "thingSelector1");
+            ComboBox views = Get<ComboBox>(selector, "ddThingViews");
+            Assert.Equal(new object[] { "All Things", view, draft }, views.Items.Cast<object>());
+            GroupView things = Get<GroupView>(selector, "groupView1");
+            views.SelectedItem = view;
+            Assert.Same(_customer, Assert.Single(things.GroupViewItems).Tag);
+            views.SelectedItem = draft;
+            Assert.Empty(things.GroupViewItems);
+            wizard.WizardForm.Dispose();
+        }
+
+        /// <summary>
+        /// The field trees show an enumeration as a leaf under each relation to it, and after a
+        /// selection is restored, expanding its relation lists each relation below once; a method
+        /// tree can be docked before it has a parent.
+        /// </summary>
+        [Fact]
+        public void FieldTreesListEachRelationOnceAndEnumerationsAsLeaves()
+        {
+            new MethodSelector { Dock = DockStyle.Fill }.Dispose();
+            Thing country = _context.AddThing(new Thing("Country", ThingType.Enumeration));
+            Thing order = AddThing("Order", "Total"), product = AddThing("Product", "Title"), supplier = AddThing("Supplier", "Name");
+            Relation billing = _customer.AddRelatedThing(country, "BillingCountry", RelationType.ManyToOne, true);
+            Relation shipping = _customer.AddRelatedThing(country, "ShippingCountry", RelationType.ManyToOne, true);
+            Relation orders = _customer.AddRelatedThing(order, "Orders", RelationType.OneToMany, true);
+            Relation ordered = order.AddRelatedThing(product, "Product", RelationType.ManyToOne, true);
+            Relation supplied = product.AddRelatedThing(supplier, "Supplier", RelationType.ManyToOne, true);
+            Func<TreeNodeAdv, object, TreeNodeAdv> node = (parent, tag) => parent.Nodes.Cast<TreeNodeAdv>().Single(n => n.Tag == tag);
+            using (var form = new Form())
+            {
+                var selector = new StuffSelector();
+                var restored = new StuffSelector();
+                form.Controls.Add(selector);
+                form.Controls.Add(restored);
+                form.Show();
+                selector.RootThing = _customer;
+                Assert.False(node(selector.TreeViewAdv.Root, billing).HasChildren);
+                Assert.False(node(selector.TreeViewAdv.Root, shipping).HasChildren);
+
+                TreeNodeAdv ordersNode = node(selector.TreeViewAdv.Root, orders);
+                Call(selector, "treeViewAdv1_BeforeExpand", null, new TreeViewAdvCancelableNodeEventArgs { Node = ordersNode });
+                selector.TreeViewAdv.SelectedNode = node(node(ordersNode, ordered), product.GetScalar("Title"));
+                Call(selector, "buttonAdv1_Click", null, EventArgs.Empty);
+
+                restored.RootThing = _customer;
+                restored.SelectedFields = selector.SelectedFields;
+                ordersNode = node(restored.TreeViewAdv.Root, orders);
+                Call(restored, "treeViewAdv1_BeforeExpand", null, new TreeViewAdvCancelableNodeEventArgs { Node = ordersNode });
+                Assert.Equal(new object[] { supplied, product.GetScalar("Title") }, node(ordersNode, ordered).Nodes.Cast<TreeNodeAdv>().Select(n => n.Tag));
+                Assert.Single(restored.ListBox.Items);
+            }
+        }
+
+        /// <summary>
+        /// Reconfiguring a details view and choosing another Thing stores that Thing.
+        /// </summary>
+        [Fact]
+        public void DetailsViewWizardReconfiguredStoresTheThingChosenAgain()
+        {
+            Thing order = AddThing("Order", "Total");
+            FoundationAction action = NewAction("DetailsView");
+            var wizard = (DetailsViewActionWizard)OpenWizard(action);
+            XmlDocument saved = wizard.SaveActionConfiguration();
+            wizard.WizardForm.Dispose();
+
+            wizard = (DetailsViewActionWizard)OpenWizard(action);
+            wizard.LoadActionConfiguration(saved);
+            var selector = Get<ThingSelector>(wizard, "_thingSelector");
+            Get<GroupView>(selector, "groupView1").SelectedItem = 1;
+            Call(selector, "groupView1_GroupViewItemSelected", null, EventArgs.Empty);
+            Assert.Equal(order.Id, ContextPersister.LoadDetailsViewContext(wizard.SaveActionConfiguration(), _context.Domain).Thing.Id);
+            wizard.WizardForm.Dispose();
+        }
+
         [Fact]
         public void DetailsViewWizardKeepsModeAndButtons()
         {

@@ -113,9 +113,11 @@ namespace Solvovo.Foundations.Actions.Wizards
 		}
 		public XmlDocument SaveActionConfiguration()
 		{
-			// Built from the selector's Thing only when no configuration has been loaded.
+			// Built when no configuration has been loaded; either way the Thing is the one the
+			// selector shows.
 			if (_context == null )
 				_context = new DetailsViewActionContext(_thingSelector.SelectedThing);
+			_context.Thing = _thingSelector.SelectedThing;
 			// The casts hold because both lists are bound to enum values in the constructor.
 			_context.Mode = (DetailsViewMode)ddMode.SelectedItem;
 			_context.ButtonType = (DetailsViewButtonType)ddButtonType.SelectedItem;

@@ -46,12 +46,13 @@ namespace Solvovo.Foundations.Actions.Wizards
         }
 
         /// <summary>
-        /// Fails and shows a message when the path is empty or no file exists there.
+        /// Fails and shows a message when the path is empty, holds characters a path cannot, or
+        /// no file exists there.
         /// </summary>
         private bool ValidateImageLocation()
         {
             FileInfo imageFile = null;
-            if (!string.IsNullOrEmpty(txtImageLocation.Text))
+            if (!string.IsNullOrEmpty(txtImageLocation.Text) && txtImageLocation.Text.IndexOfAny(Path.GetInvalidPathChars()) < 0)
             {
                 imageFile = new FileInfo(txtImageLocation.Text);
             }

@@ -412,6 +412,8 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
 		{
 			// Heights follow the parent, not this control. The buttons sit 30 px either side of
 			// the middle: a height of 488 puts them at y 214 and 274.
+			if (this.Parent == null)
+				return;
 			treeViewAdv1.Height = this.Parent.Height - 64;
 			listBox1.Height = this.Parent.Height - 54;
 			buttonAdv1.Location = new Point(buttonAdv1.Location.X, (this.Height / 2) - 30);
@@ -420,6 +422,8 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
 
 		private void StuffSelector_DockChanged(object sender, System.EventArgs e)
 		{
+			if (this.Parent == null)
+				return;
 			treeViewAdv1.Height = this.Parent.Height - 64;
 			listBox1.Height = this.Parent.Height - 54;
 			buttonAdv1.Location = new Point(buttonAdv1.Location.X, (this.Height / 2) - 30);

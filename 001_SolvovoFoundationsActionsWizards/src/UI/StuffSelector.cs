@@ -345,8 +345,9 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
             {
                 Relation r = node.Tag as Relation;
                 // _previousThing is set only when an enumeration is reached. If it matches this
-                // relation's child end, the parent end is loaded instead.
-                if (r != null && _previousThing == r.ChildThing)
+                // relation's child end, the parent end is loaded instead; an enumeration handed in
+                // stays a leaf, so a second relation to the same enumeration is one too.
+                if (r != null && thing.ThingType != ThingType.Enumeration && _previousThing == r.ChildThing)
                 {
                     thing = r.ParentThing;
                 }
@@ -379,9 +380,9 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                 if (node.Nodes.Count > 0)
                 {
                     var insert = false;
-                    // A level may be loaded more than once (on expand and when restoring a
-                    // selection). This Id check keeps a scalar from being listed twice. The flag
-                    // is true when a match is found.
+                    // Expanding and restoring a selection load only levels not loaded yet; this
+                    // Id check also keeps a scalar from being listed twice. The flag is true when
+                    // a match is found.
                     for (int i = 0; i < node.Nodes.Count; ++i)
                     {
                         TreeNodeAdv n = node.Nodes[i];
@@ -446,13 +447,14 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
         {
             string s = CreateDisplayString(e.Node);
             // Each expansion path loads its grandchildren only once, so child relations show an
-            // expander before they are opened.
+            // expander before they are opened. A child whose level is already loaded (when a
+            // selection was restored) is skipped.
             if (!e.Node.Expanded && !_loadedNodes.Contains(s))
             {
                 _loadedNodes.Add(s);
                 foreach (TreeNodeAdv node in e.Node.Nodes)
                 {
-                    if (node.Tag is Relation)
+                    if (node.Tag is Relation && !node.HasChildren)
                     {
                         Relation r = node.Tag as Relation;
                         LoadTreeLevel(node, r, r.ChildThing);

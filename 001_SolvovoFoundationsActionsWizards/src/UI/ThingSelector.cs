@@ -162,9 +162,11 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                 i++;
             }
 
-            // Views are listed by their DocumentName; the plain string entry shows as itself.
+            // Views are listed by their DocumentName; the plain string entry shows as itself. The
+            // list is refilled from scratch, so loading again lists each entry once.
             ddThingViews.DisplayMember = "DocumentName";
             var all = "All Things";
+            ddThingViews.Items.Clear();
             ddThingViews.Items.Add(all);
             ddThingViews.Items.AddRange(thingViewsArray);
             ddThingViews.SelectedItem = all;
@@ -212,7 +214,8 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
 
                 var xmlDocument = thingView.XmlDocument;
                 SelectedText = ddThingViews.Text;
-                if (xmlDocument.HasChildNodes)
+                // A view not saved yet has no document, and so lists no Things.
+                if (xmlDocument != null && xmlDocument.HasChildNodes)
                 {
                     // Only elements named ThingSymbol under the first child of the root's first
                     // node are read; other element names are ignored.
@@ -221,10 +224,11 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                         switch (thingViewSymbol.Name)
                         {
                             case "ThingSymbol":
-                                // The Thing's id is the "guid" attribute of the symbol's first
-                                // child node.
-                                var cThingId = new Guid(thingViewSymbol.FirstChild.Attributes["guid"].Value);
-                                foundThings.Add(_contextService.Things[cThingId]);
+                                // The Thing's id is the symbol's "guid" attribute, as the view is
+                                // saved. A Thing removed since the view was saved is skipped.
+                                var cThingId = new Guid(thingViewSymbol.Attributes["guid"].Value);
+                                if (_contextService.Things.ContainsKey(cThingId))
+                                    foundThings.Add(_contextService.Things[cThingId]);
                                 break;
                         }
                     }
