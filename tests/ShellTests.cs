@@ -162,6 +162,31 @@ namespace Solvovo.Foundations.Tests
             return AfMessageBox.Show("Save the changes?", "Question", buttons, MessageBoxIcon.Question);
         }
 
+        private class Service : Solvovo.Foundations.Infrastructure.Interface.Commands.ISupportsTimeout { }
+
+        private class FailingCommand : Solvovo.Foundations.Infrastructure.Interface.Commands.Command<Service>
+        {
+            public FailingCommand() : base(new Service(), 1000) { }
+            protected override void DoExecute() { throw new TimeoutException("The service did not answer."); }
+        }
+
+        [Fact]
+        public void CommandPassesOnTheFailureOfItsWork()
+        {
+            Assert.Equal("The service did not answer.", Assert.Throws<TimeoutException>(() => new FailingCommand().Execute()).Message);
+        }
+
+        [Fact]
+        public void RibbonChunksAreEqualByTabAndNameOnly()
+        {
+            RibbonTab home = new RibbonTab("Home");
+            RibbonChunk chunk = new RibbonChunk("Edit", home, ChunkLayoutStyle.Horizontal);
+            Assert.Equal(chunk, new RibbonChunk("Edit", new RibbonTab("Home"), ChunkLayoutStyle.Vertical));
+            Assert.NotEqual(chunk, new RibbonChunk("View", home, ChunkLayoutStyle.Horizontal));
+            Assert.False(chunk.Equals(null));
+            Assert.False(chunk.Equals(chunk.GetHashCode()));    // a number with the same hash code
+        }
+
         /// <summary>
         /// "Don't show again" hides the tip's key in the context service; ResetToolTips shows it again.
         /// </summary>

@@ -55,7 +55,8 @@ namespace Solvovo.Foundations.Infrastructure.Interface
 
         public override bool Equals(object obj)
         {
-            return obj.GetHashCode() == this.GetHashCode(); 
+            RibbonChunk other = obj as RibbonChunk;
+            return other != null && (other._tab.Name + HashAndEqualsSeparator + other._name) == (_tab.Name + HashAndEqualsSeparator + _name); 
         }
     }
 }

@@ -37,7 +37,7 @@ namespace Solvovo.Foundations.Infrastructure.Interface.Commands
         }
 
         /// <summary>
-        /// Performs the command.
+        /// Performs the command. A failure of the work is passed on to the caller.
         /// </summary>
         public void Execute()
         {
@@ -47,6 +47,7 @@ namespace Solvovo.Foundations.Infrastructure.Interface.Commands
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
