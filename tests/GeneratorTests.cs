@@ -128,6 +128,25 @@ namespace Solvovo.Foundations.Tests
             Assert.Empty(broker.GetCodeBlock<string>("Unknown"));
         }
 
+        private class OtherProvider : CodeFoundationBase
+        {
+            public OtherProvider(CodeBroker broker) : base(broker, null) { }
+            public override FileDictionary<string> GenerateCode() { return _fileDictionary; }
+            [CodeBlockProvider("Text")] public string Text() { return "other"; }
+        }
+
+        /// <summary>
+        /// Two foundations of one assembly each give their own blocks, once.
+        /// </summary>
+        [Fact]
+        public void BrokerAsksEachFoundationOfAnAssemblyOnlyForItsOwnBlocks()
+        {
+            CodeBroker broker = new CodeBroker();
+            broker.RegisterCodeFoundation(new Provider(broker));
+            broker.RegisterCodeFoundation(new OtherProvider(broker));
+            Assert.Equal(new[] { "text", "a", "b", "other" }, broker.GetCodeBlock<string>("Text"));
+        }
+
         [Fact]
         public void WriteFileRecordsFilesAndNumbersAClashBeforeTheExtension()
         {
