@@ -81,7 +81,7 @@ namespace Midevia.Action
       // A missing source image is skipped quietly and the returned dictionary holds no image file.
       if(originalImage.Exists)
       {
-        // The result of CopyFile is ignored, so a failed copy still returns normally.
+        // CopyFile returns true or throws, so a failed copy raises its error here.
         if (!CopyFile(copiedFileNameAndPath, originalImage, RenderFileType.Html.ToString(), CompileType.Debug, true))
         {
         }
