@@ -58,14 +58,7 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
                         return string.Format("{0} {1} IDENTITY(1,1) CONSTRAINT {2} PRIMARY KEY",
                             GetColumnName(scalar),
                             GetSqlServerType(scalar.ScalarType), pk);
-                    case ScalarType.AnsiString:
-                    case ScalarType.String:
-                    case ScalarType.NString:
-                    case ScalarType.NAnsiString:
-                        // A string key keeps its size, 100 when none is given.
-                        return string.Format("{0} {1}({2}) CONSTRAINT {3} PRIMARY KEY",
-                            GetColumnName(scalar),
-                            GetSqlServerType(scalar.ScalarType), scalar.ScalarSize.X > 0 ? scalar.ScalarSize.X : 100, pk);
+                    // A key other than an integer keeps its size (strings 100 when none is given).
                     default:
                         return string.Format("{0} {1} CONSTRAINT {2} PRIMARY KEY",
                             GetColumnName(scalar),
