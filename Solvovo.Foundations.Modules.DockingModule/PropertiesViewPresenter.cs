@@ -5,7 +5,6 @@ using Solvovo.Foundations.Modules.NameValidationServiceModule.Interface;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using FFS = Solvovo.Foundations.FoundationBlocks;
 
 namespace Solvovo.Foundations.Modules.DockingModule
 {

@@ -7,7 +7,6 @@ using Microsoft.Practices.ObjectBuilder;
 using Syncfusion.Windows.Forms.Grid;
 using Solvovo.Foundations.UI.UserControls;
 using Solvovo.Foundations.FoundationBlocks;
-using ElementType = Solvovo.Foundations.FoundationBlocks.ScalarType;
 
 namespace Solvovo.Foundations.Modules.DockingModule
 {
@@ -93,10 +92,10 @@ namespace Solvovo.Foundations.Modules.DockingModule
             {
                 _thing = value;
 
-                // The type list is rebuilt from the ElementType names on every assignment, so it
+                // The type list is rebuilt from the ScalarType names on every assignment, so it
                 // always has as many entries as that enum.
                 _types = new StringCollection();
-                _types.AddRange(Enum.GetNames(typeof(ElementType)));
+                _types.AddRange(Enum.GetNames(typeof(ScalarType)));
 
                 // Assigning null leaves the grid as it is, because LoadValues needs a Thing.
                 LoadValues();
@@ -368,7 +367,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
                 string newName = gridControl1[row, col].Text;
                 if (col == keyCol && row > 0 && !String.IsNullOrEmpty(newName))
                 {
-                    new Scalar(_thing, newName, ElementType.String);
+                    new Scalar(_thing, newName, ScalarType.String);
                     LoadValues();
                     ThingChanged();
                 }
@@ -425,10 +424,10 @@ namespace Solvovo.Foundations.Modules.DockingModule
                         gridControl1[row, sizeCol].Description = _thing.Elements[row - 1].Description;
                         gridControl1[row, sizeCol].PerformBeforePaint();
                     }
-                    ElementType newType;
-                    if (Enum.IsDefined(typeof(ElementType), gridControl1[row, typeCol].Text ?? ""))
+                    ScalarType newType;
+                    if (Enum.IsDefined(typeof(ScalarType), gridControl1[row, typeCol].Text ?? ""))
                     {
-                        newType = (ElementType)Enum.Parse(typeof(ElementType), gridControl1[row, typeCol].Text);
+                        newType = (ScalarType)Enum.Parse(typeof(ScalarType), gridControl1[row, typeCol].Text);
                         _thing.Elements[row - 1].Type = newType;
                         ThingChanged();
                     }

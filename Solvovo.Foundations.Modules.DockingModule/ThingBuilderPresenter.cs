@@ -5,7 +5,7 @@ using Solvovo.Foundations.Modules.DockingModule.Constants;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using THG = Solvovo.Foundations.FoundationBlocks;
+using Solvovo.Foundations.FoundationBlocks;
 
 namespace Solvovo.Foundations.Modules.DockingModule
 {
@@ -50,7 +50,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
                 // When the document has no Thing, a new one is made for it and shown in the builder.
                 if (((ScreenDocumentBase)e.SmartPart).Thing == null)
                 {
-                    THG.Thing thing = new THG.Thing();
+                    Thing thing = new Thing();
                     ((ScreenDocumentBase)e.SmartPart).Thing = thing;
                     View.Thing = thing;
                     View.Show(true);
@@ -61,10 +61,10 @@ namespace Solvovo.Foundations.Modules.DockingModule
                     View.Show(true);
                 }
             }
-            else if (_contextService != null && _contextService.GetActiveObject<THG.Thing>() != null)
+            else if (_contextService != null && _contextService.GetActiveObject<Thing>() != null)
             {
                 // Other documents: the Thing selected in the document now active, if any.
-                View.Thing = _contextService.GetActiveObject<THG.Thing>();
+                View.Thing = _contextService.GetActiveObject<Thing>();
                 View.Show(true);
             }
         }
@@ -82,7 +82,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
         /// A removed Thing leaves the builder.
         /// </summary>
         [EventSubscription(EventTopicNames.RemoveThing, ThreadOption = ThreadOption.UserInterface)]
-        public void OnRemoveThing(object sender, EventArgs<THG.Thing> e)
+        public void OnRemoveThing(object sender, EventArgs<Thing> e)
         {
             if (View.Thing == e.Data)
                 View.Show(false);
@@ -91,7 +91,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
         [EventSubscription("SelectedObjectChanged", ThreadOption = ThreadOption.UserInterface)]
         public void OnSelectedObjectChanged(object sender, EventArgs<object> e)
         {
-            THG.Thing thing = e.Data as THG.Thing;
+            Thing thing = e.Data as Thing;
             if (thing != null)
             {
                 View.Thing = thing;
@@ -127,7 +127,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
         /// <summary>
         /// Called by the builder when the current cell moves to a field's row.
         /// </summary>
-        public void FieldSelected(THG.Scalar scalar)
+        public void FieldSelected(Scalar scalar)
         {
             EventHandler<EventArgs<object>> handler = SelectedObjectChanged;
             if (handler != null)
