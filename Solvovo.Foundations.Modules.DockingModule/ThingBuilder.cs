@@ -291,7 +291,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
                 gridControl1.ColWidths[endCol] = (gridControl1.Width) - 540;
         }
 
-        private void SetBuilder_ParentChanged(object sender, EventArgs e)
+        private void ThingBuilder_ParentChanged(object sender, EventArgs e)
         {
             // The grid ends any edit when the form that holds the builder closes.
             Form form = FindForm();
@@ -411,15 +411,15 @@ namespace Solvovo.Foundations.Modules.DockingModule
                         sizeControl.ScalarSize = _thing.Elements[row - 1].Size;
                         sizeControl.ValueChanged += new EventHandler(sizeControl_ValueChanged);
 
-                        GridRangeStyle sizContStyle = new GridRangeStyle(gridControl1.Model);
-                        sizContStyle.ControlSize = new Size(25, 22);
-                        sizContStyle.Control = sizeControl;
-                        sizContStyle.Borders.Bottom = new GridBorder(GridBorderStyle.Solid, Color.WhiteSmoke, GridBorderWeight.Thin);
-                        sizContStyle.Borders.Right = new GridBorder(GridBorderStyle.Solid, Color.WhiteSmoke, GridBorderWeight.Thin);
-                        sizContStyle.Borders.Left = new GridBorder(GridBorderStyle.Solid, Color.WhiteSmoke, GridBorderWeight.Thin);
+                        GridRangeStyle sizeControlStyle = new GridRangeStyle(gridControl1.Model);
+                        sizeControlStyle.ControlSize = new Size(25, 22);
+                        sizeControlStyle.Control = sizeControl;
+                        sizeControlStyle.Borders.Bottom = new GridBorder(GridBorderStyle.Solid, Color.WhiteSmoke, GridBorderWeight.Thin);
+                        sizeControlStyle.Borders.Right = new GridBorder(GridBorderStyle.Solid, Color.WhiteSmoke, GridBorderWeight.Thin);
+                        sizeControlStyle.Borders.Left = new GridBorder(GridBorderStyle.Solid, Color.WhiteSmoke, GridBorderWeight.Thin);
                         if (gridControl1[row, sizeCol].Control != null)
                             gridControl1[row, sizeCol].Control.Dispose();
-                        gridControl1[row, sizeCol] = sizContStyle;
+                        gridControl1[row, sizeCol] = sizeControlStyle;
                         gridControl1[row, sizeCol].Enabled = true;
                         gridControl1[row, sizeCol].Description = _thing.Elements[row - 1].Description;
                         gridControl1[row, sizeCol].PerformBeforePaint();
@@ -552,7 +552,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
             // 
             this.Controls.Add(this.gridControl1);
             this.Name = "ThingBuilder";
-            this.ParentChanged += new System.EventHandler(this.SetBuilder_ParentChanged);
+            this.ParentChanged += new System.EventHandler(this.ThingBuilder_ParentChanged);
             ((System.ComponentModel.ISupportInitialize)(this.gridControl1)).EndInit();
             this.ResumeLayout(false);
 
