@@ -304,9 +304,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
 
         private void gridControl1_KeyDown(object sender, KeyEventArgs e)
         {
-            Keys keyCode = e.KeyCode;
-
-            switch (keyCode)
+            switch (e.KeyCode)
             {
                 case Keys.V:
                     if (e.Control)
@@ -424,11 +422,9 @@ namespace Solvovo.Foundations.Modules.DockingModule
                         gridControl1[row, sizeCol].Description = _thing.Elements[row - 1].Description;
                         gridControl1[row, sizeCol].PerformBeforePaint();
                     }
-                    ScalarType newType;
                     if (Enum.IsDefined(typeof(ScalarType), gridControl1[row, typeCol].Text ?? ""))
                     {
-                        newType = (ScalarType)Enum.Parse(typeof(ScalarType), gridControl1[row, typeCol].Text);
-                        _thing.Elements[row - 1].Type = newType;
+                        _thing.Elements[row - 1].Type = (ScalarType)Enum.Parse(typeof(ScalarType), gridControl1[row, typeCol].Text);
                         ThingChanged();
                     }
                     break;
@@ -508,7 +504,7 @@ namespace Solvovo.Foundations.Modules.DockingModule
             int fromRow = e.TopRow-1;
             int toRow = e.InsertAtRow-1;
             _thing.Elements.MoveRow(fromRow, toRow);
-            ((Element)_thing.Elements[fromRow]).Name = ((Element)_thing.Elements[fromRow]).Name;
+            _thing.Elements[fromRow].Name = _thing.Elements[fromRow].Name;
         }
 
         private void gridControl1_SelectionChanging(object sender, GridSelectionChangingEventArgs e)
