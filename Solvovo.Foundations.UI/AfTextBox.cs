@@ -12,12 +12,12 @@ namespace Solvovo.Foundations.UI
         public AfTextBox()
         {
             InitializeComponent();
-            EnabledChanged += AbTextBox_EnabledChanged;
+            EnabledChanged += AfTextBox_EnabledChanged;
             Enter += TextBox_Enter;
             Leave += TextBox_Leave;
         }
 
-        private void AbTextBox_EnabledChanged(object sender, System.EventArgs e)
+        private void AfTextBox_EnabledChanged(object sender, System.EventArgs e)
         {
             BackColor = Enabled ? NormalBack : System.Drawing.SystemColors.Control;
             BorderColor = Enabled ? NormalBorder : System.Drawing.SystemColors.ControlDark;

@@ -106,12 +106,12 @@ namespace Solvovo.Foundations.UI.Forms
             return Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.None);
         }
 
-        private void AbMessageBox_ResizeEnd(object sender, EventArgs e)
+        private void AfMessageBox_ResizeEnd(object sender, EventArgs e)
         {
             LayoutButtons();
         }
 
-        private void AbMessageBox_SizeChanged(object sender, EventArgs e)
+        private void AfMessageBox_SizeChanged(object sender, EventArgs e)
         {
             LayoutButtons();
         }
@@ -175,8 +175,8 @@ namespace Solvovo.Foundations.UI.Forms
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
-            this.ResizeEnd += new EventHandler(this.AbMessageBox_ResizeEnd);
-            this.SizeChanged += new EventHandler(this.AbMessageBox_SizeChanged);
+            this.ResizeEnd += new EventHandler(this.AfMessageBox_ResizeEnd);
+            this.SizeChanged += new EventHandler(this.AfMessageBox_SizeChanged);
             this.afGradientPanel1.ResumeLayout(false);
             this.ResumeLayout(false);
         }
