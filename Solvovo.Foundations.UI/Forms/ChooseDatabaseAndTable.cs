@@ -27,7 +27,7 @@ namespace Solvovo.Foundations.UI.Forms
         private Syncfusion.Windows.Forms.ButtonAdv selectAllTables;
         private CheckBoxAdv createNewAppSpaceCheckBox;
         private AutoLabel maxDepthLabel;
-        private NumericUpDownExt maxDepthNumbericUpDown;
+        private NumericUpDownExt maxDepthNumericUpDown;
         private CheckBoxAdv updateExistingImports;
         private AfGradientPanel afGradientPanel3;
         private AfGradientPanel afGradientPanel5;
@@ -46,7 +46,7 @@ namespace Solvovo.Foundations.UI.Forms
             createNewAppSpaceCheckBox.Checked = !appspaceExists;
             createNewAppSpaceCheckBox.Enabled = appspaceExists;
             createNewAppSpaceCheckBox_CheckStateChanged(this, EventArgs.Empty);
-            maxDepthNumbericUpDown_ValueChanged(this, EventArgs.Empty);
+            maxDepthNumericUpDown_ValueChanged(this, EventArgs.Empty);
             DataSources = dataSources;
         }
 
@@ -97,7 +97,7 @@ namespace Solvovo.Foundations.UI.Forms
         public int MaxDepth {
             get
             {
-                return (int)maxDepthNumbericUpDown.Value;
+                return (int)maxDepthNumericUpDown.Value;
             }
         }
 
@@ -178,9 +178,9 @@ namespace Solvovo.Foundations.UI.Forms
             updateExistingImports.Enabled = !createNewAppSpaceCheckBox.Checked;
         }
 
-        private void maxDepthNumbericUpDown_ValueChanged(object sender, EventArgs e)
+        private void maxDepthNumericUpDown_ValueChanged(object sender, EventArgs e)
         {
-            maxDepthLabel.Text = "Thing views show relations " + maxDepthNumbericUpDown.Value + " level(s) deep";
+            maxDepthLabel.Text = "Thing views show relations " + maxDepthNumericUpDown.Value + " level(s) deep";
         }
 
         private void ClearMessages()
@@ -238,7 +238,7 @@ namespace Solvovo.Foundations.UI.Forms
             this.tableCheckList = new CheckedListBox();
             this.selectAllTables = new Syncfusion.Windows.Forms.ButtonAdv();
             this.guessRelations = new CheckBoxAdv();
-            this.maxDepthNumbericUpDown = new NumericUpDownExt();
+            this.maxDepthNumericUpDown = new NumericUpDownExt();
             this.maxDepthLabel = new AutoLabel();
             this.wizardControl1.SuspendLayout();
             this.SuspendLayout();
@@ -321,7 +321,7 @@ namespace Solvovo.Foundations.UI.Forms
             this.afGradientPanel5.Controls.Add(this.tableCheckList);
             this.afGradientPanel5.Controls.Add(this.selectAllTables);
             this.afGradientPanel5.Controls.Add(this.guessRelations);
-            this.afGradientPanel5.Controls.Add(this.maxDepthNumbericUpDown);
+            this.afGradientPanel5.Controls.Add(this.maxDepthNumericUpDown);
             this.afGradientPanel5.Controls.Add(this.maxDepthLabel);
             this.afGradientPanel5.Dock = DockStyle.Fill;
             this.tableCheckList.CheckOnClick = true;
@@ -336,12 +336,12 @@ namespace Solvovo.Foundations.UI.Forms
             this.guessRelations.Location = new System.Drawing.Point(12, 220);
             this.guessRelations.Size = new System.Drawing.Size(400, 20);
             this.guessRelations.Text = "Guess the structure (relations from keys and join tables)";
-            this.maxDepthNumbericUpDown.Location = new System.Drawing.Point(12, 248);
-            this.maxDepthNumbericUpDown.Minimum = 1;
-            this.maxDepthNumbericUpDown.Maximum = 10;
-            this.maxDepthNumbericUpDown.Value = 2;
-            this.maxDepthNumbericUpDown.Size = new System.Drawing.Size(50, 20);
-            this.maxDepthNumbericUpDown.ValueChanged += new EventHandler(this.maxDepthNumbericUpDown_ValueChanged);
+            this.maxDepthNumericUpDown.Location = new System.Drawing.Point(12, 248);
+            this.maxDepthNumericUpDown.Minimum = 1;
+            this.maxDepthNumericUpDown.Maximum = 10;
+            this.maxDepthNumericUpDown.Value = 2;
+            this.maxDepthNumericUpDown.Size = new System.Drawing.Size(50, 20);
+            this.maxDepthNumericUpDown.ValueChanged += new EventHandler(this.maxDepthNumericUpDown_ValueChanged);
             this.maxDepthLabel.BackColor = System.Drawing.Color.Transparent;
             this.maxDepthLabel.Location = new System.Drawing.Point(70, 250);
             // 
