@@ -115,7 +115,7 @@ if (!_refreshing)
 _presenter.ChangeRelationship(e);
 }
 
-private void MainForm_nodeselectionchanged(object sender, CollectionExEventArgs e)
+private void diagram1_SelectionChanged(object sender, CollectionExEventArgs e)
 {
 OnSelectionChanged(e);
 }
@@ -250,7 +250,7 @@ this.diagram1.AllowDrop = true;
 this.diagram1.Dock = DockStyle.Fill;
 this.diagram1.Model = this.model1;
 this.diagram1.Name = "diagram1";
-this.diagram1.View.SelectionList.Changed += delegate(CollectionExEventArgs e) { this.MainForm_nodeselectionchanged(this.diagram1, e); };
+this.diagram1.View.SelectionList.Changed += delegate(CollectionExEventArgs e) { this.diagram1_SelectionChanged(this.diagram1, e); };
 this.diagram1.DragEnter += new DragEventHandler(this.diagram1_DragEnter);
 this.diagram1.DragDrop += new DragEventHandler(this.diagram1_DragDrop);
 this.diagram1.MouseUp += delegate(object sender, MouseEventArgs e) { if (e.Button == MouseButtons.Right) this.diagram1.Controller.ActivateTool("LineTool"); };

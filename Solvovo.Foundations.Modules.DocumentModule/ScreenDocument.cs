@@ -140,7 +140,7 @@ namespace Solvovo.Foundations.Modules.DocumentModule
         }
 
 
-        private void MainForm_nodeselectionchanged(object sender, CollectionExEventArgs e)
+        private void diagram1_SelectionChanged(object sender, CollectionExEventArgs e)
         {
             _selectedAction = diagram1.View.SelectionList.Count > 0 ? diagram1.View.SelectionList[0] as ActionSymbol : null;
             OnSelectionChanged(e);
@@ -325,7 +325,7 @@ namespace Solvovo.Foundations.Modules.DocumentModule
             this.diagram1.Model = this.model1;
             this.diagram1.Name = "diagram1";
             this.diagram1.View.Grid.Visible = true;
-            this.diagram1.View.SelectionList.Changed += delegate(CollectionExEventArgs e) { this.MainForm_nodeselectionchanged(this.diagram1, e); };
+            this.diagram1.View.SelectionList.Changed += delegate(CollectionExEventArgs e) { this.diagram1_SelectionChanged(this.diagram1, e); };
             this.diagram1.DragEnter += new System.Windows.Forms.DragEventHandler(this.diagram1_DragEnter);
             this.diagram1.DragDrop += new System.Windows.Forms.DragEventHandler(this.diagram1_DragDrop);
             this.diagram1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.diagram_MouseUp);
