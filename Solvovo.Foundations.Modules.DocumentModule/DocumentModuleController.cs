@@ -1240,7 +1240,7 @@ nameables.AddRange(_contextService.ScreenList.ConvertAll<INameable>(INameableCon
 nameables.AddRange(_contextService.ActionList.ConvertAll<INameable>(INameableConverter));
 List<INameable> invalid = ValidateNameables(nameables);
 if (invalid.Count > 0)
-    RequestRenameOfInvalidNamables(invalid);
+    RequestRenameOfInvalidNameables(invalid);
 }
 
 /// <summary>
@@ -1253,9 +1253,9 @@ return nameable;
 }
 
 /// <summary>
-/// Renames invalid namables in the given list.
+/// Renames invalid nameables in the given list.
 /// </summary>
-private void RequestRenameOfInvalidNamables(List<INameable> inNameables)
+private void RequestRenameOfInvalidNameables(List<INameable> inNameables)
 {
 List<INameable> invalid = inNameables;
 while (invalid.Count > 0)

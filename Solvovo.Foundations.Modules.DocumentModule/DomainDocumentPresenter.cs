@@ -27,7 +27,7 @@ namespace Solvovo.Foundations.Modules.DocumentModule
     {
 
         private IContextService _contextService;
-        private int _appFlowCount = 0;
+        private int _thingCount = 0;
 
         /// <summary>
         /// Published globally through the CAB event broker, so any subscriber in any work item
@@ -130,7 +130,7 @@ namespace Solvovo.Foundations.Modules.DocumentModule
         {
             if (!(data.Node is ThingSymbol))
                 return null;
-            _appFlowCount++;
+            _thingCount++;
             Thing thing = _contextService.AddThing();
             OnRefreshNeeded(thing);
             return thing;
