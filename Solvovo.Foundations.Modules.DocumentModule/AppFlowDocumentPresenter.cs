@@ -50,7 +50,7 @@ public AppFlowDocumentPresenter()
 }
 
 ///<summary>
-/// On View ready, set the view's title bar.
+/// On View ready, take the context service from the WorkItem.
 ///</summary>
 public override void OnViewReady()
 {

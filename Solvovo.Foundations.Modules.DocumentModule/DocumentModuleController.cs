@@ -1029,9 +1029,9 @@ if (!e.Data)
 /// ThreadOption.UserInterface delivers this on the UI thread, so a document control can be created
 /// here whichever thread fired the topic.
 /// </summary>
+/// <remarks>The flow opened is the one given (EventArgs&lt;AppFlowDocumentContainer&gt;), else the
+/// application's first flow, else a new one.</remarks>
 [EventSubscription(EventTopicNames.CreateAppFlowDocument, ThreadOption.UserInterface)]
-/// The flow opened is the one given (EventArgs&lt;AppFlowDocumentContainer&gt;), else the
-/// application's first flow, else a new one.
 public void OnCreateAppFlowDocument(object sender, EventArgs e)
 {
 AppFlowDocumentContainer container = e is EventArgs<AppFlowDocumentContainer> ? ((EventArgs<AppFlowDocumentContainer>)e).Data : null;
