@@ -1029,9 +1029,9 @@ if (!e.Data)
 /// ThreadOption.UserInterface delivers this on the UI thread, so a document control can be created
 /// here whichever thread fired the topic.
 /// </summary>
+/// <remarks>The flow opened is the one given (EventArgs&lt;AppFlowDocumentContainer&gt;), else the
+/// application's first flow, else a new one.</remarks>
 [EventSubscription(EventTopicNames.CreateAppFlowDocument, ThreadOption.UserInterface)]
-/// The flow opened is the one given (EventArgs&lt;AppFlowDocumentContainer&gt;), else the
-/// application's first flow, else a new one.
 public void OnCreateAppFlowDocument(object sender, EventArgs e)
 {
 AppFlowDocumentContainer container = e is EventArgs<AppFlowDocumentContainer> ? ((EventArgs<AppFlowDocumentContainer>)e).Data : null;
@@ -1240,7 +1240,7 @@ nameables.AddRange(_contextService.ScreenList.ConvertAll<INameable>(INameableCon
 nameables.AddRange(_contextService.ActionList.ConvertAll<INameable>(INameableConverter));
 List<INameable> invalid = ValidateNameables(nameables);
 if (invalid.Count > 0)
-    RequestRenameOfInvalidNamables(invalid);
+    RequestRenameOfInvalidNameables(invalid);
 }
 
 /// <summary>
@@ -1253,9 +1253,9 @@ return nameable;
 }
 
 /// <summary>
-/// Renames invalid namables in the given list.
+/// Renames invalid nameables in the given list.
 /// </summary>
-private void RequestRenameOfInvalidNamables(List<INameable> inNameables)
+private void RequestRenameOfInvalidNameables(List<INameable> inNameables)
 {
 List<INameable> invalid = inNameables;
 while (invalid.Count > 0)
