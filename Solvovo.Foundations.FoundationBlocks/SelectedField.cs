@@ -63,7 +63,7 @@ namespace Solvovo.Foundations.FoundationBlocks
         /// </summary>
         public bool HasChildren
         {
-            get { return (!(_child == null)); ; }
+            get { return _child != null; }
         }
 
         /// <summary>

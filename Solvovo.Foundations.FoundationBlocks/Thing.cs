@@ -92,10 +92,10 @@ namespace Solvovo.Foundations.FoundationBlocks
         {
             get
             {
-                List<string> temp = new List<string>();                
+                List<string> names = new List<string>();                
                 foreach (Scalar scalar in _scalars.Values)
-                    temp.Add(scalar.Name);
-                return temp;
+                    names.Add(scalar.Name);
+                return names;
             }
         }
 
