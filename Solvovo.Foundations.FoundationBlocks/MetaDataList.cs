@@ -22,7 +22,7 @@ namespace Solvovo.Foundations.FoundationBlocks
         }
 
         /// <summary>
-        /// The entry that matches, among those of the given name, server, connection and catalog;
+        /// The entry that matches, among those of the given name, server and catalog;
         /// setting replaces that entry or adds the value.
         /// </summary>
         public IDatabaseMetaData this[Predicate<IDatabaseMetaData> match, string name, string serverName, string connectionString, string catalog]
