@@ -262,11 +262,11 @@ namespace Solvovo.Foundations.Persisters
             return xmlDoc;
         }
 
-        public static XmlDocument Persist(MetaDataList metaData)
+        public static XmlDocument Persist(MetaDataList metadataList)
         {
             XmlElement root;
             XmlDocument xmlDoc = Helpers.NewDoc(XmlStrings.DatabaseMetadata, out root);
-            foreach (IDatabaseMetaData metadata in metaData.GetList())
+            foreach (IDatabaseMetaData metadata in metadataList.GetList())
                 Helpers.Append(root, Persist(metadata));
             return xmlDoc;
         }
@@ -509,9 +509,9 @@ namespace Solvovo.Foundations.Persisters
         }
 
         #region Action Assembly
-        private static ActionAssemblyInfo LoadAssemblyInfo(XmlNode xmlassemblyinfo)
+        private static ActionAssemblyInfo LoadAssemblyInfo(XmlNode xmlAssemblyInfo)
         {
-            XmlElement element = Helpers.Root(xmlassemblyinfo, XmlStrings.AssemblyInfo);
+            XmlElement element = Helpers.Root(xmlAssemblyInfo, XmlStrings.AssemblyInfo);
             ActionAssemblyInfo assemblyInfo = new ActionAssemblyInfo();
             XmlNode renderer = element[XmlStrings.Renderer];
             XmlNode wizard = element[XmlStrings.Wizard];
