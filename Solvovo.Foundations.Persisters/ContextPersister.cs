@@ -59,7 +59,7 @@ namespace Solvovo.Foundations.Persisters
 		private static SelectableFieldsActionContext LoadSelectableFields(XmlNode node, Domain domain)
 		{
 			XmlNode selectedFields = node == null ? null : node[XmlStrings.SelectedFields];
-			return new SelectableFieldsActionContext(selectedFields == null ? new SelectedFields((Thing)null) : XmlPersister.LoadSelectedFields(selectedFields, domain));
+			return new SelectableFieldsActionContext(selectedFields == null ? new SelectedFields(null) : XmlPersister.LoadSelectedFields(selectedFields, domain));
 		}
 
 		public static XmlDocument PersistTextContext(TextActionContext context)
