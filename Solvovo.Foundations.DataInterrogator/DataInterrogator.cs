@@ -80,11 +80,11 @@ namespace Solvovo.Foundations.DataInterrogator
 			}
 			catch (Exception ex)
 			{
-				ThrowExceptionEvents(ex);
+				RaiseExceptionEvents(ex);
 			}
 		}
 
-		static void ThrowExceptionEvents(Exception ex)
+		static void RaiseExceptionEvents(Exception ex)
 		{
 			if (Exception_Caught != null)
 				Exception_Caught(ex, EventArgs.Empty);
@@ -106,7 +106,7 @@ namespace Solvovo.Foundations.DataInterrogator
 			}
 			catch (Exception ex)
 			{
-				ThrowExceptionEvents(ex);
+				RaiseExceptionEvents(ex);
 			}
 		}
 
