@@ -93,14 +93,14 @@ namespace Solvovo.Foundations.DataInterrogator
 		}
 
 		/// <summary>
-		/// For a worker thread, obj being a connection string: raises ListDatabases_Finished with
+		/// For a worker thread, given a connection string: raises ListDatabases_Finished with
 		/// the database list as sender, or the exception events.
 		/// </summary>
-		public static void ListDatabasesAsync(object obj)
+		public static void ListDatabasesAsync(object connectionString)
 		{
 			try
 			{
-				List<string> databases = ListDatabases((string)obj);
+				List<string> databases = ListDatabases((string)connectionString);
 				if (ListDatabases_Finished != null)
 					ListDatabases_Finished(databases, EventArgs.Empty);
 			}
