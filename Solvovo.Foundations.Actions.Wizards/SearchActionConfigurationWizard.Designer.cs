@@ -353,7 +353,7 @@ namespace Solvovo.Foundations.Actions.Wizards {
             this.wizardControlScreen6.Size = new System.Drawing.Size(758, 418);
             this.wizardControlScreen6.TabIndex = 4;
             this.wizardControlScreen6.Title = "Details View";
-            this.wizardControlScreen6.PageLoad += new System.EventHandler(this.wizardControlScreen6_ScreenLoad);
+            this.wizardControlScreen6.PageLoad += new System.EventHandler(this.wizardControlScreen6_PageLoad);
             // 
             // afGradientPanel2
             // 

@@ -252,7 +252,7 @@ namespace Solvovo.Foundations.Actions.Wizards {
 		/// The list is rebuilt every time this page is shown, so it follows any change to the
 		/// result fields.
 		/// </summary>
-		private void wizardControlScreen6_ScreenLoad( object sender, EventArgs e ) {
+		private void wizardControlScreen6_PageLoad( object sender, EventArgs e ) {
 			this.LoadAttributeDropDown( _resultsStuffSelector.SelectedFields );
 		}
 

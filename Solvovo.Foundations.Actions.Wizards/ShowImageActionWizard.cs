@@ -41,7 +41,7 @@ namespace Solvovo.Foundations.Actions.Wizards
 
         private void WireEvents()
         {
-            txtActionName.Validating += txtImageName_Validating;
+            txtActionName.Validating += txtActionName_Validating;
             btnBrowse.Click += btnBrowse_Click;
         }
 
@@ -68,7 +68,7 @@ namespace Solvovo.Foundations.Actions.Wizards
             return true;
         }
 
-        private void txtImageName_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+        private void txtActionName_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // This result is used only when the name is not blank.
             var nameError = _nameValidationService.CheckNewName(_ownerAction.Name, txtActionName.Text, _ownerAction);

@@ -390,15 +390,15 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
 			this.treeViewAdv1.ToolTipControl.Text = "toolTip";
 			this.treeViewAdv1.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.treeViewAdv1_MouseDoubleClick);
 			// 
-			// StuffSelector
+			// MethodSelector
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Controls.Add(this.gradientPanel1);
 			this.Name = "StuffSelector";
 			this.Size = new System.Drawing.Size(755, 488);
-			this.DockChanged += new System.EventHandler(this.StuffSelector_DockChanged);
-			this.SizeChanged += new System.EventHandler(this.StuffSelector_SizeChanged);
+			this.DockChanged += new System.EventHandler(this.MethodSelector_DockChanged);
+			this.SizeChanged += new System.EventHandler(this.MethodSelector_SizeChanged);
 			((System.ComponentModel.ISupportInitialize)(this.gradientPanel1)).EndInit();
 			this.gradientPanel1.ResumeLayout(false);
 			this.gradientPanel1.PerformLayout();
@@ -408,7 +408,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
 		}
 		#endregion
 
-		private void StuffSelector_SizeChanged(object sender, System.EventArgs e)
+		private void MethodSelector_SizeChanged(object sender, System.EventArgs e)
 		{
 			// Heights follow the parent, not this control. The buttons sit 30 px either side of
 			// the middle: a height of 488 puts them at y 214 and 274.
@@ -420,7 +420,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
 			buttonAdv2.Location = new Point(buttonAdv2.Location.X, (this.Height / 2 ) + 30);
 		}
 
-		private void StuffSelector_DockChanged(object sender, System.EventArgs e)
+		private void MethodSelector_DockChanged(object sender, System.EventArgs e)
 		{
 			if (this.Parent == null)
 				return;
