@@ -31,8 +31,8 @@ namespace Solvovo.Foundations.Actions.Wizards {
 
 			// Both field contexts start with no root Thing, so the search context is never null
 			// before Finish or a load replaces it.
-			_searchActionContext = new SearchActionContext( contextService.Domain, new SelectableFieldsActionContext( new SelectedFields( ( Thing )null ) ),
-				new SelectableFieldsActionContext( new SelectedFields( ( Thing )null ) ) );
+			_searchActionContext = new SearchActionContext( contextService.Domain, new SelectableFieldsActionContext( new SelectedFields( null ) ),
+				new SelectableFieldsActionContext( new SelectedFields( null ) ) );
 
 			InitializeComponent();
 

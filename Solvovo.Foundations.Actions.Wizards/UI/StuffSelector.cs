@@ -125,7 +125,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                         {
                             levels.Add(node.Level, new List<TreeNodeAdv>());
                         }
-                        ((List<TreeNodeAdv>)levels[node.Level]).Add(node);
+                        levels[node.Level].Add(node);
                     }
                 }
                 foreach (var scalarField in selectedFields.RootThingScalarFields.Values)
@@ -136,7 +136,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                         {
                             levels.Add(node.Level, new List<TreeNodeAdv>());
                         }
-                        ((List<TreeNodeAdv>)levels[node.Level]).Add(node);
+                        levels[node.Level].Add(node);
                     }
                 }
             }
@@ -176,7 +176,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                                 {
                                     levels.Add(n.Level, new List<TreeNodeAdv>());
                                 }
-                                ((List<TreeNodeAdv>)levels[n.Level]).Add(n);
+                                levels[n.Level].Add(n);
                             }
                         }
                         foreach (Scalar scalarField in field.ScalarFields.Values)
@@ -187,7 +187,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                                 {
                                     levels.Add(n.Level, new List<TreeNodeAdv>());
                                 }
-                                ((List<TreeNodeAdv>)levels[n.Level]).Add(n);
+                                levels[n.Level].Add(n);
                             }
                         }
                     }
@@ -224,8 +224,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                     var tmpList = new List<SelectedField>();
                     while (node.Level > 1)
                     {
-                        var debug = node.Parent.Tag as Relation;
-                        var tmpField = new SelectedField(debug);
+                        var tmpField = new SelectedField(node.Parent.Tag as Relation);
                         bool selectedFieldExists = false;
                         // Items under the same relation node share one SelectedField, so their
                         // scalars and enumerations collect in a single object. A reused field is

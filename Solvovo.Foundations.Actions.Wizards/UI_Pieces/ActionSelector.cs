@@ -80,7 +80,6 @@ namespace Solvovo.Foundations.Actions.Wizards.UI_Pieces
                     actionSymbol.Name = action.Name;
                     actionSymbol.LabelText = action.Name;
                     actionSymbol.Action = action;
-                    DragDropData data = new DragDropData(actionSymbol);
                     // The payload is the ActionSymbol itself, and diagram1_DragDrop reads it back
                     // by that type.
                     listBox1.DoDragDrop(actionSymbol, DragDropEffects.All);
