@@ -378,7 +378,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                 sf.Tag = scalarField;
                 if (node.Nodes.Count > 0)
                 {
-                    var insert = false;
+                    var alreadyListed = false;
                     // Expanding and restoring a selection load only levels not loaded yet; this
                     // Id check also keeps a scalar from being listed twice. The flag is true when
                     // a match is found.
@@ -387,11 +387,11 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                         TreeNodeAdv n = node.Nodes[i];
                         if (n.Tag is Scalar && scalarField.Id == (n.Tag as Scalar).Id)
                         {
-                            insert = true;
+                            alreadyListed = true;
                             i = node.Nodes.Count + 1;
                         }
                     }
-                    if (!insert)
+                    if (!alreadyListed)
                     {
                         node.Nodes.Add(sf);
                     }

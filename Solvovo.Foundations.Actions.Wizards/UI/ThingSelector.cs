@@ -226,9 +226,9 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                             case "ThingSymbol":
                                 // The Thing's id is the symbol's "guid" attribute, as the view is
                                 // saved. A Thing removed since the view was saved is skipped.
-                                var cThingId = new Guid(thingViewSymbol.Attributes["guid"].Value);
-                                if (_contextService.Things.ContainsKey(cThingId))
-                                    foundThings.Add(_contextService.Things[cThingId]);
+                                var thingId = new Guid(thingViewSymbol.Attributes["guid"].Value);
+                                if (_contextService.Things.ContainsKey(thingId))
+                                    foundThings.Add(_contextService.Things[thingId]);
                                 break;
                         }
                     }

@@ -46,13 +46,13 @@ namespace Solvovo.Foundations.Actions.Wizards.UI_Pieces
 		void btnAddScreen_Click(object sender, System.EventArgs e){
 			// The name is checked before the blank test, so the service also sees whitespace-only
 			// names; its result is read only when the trimmed name is not empty.
-			NameValidationError ne = _nameValidationService.CheckNewName("", txtScreenName.Text, new ScreenDocumentContainer(""));
+			NameValidationError nameError = _nameValidationService.CheckNewName("", txtScreenName.Text, new ScreenDocumentContainer(""));
 			if (txtScreenName.Text.Trim().Length == 0){
 				lblInvalid.Text = "Please give the Screen a name.";
 				lblInvalid.Visible = true;
 			}else{
-				if(ne.HasError){
-					lblInvalid.Text = ne.Message;
+				if(nameError.HasError){
+					lblInvalid.Text = nameError.Message;
 					lblInvalid.Visible = true;
 				}else{
 					lblInvalid.Visible = false;
