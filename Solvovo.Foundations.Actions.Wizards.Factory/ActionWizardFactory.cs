@@ -19,12 +19,12 @@ namespace Solvovo.Foundations.Actions.Wizards.Factory
 			// does not read a backslash as one).
 			var assemblyLocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 			var desiredAssembly = Path.Combine(assemblyLocation, action.ActionType.AssemblyInfo.WizardAssemblyLocation);
-			var storeTypeFromAssembly = action.ActionType.AssemblyInfo.WizardType;
+			var wizardTypeName = action.ActionType.AssemblyInfo.WizardType;
 			// InstanceCreator matches the simple type name, so a full type name is cut down to it.
-			storeTypeFromAssembly = storeTypeFromAssembly.Substring(storeTypeFromAssembly.LastIndexOf('.') + 1);
+			wizardTypeName = wizardTypeName.Substring(wizardTypeName.LastIndexOf('.') + 1);
 			// Constructor arguments are passed in this exact order; the wizard type needs a
 			// matching constructor.
-			return (IActionWizard) InstanceCreator.CreateInstance(desiredAssembly, storeTypeFromAssembly, new object[] { contextService, nameValidationService, action });
+			return (IActionWizard) InstanceCreator.CreateInstance(desiredAssembly, wizardTypeName, new object[] { contextService, nameValidationService, action });
 		}
 	}
 }
