@@ -31,8 +31,8 @@ namespace Solvovo.Foundations.Actions.Wizards {
 
 			// Both field contexts start with no root Thing, so the search context is never null
 			// before Finish or a load replaces it.
-			_searchActionContext = new SearchActionContext( contextService.Domain, new SelectableFieldsActionContext( new SelectedFields( ( Thing )null ) ),
-				new SelectableFieldsActionContext( new SelectedFields( ( Thing )null ) ) );
+			_searchActionContext = new SearchActionContext( contextService.Domain, new SelectableFieldsActionContext( new SelectedFields( null ) ),
+				new SelectableFieldsActionContext( new SelectedFields( null ) ) );
 
 			InitializeComponent();
 
@@ -252,7 +252,7 @@ namespace Solvovo.Foundations.Actions.Wizards {
 		/// The list is rebuilt every time this page is shown, so it follows any change to the
 		/// result fields.
 		/// </summary>
-		private void wizardControlScreen6_ScreenLoad( object sender, EventArgs e ) {
+		private void wizardControlScreen6_PageLoad( object sender, EventArgs e ) {
 			this.LoadAttributeDropDown( _resultsStuffSelector.SelectedFields );
 		}
 

@@ -125,7 +125,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                         {
                             levels.Add(node.Level, new List<TreeNodeAdv>());
                         }
-                        ((List<TreeNodeAdv>)levels[node.Level]).Add(node);
+                        levels[node.Level].Add(node);
                     }
                 }
                 foreach (var scalarField in selectedFields.RootThingScalarFields.Values)
@@ -136,7 +136,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                         {
                             levels.Add(node.Level, new List<TreeNodeAdv>());
                         }
-                        ((List<TreeNodeAdv>)levels[node.Level]).Add(node);
+                        levels[node.Level].Add(node);
                     }
                 }
             }
@@ -176,7 +176,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                                 {
                                     levels.Add(n.Level, new List<TreeNodeAdv>());
                                 }
-                                ((List<TreeNodeAdv>)levels[n.Level]).Add(n);
+                                levels[n.Level].Add(n);
                             }
                         }
                         foreach (Scalar scalarField in field.ScalarFields.Values)
@@ -187,7 +187,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                                 {
                                     levels.Add(n.Level, new List<TreeNodeAdv>());
                                 }
-                                ((List<TreeNodeAdv>)levels[n.Level]).Add(n);
+                                levels[n.Level].Add(n);
                             }
                         }
                     }
@@ -224,8 +224,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                     var tmpList = new List<SelectedField>();
                     while (node.Level > 1)
                     {
-                        var debug = node.Parent.Tag as Relation;
-                        var tmpField = new SelectedField(debug);
+                        var tmpField = new SelectedField(node.Parent.Tag as Relation);
                         bool selectedFieldExists = false;
                         // Items under the same relation node share one SelectedField, so their
                         // scalars and enumerations collect in a single object. A reused field is
@@ -379,7 +378,7 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                 sf.Tag = scalarField;
                 if (node.Nodes.Count > 0)
                 {
-                    var insert = false;
+                    var alreadyListed = false;
                     // Expanding and restoring a selection load only levels not loaded yet; this
                     // Id check also keeps a scalar from being listed twice. The flag is true when
                     // a match is found.
@@ -388,11 +387,11 @@ namespace Solvovo.Foundations.Actions.Wizards.UI
                         TreeNodeAdv n = node.Nodes[i];
                         if (n.Tag is Scalar && scalarField.Id == (n.Tag as Scalar).Id)
                         {
-                            insert = true;
+                            alreadyListed = true;
                             i = node.Nodes.Count + 1;
                         }
                     }
-                    if (!insert)
+                    if (!alreadyListed)
                     {
                         node.Nodes.Add(sf);
                     }
