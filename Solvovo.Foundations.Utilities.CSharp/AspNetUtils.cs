@@ -456,7 +456,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
         public static string GetLoadDataFromControl(Scalar scalar, bool useThisQualifier)
         {
             string ConvertString = "Convert.To{0}({1})";
-            string useThisQualifierString = "this.";
+            string useThisQualifierString = ThisQualifier;
 
             if (!useThisQualifier)
             {

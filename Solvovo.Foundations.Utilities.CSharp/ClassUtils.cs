@@ -36,7 +36,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
 
         public static string GetClassType(Thing rootThing)
         {
-            // Only Enum gives "enum"; every other ThingType gives "class".
+            // Only Enumeration gives "enum"; every other ThingType gives "class".
             return rootThing.ThingType == ThingType.Enumeration ? "enum" : 
                 "class";
         }

@@ -22,7 +22,7 @@ namespace Solvovo.Foundations.Utilities.CSharp
             // go through the list of validation and add them to the string
             foreach (Validation validation in validations)
             {
-                // Only the eight validation types below emit an attribute; any other type is
+                // Only the nine validation types below emit an attribute; any other type is
                 // skipped, and an empty list yields an empty string.
                 switch (validation.ValidationType)
                 {
