@@ -23,18 +23,18 @@ namespace Solvovo.Foundations.Utilities.General
             {
                 // Relative paths resolve against the directory of this assembly, not the current
                 // working directory.
-                string actualAssemblyName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\";
+                string resolvedAssemblyPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\";
 
                 if (!Path.IsPathRooted(assemblyPath))
                 {
-                    actualAssemblyName += assemblyPath;
+                    resolvedAssemblyPath += assemblyPath;
                 }
                 else
                 {
-                    actualAssemblyName = assemblyPath;
+                    resolvedAssemblyPath = assemblyPath;
                 }
 
-                Assembly assembly = Assembly.LoadFrom(actualAssemblyName);
+                Assembly assembly = Assembly.LoadFrom(resolvedAssemblyPath);
                 // Matches the simple or the full type name; if several types match, each is
                 // created and the last one wins. Returns null when none matches.
                 foreach (Type type in assembly.GetTypes())
