@@ -168,9 +168,9 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
         }
 
 
-        private static string GetTableColumnDefinition(string columnName, string columnType, string nulllable)
+        private static string GetTableColumnDefinition(string columnName, string columnType, string nullable)
         {
-            return string.Format("{0} {1} {2}", columnName, columnType, nulllable);
+            return string.Format("{0} {1} {2}", columnName, columnType, nullable);
         }
 
         public static string GetJoinTableColumnDefinition(Thing owner, DatabaseContext context)
@@ -464,11 +464,11 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
         /// </summary>
         public static string GetLocalVariableDefinition(Scalar scalar, bool isForeignKey)
         {
-            String columName = GetColumnName(scalar);
+            String columnName = GetColumnName(scalar);
 
             if (isForeignKey)
             {
-                columName = GetForeignKeyColumnName(scalar);
+                columnName = GetForeignKeyColumnName(scalar);
             }
 
             switch (scalar.ScalarType)
@@ -479,7 +479,7 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
                         scalar.ScalarSize = new Scalar.Size(18, 17);
                     }
                     return string.Format("{0} {1}({2},{3}){4}",
-                                         columName, GetSqlServerType(scalar.ScalarType),
+                                         columnName, GetSqlServerType(scalar.ScalarType),
                                          scalar.ScalarSize.X, scalar.ScalarSize.Y, scalar.Nullable ? " = NULL" : "");
 
 
@@ -493,12 +493,12 @@ namespace Solvovo.Foundations.Utilities.SqlServer2K5
                         scalar.ScalarSize = new Scalar.Size(100);
                     }
                     return string.Format("{0} {1}({2}){3}",
-                                         columName, GetSqlServerType(scalar.ScalarType),
+                                         columnName, GetSqlServerType(scalar.ScalarType),
                                          scalar.ScalarSize.X <= 4000 ? scalar.ScalarSize.X.ToString() : "MAX", scalar.Nullable ? " = NULL" : "");
 
                 default:
                     return string.Format("{0} {1}{2}",
-                                         columName, GetSqlServerType(scalar.ScalarType), scalar.Nullable ? " = NULL" : "");
+                                         columnName, GetSqlServerType(scalar.ScalarType), scalar.Nullable ? " = NULL" : "");
             }
         }
 
