@@ -34,20 +34,20 @@ namespace Solvovo.Foundations.FoundationEngine
             {
                 foreach (var method in type.GetMethods())
                 {
-                    var codeBlockProviderAttribute = AttributeExtensions.GetAttributes<CodeBlockProviderAttribute>(method);
-                    if (codeBlockProviderAttribute.Count > 0)
+                    var codeBlockProviderAttributes = AttributeExtensions.GetAttributes<CodeBlockProviderAttribute>(method);
+                    if (codeBlockProviderAttributes.Count > 0)
                     {
                         // One method can carry several attributes, so it is listed once under each
                         // name it provides.
-                        for (var i = 0; i < codeBlockProviderAttribute.Count; i++)
+                        for (var i = 0; i < codeBlockProviderAttributes.Count; i++)
                         {
-                            if (_codeBlocks.ContainsKey(codeBlockProviderAttribute[i].CodeBlockName))
+                            if (_codeBlocks.ContainsKey(codeBlockProviderAttributes[i].CodeBlockName))
                             {
-                                _codeBlocks[codeBlockProviderAttribute[i].CodeBlockName].Add(new CodeFoundationCodeBlock(codeFoundation, method));
+                                _codeBlocks[codeBlockProviderAttributes[i].CodeBlockName].Add(new CodeFoundationCodeBlock(codeFoundation, method));
                             }
                             else
                             {
-                                _codeBlocks.Add(codeBlockProviderAttribute[i].CodeBlockName, new List<CodeFoundationCodeBlock>{new CodeFoundationCodeBlock(codeFoundation, method)});
+                                _codeBlocks.Add(codeBlockProviderAttributes[i].CodeBlockName, new List<CodeFoundationCodeBlock>{new CodeFoundationCodeBlock(codeFoundation, method)});
                             }
                         }
                     }

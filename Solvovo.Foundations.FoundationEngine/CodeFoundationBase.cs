@@ -290,7 +290,7 @@ namespace Solvovo.Foundations.FoundationEngine
                 if (CheckForCancelled())
                     return new GenerationOutput(_fileDictionary, _errors, true);
 
-                var codeFoundation = _codeFoundations[i] as ICodeFoundation;
+                var codeFoundation = _codeFoundations[i];
                 RunUpdateProgress(i, _codeFoundations.Count, "Processing" + " " + codeFoundation.GetType().FullName);
 
                 try

@@ -24,11 +24,11 @@ namespace Solvovo.Foundations.FoundationEngine
         /// The app setting holds an XPath into a Foundations.xml file beside the assembly that
         /// defines the given object. Only the first match is returned.
         /// </summary>
-        protected static string LoadTemplateFileNameForGivenTemplateNameFromConfig(string appConfigKeyName, object type)
+        protected static string LoadTemplateFileNameForGivenTemplateNameFromConfig(string appConfigKeyName, object instance)
         {
             if (ConfigurationManager.AppSettings[appConfigKeyName] != null)
             {
-                string assemblyFileName = GetAssemblyFileName(type);
+                string assemblyFileName = GetAssemblyFileName(instance);
                 string xpath = ConfigurationManager.AppSettings[appConfigKeyName];
                 XDocument foundationsConfig = XDocument.Load(Path.GetDirectoryName(assemblyFileName) + @"\Foundations.xml");
                 foreach (var parameter in foundationsConfig.Document.XPathSelectElements(xpath))
@@ -40,11 +40,11 @@ namespace Solvovo.Foundations.FoundationEngine
             return "";
         }
 
-        private static string GetAssemblyFileName(object type)
+        private static string GetAssemblyFileName(object instance)
         {
             // Takes the object's runtime type, so the file is looked up beside the subclass's
             // assembly.
-            return type.GetType().Assembly.Location;
+            return instance.GetType().Assembly.Location;
         }
     }
 }
