@@ -9,7 +9,7 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
     {
         TextNode _textNode;
         Ellipse _ellipse;
-        Thing _set;
+        Thing _thing;
         Guid _id;
 
         public AppFlowSymbol()
@@ -31,11 +31,11 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
 
         public Thing Thing
         {
-            get { return _set; }
+            get { return _thing; }
             set
             {
-                _set = value;
-                _id = _set.Id;
+                _thing = value;
+                _id = _thing.Id;
                 _textNode.Text = value.Name;
             }
         }
@@ -43,7 +43,7 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
         public string LabelText
         {
             get { return _textNode.Text; }
-            set { _textNode.Text = value; if (_set != null) _set.Name = value; }
+            set { _textNode.Text = value; if (_thing != null) _thing.Name = value; }
         }
 
         protected override void OnMouseDoubleClick()
@@ -56,8 +56,8 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
 
         public object SelectedObject
         {
-            get { return _set; }
-            set { _set = (Thing)value; }
+            get { return _thing; }
+            set { _thing = (Thing)value; }
         }
         #endregion
 
