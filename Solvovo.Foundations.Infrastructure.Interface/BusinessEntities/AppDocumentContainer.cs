@@ -35,10 +35,7 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
             get
             {
                 FileInfo _fileInfo = new FileInfo(FullPath);
-                string _docNamePlusExt;
-                _docNamePlusExt = _fileInfo.Name;
-
-                return _docNamePlusExt;
+                return _fileInfo.Name;
             }
         }
 
@@ -47,11 +44,7 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
             get
             {
                 FileInfo _fileInfo = new FileInfo(FullPath);
-                string _filePath;
-
-                _filePath = _fileInfo.DirectoryName;
-
-                return _filePath;
+                return _fileInfo.DirectoryName;
             }
         }
 

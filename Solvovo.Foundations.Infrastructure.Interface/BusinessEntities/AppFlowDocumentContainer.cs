@@ -14,7 +14,6 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
         public AppFlowDocumentContainer(string fullPath)
         {
             _fullPath = fullPath;
-            FileInfo _fileInfo = new FileInfo(FullPath);
         }
 
         #region INameable Members
@@ -23,11 +22,7 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
         {
             get {
                     FileInfo _fileInfo = new FileInfo(FullPath);
-                    string _docName;
-
-                    _docName = _fileInfo.Name.Split('.')[0];
-
-                    return _docName;
+                    return _fileInfo.Name.Split('.')[0];
                 }
             set {}
         }
@@ -37,9 +32,7 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
             get
             {
                 FileInfo _fileInfo = new FileInfo(FullPath);
-                string _docNamePlusExt;
-                _docNamePlusExt = _fileInfo.Name;
-                return _docNamePlusExt;
+                return _fileInfo.Name;
             }
         }
 
@@ -48,9 +41,7 @@ namespace Solvovo.Foundations.Infrastructure.Interface.BusinessEntities
             get
             {
                 FileInfo _fileInfo = new FileInfo(FullPath);
-                string _filePath;
-                _filePath = _fileInfo.DirectoryName;
-                return _filePath;
+                return _fileInfo.DirectoryName;
             }
         }
         #endregion
