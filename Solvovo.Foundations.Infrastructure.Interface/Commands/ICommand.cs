@@ -14,9 +14,4 @@ namespace Solvovo.Foundations.Infrastructure.Interface.Commands
     public interface ISupportsTimeout
     {
     }
-
-    public abstract partial class CommandWithCallback<TService, TReturnType>
-    {
-        public delegate void CallbackType(TReturnType result);
-    }
 }

@@ -3,8 +3,7 @@ using System.Drawing;
 namespace Solvovo.Foundations.Resources
 {
     /// <summary>
-    /// The images of the program's dialogs. The first commit has no image files, so these are
-    /// blank placeholders of the size the dialogs show.
+    /// The images of the program's dialogs: blank placeholders of the size the dialogs show.
     /// </summary>
     public static class Images
     {
