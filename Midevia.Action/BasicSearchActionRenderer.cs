@@ -121,7 +121,7 @@ namespace Midevia.Action
 
             // The generated handlers re-run the search after the details view raises its events,
             // so that the grid reflects the saved or created record. The Changed handler is
-            // emitted only when a Save button exists, and the Created handler only when a Delete
+            // emitted only when a Save button exists, and the Created handler only when an Insert
             // button exists.
             if (_searchActionContext.HasDetailsView)
             {
@@ -257,8 +257,6 @@ namespace Midevia.Action
 		{
 			StringBuilder selectStatement = new StringBuilder();
 
-			// The gate counts the selected root scalars, but the loop emits every scalar field of
-			// the root Thing, not only the selected ones.
 			if (resultsFields.RootThingScalarFields.Count > 0)
 			{
 				foreach (Scalar s in resultsFields.RootThingScalarFields.Values) 

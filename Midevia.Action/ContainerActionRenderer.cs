@@ -39,8 +39,7 @@ namespace Midevia.Action
 			_actionCodeBroker.RegisterCodeFoundation(CodeFoundationBase.LoadCodeFoundation("Midevia.Paths.dll", "PathsCodeFoundation", _actionCodeBroker, _renderContext));
 			foreach(FoundationAction childAction in _actionContext.Actions)
 			{
-				// The created instance is not kept; the child is expected to register its code
-				// blocks with the broker it is given.
+				// Each child renderer is registered on the private broker.
 				CreateActionRenderer(childAction);
 			}
 		}

@@ -230,7 +230,7 @@ namespace Midevia.Action
     public CssBlockList GenerateScreenCssCode()
     {
       CssBlockList csses = new CssBlockList();
-      // An id selector ("#") on the camel-case action name, giving the control a light grey border
+      // An id selector ("#") on the action's CssId, giving the control a light grey border
       // and 7px padding.
       csses.Add(new CssBlock(_action.CssId, "\tborder: solid 1px #CCCCCC;\r\n\tpadding:7px;", "#"));
       return csses;
