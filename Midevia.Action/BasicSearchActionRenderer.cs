@@ -19,7 +19,7 @@ namespace Midevia.Action
 		#region Fields (4) 
 
         private readonly SearchActionContext _searchActionContext;
-        private readonly DetailsViewActionRenderer _detailsViewActionRender;
+        private readonly DetailsViewActionRenderer _detailsViewActionRenderer;
     
         private readonly Thing _resultsMainThing;
         private readonly SelectedField _resultsMainSelectedField;
@@ -34,16 +34,16 @@ namespace Midevia.Action
 			_searchActionContext = ContextPersister.LoadSearchContext(_action.XmlActionConfig, _renderContext.Domain);
 			if (_searchActionContext.ResultsContext.SelectedFields.SelectedFieldsList.Count > 0)
 			{
-				SelectedField t = _searchActionContext.ResultsContext.SelectedFields.SelectedFieldsList[0];
+				SelectedField field = _searchActionContext.ResultsContext.SelectedFields.SelectedFieldsList[0];
 				// This walks the child chain of the first results field to its end. The deepest
 				// Thing in the chain becomes the main results Thing, and that Thing gates the
 				// persister, stored procedure and data controller output. Only the first entry of
 				// the list is considered.
-				while (t != null)
+				while (field != null)
 				{
-					_resultsMainThing = t.Thing;
-					_resultsMainSelectedField = t;
-					t = t.Child;
+					_resultsMainThing = field.Thing;
+					_resultsMainSelectedField = field;
+					field = field.Child;
 				}
 			}
 			else
@@ -57,13 +57,13 @@ namespace Midevia.Action
 			// load it the same way as any other action.
 			if (_searchActionContext.HasDetailsView)
 			{
-				FoundationAction a = new FoundationAction();
-                a.Name = _action.Name + "DetailsView";
-				a.XmlActionConfig = ContextPersister.PersistDetailsViewContext(_searchActionContext.DetailsViewContext);
-				CodeBroker cb = new CodeBroker();
-				cb.RegisterCodeFoundation(CodeFoundationBase.LoadCodeFoundation("Midevia.Paths.dll", "PathsCodeFoundation", cb, _renderContext));
-                _detailsViewActionRender = new DetailsViewActionRenderer(a, cb, _renderContext);
-                _detailsViewActionRender.BasePath = "Controls\\";
+				FoundationAction detailsViewAction = new FoundationAction();
+                detailsViewAction.Name = _action.Name + "DetailsView";
+				detailsViewAction.XmlActionConfig = ContextPersister.PersistDetailsViewContext(_searchActionContext.DetailsViewContext);
+				CodeBroker broker = new CodeBroker();
+				broker.RegisterCodeFoundation(CodeFoundationBase.LoadCodeFoundation("Midevia.Paths.dll", "PathsCodeFoundation", broker, _renderContext));
+                _detailsViewActionRenderer = new DetailsViewActionRenderer(detailsViewAction, broker, _renderContext);
+                _detailsViewActionRenderer.BasePath = "Controls\\";
             }
 		}
 
@@ -182,7 +182,7 @@ namespace Midevia.Action
             {
                 // The details view files are merged into the same dictionary, so one GenerateCode
                 // call yields both controls.
-                _fileDictionary.Merge(_detailsViewActionRender.GenerateCode());
+                _fileDictionary.Merge(_detailsViewActionRenderer.GenerateCode());
             }
 
             return _fileDictionary;
@@ -245,7 +245,7 @@ namespace Midevia.Action
 
             if (_searchActionContext.HasDetailsView)
             {
-                cssBlocks.AddRange(_detailsViewActionRender.GenerateGlobalCssCode());
+                cssBlocks.AddRange(_detailsViewActionRenderer.GenerateGlobalCssCode());
             }
 
             return cssBlocks;
@@ -538,9 +538,9 @@ namespace Midevia.Action
         {
             SearchActionContext searchActionContext = _searchActionContext;
 
-            string asxcFileName = GenericUtils.GetPascalCaseName(_action.Name);
-            string filerCodeFileName = asxcFileName + Extensions.UserControlCodeBehind;
-            string fileName = asxcFileName + Extensions.UserControl;
+            string pascalName = GenericUtils.GetPascalCaseName(_action.Name);
+            string codeBehindFileName = pascalName + Extensions.UserControlCodeBehind;
+            string fileName = pascalName + Extensions.UserControl;
 
             string webControlsPath = _codeBroker.GetCodeBlock<string>("PathAbsolute", new object[] { "WebControls" })[0];
             string webPath = _codeBroker.GetCodeBlock<string>("PathAbsolute", new object[] { "Web" })[0];
@@ -548,17 +548,17 @@ namespace Midevia.Action
             // The web root is stripped from the absolute controls path to leave the relative part.
             // For example, "C:\Web\Controls" with the web root "C:\Web" and the control "Find"
             // gives "\Controls\Find", which becomes "_Controls_Find".
-            string pathToControl = GetAscxPath(webControlsPath.Replace(webPath, string.Empty) + "\\" + asxcFileName);
+            string pathToControl = GetAscxPath(webControlsPath.Replace(webPath, string.Empty) + "\\" + pascalName);
             Dictionary<string, object> data = new Dictionary<string, object>();
             data.Add("Domain", context.Domain);
             data.Add("SearchFields", searchActionContext.SearchContext.SelectedFields);
-            data.Add("CodeFileName", filerCodeFileName);
+            data.Add("CodeFileName", codeBehindFileName);
             data.Add("PathToControl", pathToControl);
             data.Add("RootThingForResults", searchActionContext.ResultsContext.SelectedFields.RootThing);
             data.Add("ResultsFields", searchActionContext.ResultsContext.SelectedFields);
             data.Add("ActionContext", _searchActionContext);
             data.Add("Action", _action);
-            data.Add("DetailsActionRenderer", _detailsViewActionRender);
+            data.Add("DetailsActionRenderer", _detailsViewActionRenderer);
             data.Add("ResultsMainThing", _resultsMainThing);
             // Each applied method decorator is exposed to the template under its type name, with a
             // "Has" flag the template can test; of two decorators of the same type the last is kept.
@@ -576,19 +576,19 @@ namespace Midevia.Action
             // output is pretty-printed.
             WriteFile(ascxPath, ProcessTemplate(Templates.BasicSearchUserControlScript, data), RenderFileType.Text.ToString(), CompileType.Content, true);
 
-            Dictionary<string, object> data2 = new Dictionary<string, object>();
-            data2.Add("Domain", context.Domain);
-            data2.Add("ActionName", _action.Name);
-            data2.Add("SearchFields", searchActionContext.SearchContext.SelectedFields);
-            data2.Add("PathToControl", pathToControl);
-            data2.Add("ResultsFields", searchActionContext.ResultsContext.SelectedFields);
-            data2.Add("BusinessObjectsNamespace", context.BusinessObjectContext.Namespace);
-            data2.Add("ActionContext", _searchActionContext);
-            data2.Add("DetailsActionRenderer", _detailsViewActionRender);
-            data2.Add("ResultsMainThing", _resultsMainThing);
-            data2.Add("StoredProcedureName", GetSprocName(_action.Name, context.DatabaseContext.StoredProcedurePrefix));
-            string filerCodePath = string.Format(@"{0}\{1}", webControlsPath, filerCodeFileName);
-            WriteFile(filerCodePath, ProcessTemplate(Templates.BasicSearchUserControlCode, data2, new CSharpPrettyPrinter(context.TabStop)), RenderFileType.Text.ToString(), CompileType.Content, true);
+            Dictionary<string, object> codeBehindData = new Dictionary<string, object>();
+            codeBehindData.Add("Domain", context.Domain);
+            codeBehindData.Add("ActionName", _action.Name);
+            codeBehindData.Add("SearchFields", searchActionContext.SearchContext.SelectedFields);
+            codeBehindData.Add("PathToControl", pathToControl);
+            codeBehindData.Add("ResultsFields", searchActionContext.ResultsContext.SelectedFields);
+            codeBehindData.Add("BusinessObjectsNamespace", context.BusinessObjectContext.Namespace);
+            codeBehindData.Add("ActionContext", _searchActionContext);
+            codeBehindData.Add("DetailsActionRenderer", _detailsViewActionRenderer);
+            codeBehindData.Add("ResultsMainThing", _resultsMainThing);
+            codeBehindData.Add("StoredProcedureName", GetSprocName(_action.Name, context.DatabaseContext.StoredProcedurePrefix));
+            string codeBehindPath = string.Format(@"{0}\{1}", webControlsPath, codeBehindFileName);
+            WriteFile(codeBehindPath, ProcessTemplate(Templates.BasicSearchUserControlCode, codeBehindData, new CSharpPrettyPrinter(context.TabStop)), RenderFileType.Text.ToString(), CompileType.Content, true);
         }
 
         #endregion Methods 

@@ -19,7 +19,7 @@ namespace Midevia.Action.Renderers
 	public class GridActionRenderer : ActionRendererBase
 	{
 		private GridActionContext				_actionContext;
-		private DetailsViewActionRenderer		_detailsViewActionRender;
+		private DetailsViewActionRenderer		_detailsViewActionRenderer;
 		private DetailsViewActionContext		_detailsViewActionContext;
 		private Screen							_gridItemScreen;
 		private Scalar							_gridItemAttribute;
@@ -53,10 +53,10 @@ namespace Midevia.Action.Renderers
 			broker.RegisterCodeFoundation(CodeFoundationBase.LoadCodeFoundation("Midevia.Paths.dll", "PathsCodeFoundation", broker, _renderContext));
 			// The detail form gets its own broker, so its blocks do not reach the page unless the
 			// grid templates use the renderer passed to them.
-			_detailsViewActionRender = new DetailsViewActionRenderer(detailsViewAction, broker, _renderContext);
+			_detailsViewActionRenderer = new DetailsViewActionRenderer(detailsViewAction, broker, _renderContext);
 			// This strips "Controls\" from the register path of the detail form, since its control
 			// sits in the same folder as the grid.
-			_detailsViewActionRender.BasePath = "Controls\\";
+			_detailsViewActionRenderer.BasePath = "Controls\\";
 
 			//
 			// Loop through the available screens to find the gridItemScreen and the add new screen
@@ -149,7 +149,7 @@ namespace Midevia.Action.Renderers
 			parms.Add("AddNewScreen", _addNewScreen);
 			parms.Add("GridItemScreen", _gridItemScreen);
 			parms.Add("GridItemScalar", _gridItemAttribute);
-			parms.Add("DetailsActionRenderer", _detailsViewActionRender);
+			parms.Add("DetailsActionRenderer", _detailsViewActionRenderer);
 
 			// No separator is added between the folder and the file name, so this relies on the
 			// folder path ending in a separator.
@@ -172,7 +172,7 @@ namespace Midevia.Action.Renderers
 			// the detail form.
 			if(_actionContext.UseAddNew && _actionContext.AddNewUseDetailsView)
 			{
-				_fileDictionary.Merge(_detailsViewActionRender.GenerateCode());
+				_fileDictionary.Merge(_detailsViewActionRenderer.GenerateCode());
 			}
 
 			return _fileDictionary;
