@@ -37,7 +37,7 @@ namespace Midevia.Action
 		[CodeBlockProvider("ActionASPPageTag")]
 		public string RenderToScreen()
 		{
-			string assemblyInfo = "AVF";
+			string tagPrefix = "AVF";
 			string userControlName = GenericUtils.GetPascalCaseName(_action.Name);
 
 			string eventHandlers = String.Empty;
@@ -58,7 +58,7 @@ namespace Midevia.Action
 
 			// The tag prefix must match the "AVF" prefix written by RenderHeader, and the ID is
 			// the Pascal name, not CssId.
-			return String.Format("<{0}:{1} ID=\"{2}\" runat=\"server\"{3}/>{4}", assemblyInfo, userControlName, GenericUtils.GetPascalCaseName(_action.Name), eventHandlers, Environment.NewLine);
+			return String.Format("<{0}:{1} ID=\"{2}\" runat=\"server\"{3}/>{4}", tagPrefix, userControlName, GenericUtils.GetPascalCaseName(_action.Name), eventHandlers, Environment.NewLine);
 		}
 
 		public string GetScreenUsingStatements()

@@ -137,21 +137,21 @@ namespace Midevia.Action
       // USER CONTROL SCRIPT (.ASCX)
       /////////////////////////////////////////////////////////////
 
-      Dictionary<string, object> codeBehindMembers = new Dictionary<string, object>();
+      Dictionary<string, object> ascxMembers = new Dictionary<string, object>();
       // The .ascx template takes the code-behind file name, presumably for its CodeFile attribute.
-      codeBehindMembers.Add("CodeFileName", codeBehindFile);
-      codeBehindMembers.Add("PathToControl", pathToControl);
-      codeBehindMembers.Add("ActionName", GenericUtils.GetCamelCaseName(_action.Name));
-      codeBehindMembers.Add("RootThing", _thingCreatorContext.Thing);
-      codeBehindMembers.Add("BusinessObjectsNamespace", renderContext.BusinessObjectContext.Namespace);
-      codeBehindMembers.Add("RelatedThingsScreens", relatedThingsScreensDictionary);
-      codeBehindMembers.Add("Readonly", _thingCreatorContext.Readonly);
+      ascxMembers.Add("CodeFileName", codeBehindFile);
+      ascxMembers.Add("PathToControl", pathToControl);
+      ascxMembers.Add("ActionName", GenericUtils.GetCamelCaseName(_action.Name));
+      ascxMembers.Add("RootThing", _thingCreatorContext.Thing);
+      ascxMembers.Add("BusinessObjectsNamespace", renderContext.BusinessObjectContext.Namespace);
+      ascxMembers.Add("RelatedThingsScreens", relatedThingsScreensDictionary);
+      ascxMembers.Add("Readonly", _thingCreatorContext.Readonly);
       
       // The path and file name are joined with a backslash; the overview renderer concatenates
       // with none.
-      string UserControlCodeBehindFileName = string.Format("{0}\\{1}", path, userControlName);
-      bool fileWrote = WriteFile(UserControlCodeBehindFileName, 
-        ProcessTemplate(Templates.ThingCreatorUserControlScript, codeBehindMembers, new AspNetPrettyPrinter()), RenderFileType.Xml.ToString(), CompileType.Content, true);
+      string filePath = string.Format("{0}\\{1}", path, userControlName);
+      bool fileWrote = WriteFile(filePath, 
+        ProcessTemplate(Templates.ThingCreatorUserControlScript, ascxMembers, new AspNetPrettyPrinter()), RenderFileType.Xml.ToString(), CompileType.Content, true);
       
       // A failed write is ignored and generation carries on.
       if (!fileWrote)
@@ -163,18 +163,18 @@ namespace Midevia.Action
       // CODE BEHIND CODE (.ASCX.CS)
       /////////////////////////////////////////////////////////////
 
-      Dictionary<string, object> asxMembers = new Dictionary<string, object>();
-      asxMembers.Add("Domain", renderContext.Domain);
-      asxMembers.Add("PathToControl", pathToControl);
-      asxMembers.Add("BusinessObjectsNamespace", renderContext.BusinessObjectContext.Namespace);
-      asxMembers.Add("RootThing", _thingCreatorContext.Thing);
-      asxMembers.Add("Readonly", _thingCreatorContext.Readonly);
-      asxMembers.Add("RelatedThingsScreens", relatedThingsScreensDictionary);
+      Dictionary<string, object> codeBehindMembers = new Dictionary<string, object>();
+      codeBehindMembers.Add("Domain", renderContext.Domain);
+      codeBehindMembers.Add("PathToControl", pathToControl);
+      codeBehindMembers.Add("BusinessObjectsNamespace", renderContext.BusinessObjectContext.Namespace);
+      codeBehindMembers.Add("RootThing", _thingCreatorContext.Thing);
+      codeBehindMembers.Add("Readonly", _thingCreatorContext.Readonly);
+      codeBehindMembers.Add("RelatedThingsScreens", relatedThingsScreensDictionary);
 
       // The variable is reused; it now holds the .ascx.cs path.
-      UserControlCodeBehindFileName = string.Format("{0}\\{1}", path, codeBehindFile);
-      fileWrote = WriteFile(UserControlCodeBehindFileName, 
-        ProcessTemplate(Templates.ThingCreatorUserControlCode, asxMembers, new CSharpPrettyPrinter(_renderContext.TabStop)), RenderFileType.Xml.ToString(), CompileType.Content, true);
+      filePath = string.Format("{0}\\{1}", path, codeBehindFile);
+      fileWrote = WriteFile(filePath, 
+        ProcessTemplate(Templates.ThingCreatorUserControlCode, codeBehindMembers, new CSharpPrettyPrinter(_renderContext.TabStop)), RenderFileType.Xml.ToString(), CompileType.Content, true);
 
       // A failed write is ignored here too.
       if (!fileWrote)

@@ -144,19 +144,19 @@ namespace Midevia.Action.Renderers
       // User control script (.ASCX)
       /////////////////////////////////////////////////////////////
 
-      Dictionary<string, object> codeBehindMembers = new Dictionary<string, object>();
-      codeBehindMembers.Add("Domain", _renderContext.Domain);
-      codeBehindMembers.Add("CodeFileName", codeBehindFile);
-      codeBehindMembers.Add("PathToControl", pathToControl);
-      codeBehindMembers.Add("RelatedThingsScreens", relatedThingsScreensDictionary);
-      codeBehindMembers.Add("Action", _action);
-      codeBehindMembers.Add("RootThing", _actionContext.RootThing);
+      Dictionary<string, object> ascxMembers = new Dictionary<string, object>();
+      ascxMembers.Add("Domain", _renderContext.Domain);
+      ascxMembers.Add("CodeFileName", codeBehindFile);
+      ascxMembers.Add("PathToControl", pathToControl);
+      ascxMembers.Add("RelatedThingsScreens", relatedThingsScreensDictionary);
+      ascxMembers.Add("Action", _action);
+      ascxMembers.Add("RootThing", _actionContext.RootThing);
 
       // The path is concatenated with no separator, so the WebControls path must end with one. No
       // pretty printer is used for the markup, and the write result is ignored.
       WriteFile(path + 
         GenericUtils.GetPascalCaseName(_action.Name) + 
-        Extensions.UserControl, ProcessTemplate(Templates.ThingOverviewUserControlScript, codeBehindMembers), "UserControl",
+        Extensions.UserControl, ProcessTemplate(Templates.ThingOverviewUserControlScript, ascxMembers), "UserControl",
                                 CompileType.Content, true);
 
       ///////////////////////////////////////////////////////////////
