@@ -67,16 +67,15 @@ namespace Midevia.Action
 
         private FileDictionary<string> RenderFiles()
         {
-            FileDictionary<string> afileDictionary = new FileDictionary<string>();
+            FileDictionary<string> files = new FileDictionary<string>();
 
             // Each renderer's files are merged into one dictionary, in the order the renderers
             // were stored.
             foreach (ActionRendererBase item in _actionRenderers.Values)
             {
-                FileDictionary<string> currentFileDictionary = item.GenerateCode();
-                afileDictionary.Merge(currentFileDictionary);
+                files.Merge(item.GenerateCode());
             }
-            return afileDictionary;
+            return files;
         }
         /// <summary>
         /// Gets  the action renderes.

@@ -25,8 +25,7 @@ namespace Midevia.Action
             // URL and link text come from the action's own XML configuration.
             NavigationActionContext actionContext = ContextPersister.LoadNavigationContext(_action.XmlActionConfig);
             // Values are inserted as they stand, without HTML encoding.
-            string navigateForDotNetEngine = string.Format("<a href=\"{0}\" id=\"{1}\">{2}</a>" + Environment.NewLine, actionContext.Url, _action.CssId, actionContext.Text);
-            return navigateForDotNetEngine;
+            return string.Format("<a href=\"{0}\" id=\"{1}\">{2}</a>" + Environment.NewLine, actionContext.Url, _action.CssId, actionContext.Text);
         }
     }
 }
