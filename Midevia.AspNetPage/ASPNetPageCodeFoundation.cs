@@ -190,14 +190,13 @@ namespace Midevia.AspNetPage
                                  };
 
             var aFilename = webPath + screen.Name.GetPascalCaseName() + aFileExtension;
-            // The result of WriteFile is assigned but never read.
-            bool failOnWriteNoUpdateFile = WriteFile(aFilename, ProcessTemplate(aScreenTemplateName, values), "Web Page", CompileType.CodeBehind, true);
+            WriteFile(aFilename, ProcessTemplate(aScreenTemplateName, values), "Web Page", CompileType.CodeBehind, true);
 
 
             aFilename = webPath + screen.Name.GetPascalCaseName() + aScreenCodeBehindFileExtension;
             // Both templates get the same values. The code-behind output goes through a pretty
             // printer that uses the configured tab stop.
-            failOnWriteNoUpdateFile = WriteFile(aFilename, ProcessTemplate(Templates.AspxPageCodeBehind, values, new CSharpPrettyPrinter(_renderContext.TabStop)),
+            WriteFile(aFilename, ProcessTemplate(Templates.AspxPageCodeBehind, values, new CSharpPrettyPrinter(_renderContext.TabStop)),
                              "Web Page", CompileType.CodeBehind, true);
 
         }
@@ -242,10 +241,10 @@ namespace Midevia.AspNetPage
                                  };
 
             var aFilename = webPath + screen.Name.GetPascalCaseName() + ".aspx";
-            bool failOnWriteNoUpdateFile = WriteFile(aFilename, ProcessTemplate(Templates.AspxPage, values), "Web Page", CompileType.CodeBehind, true);
+            WriteFile(aFilename, ProcessTemplate(Templates.AspxPage, values), "Web Page", CompileType.CodeBehind, true);
 
             aFilename = webPath + screen.Name.GetPascalCaseName() + ".aspx.cs";
-            failOnWriteNoUpdateFile = WriteFile(aFilename, ProcessTemplate(Templates.AspxPageCodeBehind, values, new CSharpPrettyPrinter(_renderContext.TabStop)),
+            WriteFile(aFilename, ProcessTemplate(Templates.AspxPageCodeBehind, values, new CSharpPrettyPrinter(_renderContext.TabStop)),
                              "Web Page", CompileType.CodeBehind, true);
         }
 
