@@ -67,17 +67,17 @@ namespace Midevia.Css
 				}
 			}
 
-			string text;
+			string templateCss;
 			// The template file is read first so its rules come before the defaults and collected
 			// blocks in the output.
 			using (StreamReader sr = new StreamReader(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), StyleSheets.BasicMain)))
 			{
-				text = sr.ReadToEnd();
+				templateCss = sr.ReadToEnd();
 			}
 
 			StringBuilder sb = new StringBuilder();
 
-			sb.AppendLine(text);
+			sb.AppendLine(templateCss);
 
 			// Default link styles are written in link, visited, hover, active order, which CSS
 			// cascade needs so hover and active override the earlier states.
@@ -87,8 +87,6 @@ namespace Midevia.Css
 			sb.AppendLine(new CssBlock("a:active", CssDefault.GetStyle(CssDefault.A_Active), "").ToString());
 			sb.AppendLine();
 			sb.AppendLine(new CssBlock("input", CssDefault.GetStyle(CssDefault.Input), "").ToString());
-			// This block passes "." as the third argument, unlike the others which pass an empty
-			// string.
 			sb.AppendLine(new CssBlock("button", CssDefault.GetStyle(CssDefault.Button), "").ToString());
 
 			// Collected blocks come last, so for equal selectors they override the defaults above
