@@ -111,28 +111,28 @@ namespace Midevia.Database
 
             var templatewithProperties = new Dictionary<string, Dictionary<string, object>>();
 
-            var genericProperties = new Dictionary<string, object>();
-            genericProperties.Add("TablePrefix", _renderContext.DatabaseContext.TablePrefix);
-            genericProperties.Add("PrimaryKeyPrefix", _renderContext.DatabaseContext.PrimaryKeyPrefix);
-            genericProperties.Add("DatabaseName", _renderContext.DataSources[0].Database);
-            genericProperties.Add("Context", _renderContext.DatabaseContext);
+            var tableProperties = new Dictionary<string, object>();
+            tableProperties.Add("TablePrefix", _renderContext.DatabaseContext.TablePrefix);
+            tableProperties.Add("PrimaryKeyPrefix", _renderContext.DatabaseContext.PrimaryKeyPrefix);
+            tableProperties.Add("DatabaseName", _renderContext.DataSources[0].Database);
+            tableProperties.Add("Context", _renderContext.DatabaseContext);
 
-            templatewithProperties.Add(Templates.SqlServerTable, genericProperties);
+            templatewithProperties.Add(Templates.SqlServerTable, tableProperties);
 
-            var genericProperties1 = new Dictionary<string, object>();
-            genericProperties1.Add("Context", _renderContext.DatabaseContext);
-            templatewithProperties.Add(Templates.SqlServerJoinTable, genericProperties1);
+            var joinTableProperties = new Dictionary<string, object>();
+            joinTableProperties.Add("Context", _renderContext.DatabaseContext);
+            templatewithProperties.Add(Templates.SqlServerJoinTable, joinTableProperties);
 
-            var genericProperties2 = new Dictionary<string, object>();
-            genericProperties2.Add("Context", _renderContext.DatabaseContext);
-            templatewithProperties.Add(Templates.SqlServerJoinTableRelationship, genericProperties2);
+            var joinTableRelationshipProperties = new Dictionary<string, object>();
+            joinTableRelationshipProperties.Add("Context", _renderContext.DatabaseContext);
+            templatewithProperties.Add(Templates.SqlServerJoinTableRelationship, joinTableRelationshipProperties);
 
-            var genericProperties3 = new Dictionary<string, object>();
-            genericProperties3.Add("TablePrefix", _renderContext.DatabaseContext.TablePrefix);
-            genericProperties3.Add("ForeignKeyPrefix", _renderContext.DatabaseContext.ForeignKeyNamePrefix);
-            genericProperties3.Add("FkNameSeparator", _renderContext.DatabaseContext.ForeignKeyNameSeparator);
-            genericProperties3.Add("Context", _renderContext.DatabaseContext);
-            templatewithProperties.Add(Templates.SqlServerNonJoinRelationship, genericProperties3);
+            var nonJoinRelationshipProperties = new Dictionary<string, object>();
+            nonJoinRelationshipProperties.Add("TablePrefix", _renderContext.DatabaseContext.TablePrefix);
+            nonJoinRelationshipProperties.Add("ForeignKeyPrefix", _renderContext.DatabaseContext.ForeignKeyNamePrefix);
+            nonJoinRelationshipProperties.Add("FkNameSeparator", _renderContext.DatabaseContext.ForeignKeyNameSeparator);
+            nonJoinRelationshipProperties.Add("Context", _renderContext.DatabaseContext);
+            templatewithProperties.Add(Templates.SqlServerNonJoinRelationship, nonJoinRelationshipProperties);
 
 
 
