@@ -28,10 +28,10 @@ namespace Midevia.NHibernate
 			properties.Add("DatabaseContext", this._renderContext.DatabaseContext);
 
 			string path = _codeBroker.GetCodeBlock<String>("PathAbsolute", "Persistence")[0];
-			string pathJunior = path + "Mappings\\";
+			string mappingsPath = path + "Mappings\\";
 			// Each mapping is written to "Mappings\{Name}.hbm.xml" under the persistence path, and
 			// the entity name is converted to Pascal case.
-			string fileNameAndPathTemplate = pathJunior + "{0}.hbm.xml";
+			string fileNameAndPathTemplate = mappingsPath + "{0}.hbm.xml";
 
 			RenderThings(properties, fileNameAndPathTemplate, Templates.NHibernateMapping);
 
@@ -56,7 +56,7 @@ namespace Midevia.NHibernate
 						properties["RootThing"] = thing;
 					}
 
-					Boolean result = this.WriteFile
+					this.WriteFile
 						(
 							String.Format(fileNameAndPathTemplate, GenericUtils.GetPascalCaseName(thing.Name)),
 							ProcessTemplate(templatePath, properties),
