@@ -88,9 +88,9 @@ namespace Midevia.Nunit
                 {
                     // Stripping the tests root path leaves a path relative to the project folder,
                     // which is what AddCodeFile receives.
-                    var appendedPath = f.FileInfo.FullName.Replace(path, String.Empty);
+                    var relativePath = f.FileInfo.FullName.Replace(path, String.Empty);
 
-                    projectFile.AddCodeFile(appendedPath, f.CompileType);
+                    projectFile.AddCodeFile(relativePath, f.CompileType);
                 }
             }
 
