@@ -23,8 +23,7 @@ namespace Midevia.Paths
 		[CodeBlockProvider("PathRelative")]
 		public string GetRelativePath(string pathName)
 		{
-			string path = GetPath(Paths.GetPath(pathName)) + "\\";
-			return path;
+			return GetPath(Paths.GetPath(pathName)) + "\\";
 		}
 		
 		private string GetPath(string path)
