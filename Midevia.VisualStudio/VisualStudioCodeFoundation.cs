@@ -95,10 +95,9 @@ namespace Midevia.VisualStudio
                 solutionFile.AddProject(projectFile as VsProjectFile);
             }
 
-            string solutionPath = _renderContext.BasePath;
             // BasePath is concatenated directly, so it must already end with a path separator.
-            string slnPath = solutionPath + _renderContext.ProjectName + Extensions.VisualStudioSolution;
-            bool wroteToFile = WriteFile(slnPath, solutionFile.RenderSolutionFile(), RenderFileType.VisualStudioSolution.ToString(), CompileType.None);
+            string slnPath = _renderContext.BasePath + _renderContext.ProjectName + Extensions.VisualStudioSolution;
+            WriteFile(slnPath, solutionFile.RenderSolutionFile(), RenderFileType.VisualStudioSolution.ToString(), CompileType.None);
         }
     }
 }

@@ -604,9 +604,9 @@ namespace Midevia.VisualStudio
                 foreach (VsProjectFile dependency in _projectDependencies)
                 {
                     writer.WriteStartElement("ProjectReference");
-                    // This assumes each dependency lives in a sibling folder named after it, with
-                    // a file of the same name: for "Data" it gives "..\Data\Data" plus the C#
-                    // project extension. The dependency's own Path is not used.
+                    // The dependency's path relative to the solution, after the "..\" steps that
+                    // lead from this project up to the solution folder (the relative Lib path less
+                    // its "Lib\"): for example "..\..\Source\Data\Data.csproj".
                     writer.WriteAttributeString("Include", GetRelativeLibPath().Substring(0, GetRelativeLibPath().Length - 4) + dependency._path.Replace(_solutionPath, string.Empty));
                     writer.WriteStartElement("Project");
                     writer.WriteString(dependency._id.ToString("B").ToUpper());

@@ -195,8 +195,8 @@ namespace Midevia.VisualStudio
 
                     if (project.ProjectType != VsProjectType.FolderProject)
                     {
-                        // Every project that is neither a database nor a folder project gets these
-                        // ten lines, including web projects.
+                        // Every project that is neither a database, a C# nor a folder project gets
+                        // these ten lines, that is web projects.
                         foreach (string item in ProjectConfigurations)
                             sb.AppendLine(string.Format(item, project.Id.ToString("B").ToUpper()));
                     }
