@@ -38,14 +38,11 @@ namespace Midevia.WebApp
 
         public override FileDictionary<string> GenerateCode()
         {
-            FileDictionary<string> codeFiles = new FileDictionary<string>();
-
             foreach (var codeFoundation in _codeFoundations)
             {
                 // Each page generator's output is merged into one result, so later generators are
                 // merged after earlier ones in PageConfig.xml order.
-                var foundResult = codeFoundation.GenerateCode();
-                _fileDictionary.Merge(foundResult);
+                _fileDictionary.Merge(codeFoundation.GenerateCode());
             }
 
             //Add newly created web config file
