@@ -89,7 +89,8 @@ namespace Solvovo.Foundations.Tests
 
         /// <summary>
         /// New Thing View opens its view in one tab; asking for the same view again activates that
-        /// tab; New Thing puts a Thing on it; the active diagram is published for the panes.
+        /// tab; New Thing puts a Thing on it; the active diagram is published for the panes, also
+        /// when a tab is activated after the focus was in a docked pane.
         /// </summary>
         [Fact]
         public void ThingViewOpensOnceAndNewThingsLandOnIt()
@@ -109,6 +110,14 @@ namespace Solvovo.Foundations.Tests
                 Assert.Equal(_context.ThingList.Select(t => t.Name), symbols.Select(s => s.LabelText));
                 Assert.Equal(2, symbols.Count);
                 Assert.NotEqual(symbols[0].PinPoint, symbols[1].PinPoint);
+
+                Execute(CommandNames.CreateNewScreen);
+                TextBox pane = new TextBox { Dock = DockStyle.Bottom };
+                _shell.Controls.Add(pane);
+                pane.Focus();
+                view.FindForm().Activate();
+                Document<ScreenDocument>().FindForm().Activate();
+                Assert.Same(Document<ScreenDocument>().Diagram, _diagrams.Last());
             });
         }
 

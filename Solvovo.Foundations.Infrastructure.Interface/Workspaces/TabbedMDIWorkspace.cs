@@ -21,6 +21,12 @@ namespace Solvovo.Foundations.Infrastructure.Interface.Workspaces
         {
             _parentForm = parentForm;
             _parentForm.IsMdiContainer = true;
+            _parentForm.MdiChildActivate += delegate
+            {
+                foreach (KeyValuePair<Control, Form> window in _windows)
+                    if (window.Value == _parentForm.ActiveMdiChild)
+                        SetActiveSmartPart(window.Key);
+            };
             _tabbedMDIManager.AttachToMdiContainer(_parentForm);
         }
 
